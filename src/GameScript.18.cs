@@ -1,0 +1,952 @@
+using UnityEngine;
+
+public partial class GameScript : MonoBehaviour
+{
+    /// <summary>
+    /// Returns the tooltip text for an inventory item id. Ids are grouped into numeric ranges by
+    /// kind of item. Id 0 and any id without a case yield an empty string, never null. Each text
+    /// carries its own \n line breaks, and nothing is wrapped here.
+    /// </summary>
+    string GetItemDesc(int id)
+    {
+        string thing;
+        switch (id)
+        {
+            case 0:
+                thing = "";
+                break;
+            // Ids 1 to 40 are tiered loot in four blocks of ten: ore, plant, monster part and bug.
+            // Within a block, the position sets the tier.
+            case 1:
+            case 2:
+            case 3:
+            case 4:
+            case 5:
+            case 6:
+            case 7:
+            case 8:
+            case 9:
+            case 10:
+                // (id - 1) % 10 + 1 maps each block of ten onto tiers 1 to 10. Subtracting one
+                // before the modulo and adding it back after keeps the last id of a block at tier
+                // 10 instead of 0. For example, id 7 gives 6 % 10 + 1 = 7 and id 10 gives 9 % 10 +
+                // 1 = 10.
+                thing = "LOOT - ORE\nTIER: " + ((id - 1) % 10 + 1);
+                break;
+            case 11:
+            case 12:
+            case 13:
+            case 14:
+            case 15:
+            case 16:
+            case 17:
+            case 18:
+            case 19:
+            case 20:
+                // This is the same formula, so the block does not affect the tier: id 11 gives
+                // tier 1 and id 20 gives tier 10.
+                thing = "LOOT - PLANT\nTIER: " + ((id - 1) % 10 + 1);
+                break;
+            case 21:
+            case 22:
+            case 23:
+            case 24:
+            case 25:
+            case 26:
+            case 27:
+            case 28:
+            case 29:
+            case 30:
+                // Id 23 gives 22 % 10 + 1 = 3.
+                thing = "LOOT - MONSTER PART\nTIER: " + ((id - 1) % 10 + 1);
+                break;
+            case 31:
+            case 32:
+            case 33:
+            case 34:
+            case 35:
+            case 36:
+            case 37:
+            case 38:
+            case 39:
+            case 40:
+                // The loot blocks must stay exactly ten wide and end at 40. The formula assumes
+                // every block starts at a multiple of ten plus one, and a fifth block from 41
+                // would collide with the single items that follow.
+                thing = "LOOT - BUG\nTIER: " + ((id - 1) % 10 + 1);
+                break;
+            // From 41 upward each id is a distinct item with fixed text, and no tier is computed.
+            case 41:
+                thing = "Use this to acquire\nthe Darkfire Combat\nChip.";
+                break;
+            case 42:
+                thing = "QUEST ITEM\nReturn this document\nto Roland.";
+                break;
+            case 43:
+                thing = "QUEST ITEM\nReturn this document\nto Effie.";
+                break;
+            case 44:
+                thing = "Grants 3 portal uses\nto Forbidden Arena.";
+                break;
+            case 45:
+                thing = "QUEST ITEM\nGive to Captain Atlas.";
+                break;
+            case 46:
+                thing = "QUEST ITEM\nActivate near Captain\nAtlas.";
+                break;
+            case 47:
+                thing = "Use for a random\nmessage and GetComponent.<Animation>().";
+                break;
+            case 48:
+                thing = "Grants 3 portal uses\nto Old Earth.";
+                break;
+            case 49:
+                thing = "Symbol of experience.\nUsed for purchasing\nspecial items.";
+                break;
+            case 50:
+                thing = "Consume to gain a\nrandom amount of\nEXP.";
+                break;
+            case 51:
+                thing = "A unique form of\ncurrency.";
+                break;
+            case 52:
+                thing = "The Galaxy's primary\nform of currency.";
+                break;
+            case 53:
+                thing = "Alchemy gone wrong.";
+                break;
+            case 54:
+                thing = "Open to get a random\ngift!";
+                break;
+            case 55:
+                thing = "Grants 3 portal uses\nto Mech City.";
+                break;
+            case 56:
+                thing = "Use to sacrifice\nyourself & unlock a\npowerful being.";
+                break;
+            case 57:
+                thing = "Pieces of scrap.\nUsed to build things.";
+                break;
+            case 58:
+                thing = "Open to get a random\nepic gift!";
+                break;
+            case 59:
+                thing = "Symbol of vast wealth.\nUsed for purchasing\nspecial items.";
+                break;
+            // Ids 60 to 73 are restoratives. Ids 65 to 67 and 70 to 72 are stronger versions of
+            // the health, mana and stamina items at 60 to 62.
+            case 60:
+                thing = "Restores 2 HP.";
+                break;
+            case 61:
+                thing = "Restores 5 Mana.";
+                break;
+            case 62:
+                thing = "Restores 10 Stamina.";
+                break;
+            case 63:
+                thing = "Restores Droid Fuel.";
+                break;
+            case 64:
+                thing = "Reduce Poison by\n50%.";
+                break;
+            case 65:
+                thing = "Restores 5 HP.";
+                break;
+            case 66:
+                thing = "Restores 15 Mana.";
+                break;
+            case 67:
+                thing = "Restores 30 Stamina.";
+                break;
+            case 68:
+                thing = "Reduces Frost.";
+                break;
+            case 69:
+                thing = "Reduces Heat.";
+                break;
+            case 70:
+                thing = "Restores 12 Health.";
+                break;
+            case 71:
+                thing = "Restores 30 Mana.";
+                break;
+            case 72:
+                thing = "Restores 100 Stamina.";
+                break;
+            // This text repeats the amounts from ids 70, 71 and 72, so keep it in step when any of
+            // those change.
+            case 73:
+                thing = "Restores 12 Health,\n30 Mana, and 100\nStamina.";
+                break;
+            case 74:
+                thing = "Grants 3 portal uses to\nThe Cathedral.";
+                break;
+            // Ids 75 to 85 and 92 to 100 have no case and fall to the empty default.
+            case 86:
+            case 87:
+            case 88:
+                thing = "Used to forge\nPrisms at Mech city.";
+                break;
+            case 89:
+            case 90:
+            case 91:
+                thing = "Used to forge Ultimate\nGear at Mech City.";
+                break;
+            // Tokens come in three runs of ten (101 to 110, 111 to 120 and 121 to 130) that share
+            // one text per tier. The last digit gives the tier, with 0 meaning tier 10, so 113 and
+            // 123 are both tier 3.
+            case 101:
+            case 111:
+            case 121:
+
+                thing = "Tier 1.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 102:
+            case 112:
+            case 122:
+                thing = "Tier 2.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 103:
+            case 113:
+            case 123:
+                thing = "Tier 3.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 104:
+            case 114:
+            case 124:
+                thing = "Tier 4.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 105:
+            case 115:
+            case 125:
+                thing = "Tier 5.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 106:
+            case 116:
+            case 126:
+                thing = "Tier 6.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 107:
+            case 117:
+            case 127:
+                thing = "Tier 7.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 108:
+            case 118:
+            case 128:
+                thing = "Tier 8.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 109:
+            case 119:
+            case 129:
+                thing = "Tier 9.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 110:
+            case 120:
+            case 130:
+                thing = "Tier 10.\nA shiny Token. Used\nto forge items.";
+                break;
+            // A fourth token run, 131 to 140, has one id per case but the same texts. Its tier is
+            // id - 130, so 137 is tier 7, and changing a tier text means editing it in both
+            // places.
+            case 131:
+                thing = "Tier 1.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 132:
+                thing = "Tier 2.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 133:
+                thing = "Tier 3.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 134:
+                thing = "Tier 4.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 135:
+                thing = "Tier 5.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 136:
+                thing = "Tier 6.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 137:
+                thing = "Tier 7.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 138:
+                thing = "Tier 8.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 139:
+                thing = "Tier 9.\nA shiny Token. Used\nto forge items.";
+                break;
+            case 140:
+                thing = "Tier 10.\nA shiny Token. Used\nto forge items.";
+                break;
+            // Gear mods 201 to 224 all share one text, and 141 to 200 have no case and return
+            // empty.
+            case 201:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 202:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 203:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 204:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 205:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 206:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 207:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 208:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 209:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 210:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 211:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 212:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 213:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 214:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 215:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 216:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 217:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 218:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 219:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 220:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 221:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 222:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 223:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            case 224:
+                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                break;
+            // Droids 1000 to 1005 share one text, and 225 to 999 return empty.
+            case 1000:
+                thing = "Whoa a Droid!\n So cool.";
+                break;
+            case 1001:
+                thing = "Whoa a Droid!\n So cool.";
+                break;
+            case 1002:
+                thing = "Whoa a Droid!\n So cool.";
+                break;
+            case 1003:
+                thing = "Whoa a Droid!\n So cool.";
+                break;
+            case 1004:
+                thing = "Whoa a Droid!\n So cool.";
+                break;
+            case 1005:
+                thing = "Whoa a Droid!\n So cool.";
+                break;
+            // Cards span 2501 to 2545, and 1006 to 2500 return empty.
+            case 2501:
+            case 2502:
+            case 2503:
+            case 2504:
+            case 2505:
+            case 2506:
+            case 2507:
+            case 2508:
+            case 2509:
+            case 2510:
+            case 2511:
+            case 2512:
+            case 2513:
+            case 2514:
+            case 2515:
+            case 2516:
+            case 2517:
+            case 2518:
+            case 2519:
+            case 2520:
+            case 2521:
+            case 2522:
+            case 2523:
+            case 2524:
+            case 2525:
+            case 2526:
+            case 2527:
+            case 2528:
+            case 2529:
+            case 2530:
+            case 2531:
+            case 2532:
+            case 2533:
+            case 2534:
+            case 2535:
+            case 2536:
+            case 2537:
+            case 2538:
+            case 2539:
+            case 2540:
+            case 2541:
+            case 2542:
+            case 2543:
+            case 2544:
+            case 2545:
+                thing = "A rare card.\nCan be placed\nin your ship.";
+                break;
+            // Badges span 2600 to 2611, and 2546 to 2599 return empty.
+            case 2600:
+            case 2601:
+            case 2602:
+            case 2603:
+            case 2604:
+            case 2605:
+            case 2606:
+            case 2607:
+            case 2608:
+            case 2609:
+            case 2610:
+            case 2611:
+                thing = "A prestigious badge.\nCan be placed in your\nship for decoration.";
+                break;
+            // Negative ids and anything above 2611 also end here.
+            default:
+                thing = "";
+                break;
+        }
+        return thing;
+    }
+
+    /// <summary>
+    /// Maps a race index to its display name. Ids with no case, including negatives, get ??? from
+    /// the default.
+    /// </summary>
+    string GetRaceName(int a)
+    {
+        // Starting empty means a case that assigns nothing still returns an empty string rather
+        // than null.
+        string cat = "";
+        switch(a)
+        {
+            case 0:
+                cat = "Wanderer";
+                break;
+            case 1:
+                cat = "Royalite";
+                break;
+            case 2:
+                cat = "Centurion";
+                break;
+            case 3:
+                cat = "Illuminate";
+                break;
+            case 4:
+                cat = "Shlaami";
+                break;
+            case 5:
+                cat = "Fishfolk";
+                break;
+            case 6:
+                cat = "Gekko";
+                break;
+            case 7:
+                cat = "Nomad";
+                break;
+
+            case 8:
+                cat = "Deathrazor";
+                break;
+            case 9:
+                cat = "Hiveling";
+                break;
+            case 10:
+                cat = "Ancient";
+                break;
+            case 11:
+                cat = "Lightsworn";
+                break;
+            case 12:
+                cat = "Drifter";
+                break;
+            case 13:
+                cat = "Goblin";
+                break;
+            case 14:
+                cat = "Swampfolk";
+                break;
+            case 15:
+                cat = "Tiki";
+                break;
+
+            case 16:
+                cat = "Titan";
+                break;
+            case 17:
+                cat = "Trogon";
+                break;
+            case 18:
+                cat = "Scaled";
+                break;
+            case 19:
+                cat = "Florbgon";
+                break;
+            case 20:
+                cat = "Oompa";
+                break;
+            case 21:
+                cat = "Wizened";
+                break;
+            case 22:
+                cat = "Necro";
+                break;
+            case 23:
+                cat = "Golem";
+                break;
+
+            case 24:
+                cat = "Avalancher";
+                break;
+            case 25:
+                cat = "Boogoo";
+                break;
+            case 26:
+                cat = "Afflicted";
+                break;
+            case 27:
+                cat = "Runefolk";
+                break;
+            case 28:
+                cat = "Overseer";
+                break;
+            case 29:
+                cat = "Bunyip";
+                break;
+            case 30:
+                cat = "Infernal";
+                break;
+            case 31:
+                cat = "Worg";
+
+
+			    break;
+			case 32:
+	            cat = "Broccolite";
+	            break;
+			case 33:
+	            cat = "Ironclad";
+	            break;
+			case 34:
+	            cat = "Savior";
+	            break;
+			case 35:
+				cat = "Phantom";
+    			break;
+            case 36:
+
+                break;
+            case 37:
+
+                break;
+            case 38:
+
+                break;
+            case 39:
+
+                break;
+            case 40:
+
+                break;
+            case 41:
+
+                break;
+            case 42:
+
+                break;
+            case 43:
+
+                break;
+            case 44:
+
+                break;
+            case 45:
+
+                break;
+            case 46:
+
+                break;
+            case 47:
+
+                break;
+            case 48:
+
+                break;
+            default:
+                cat = "???";
+                break;
+        }
+        return cat;
+    }
+
+    /// <summary>
+    /// Maps a hat index to its name, with 0 standing for no hat and shown as Nothing. There is no
+    /// default branch, so ids outside 0 to 48 return the empty initial value, unlike GetRaceName,
+    /// which returns ???.
+    /// </summary>
+    string GetAugmentName(int a)
+    {
+        string cat = "";
+        switch (a)
+        {
+            case 0:
+                cat = "Nothing";
+                break;
+            case 1:
+                cat = "Crusader Hat";
+                break;
+            case 2:
+                cat = "Rogue Bandana";
+                break;
+            case 3:
+                cat = "Berserker Scarf";
+                break;
+            case 4:
+                cat = "Mage Hat";
+                break;
+            case 5:
+                cat = "Crown";
+                break;
+            case 6:
+                cat = "Shmoo Hat";
+                break;
+            case 7:
+                cat = "Glibglob Hat";
+                break;
+
+            case 8:
+                cat = "Beats by Boizu";
+                break;
+            case 9:
+                cat = "Eyepod Hat";
+                break;
+            case 10:
+                cat = "Slime Hat";
+                break;
+            case 11:
+                cat = "Mech City Beanie";
+                break;
+            case 12:
+                cat = "Lucky Pumpkin";
+                break;
+            case 13:
+                cat = "Eye Gadget";
+                break;
+            case 14:
+                cat = "Baby Sliver";
+                break;
+            case 15:
+                cat = "Oculus Goggles";
+
+                break;
+            case 16:
+                cat = "Chamcham Hat";
+                break;
+            case 17:
+                cat = "Demon Horns";
+                break;
+            case 18:
+                cat = "Forsaker Mask";
+                break;
+            case 19:
+                cat = "Shroom Hat";
+                break;
+            case 20:
+                cat = "Halo";
+                break;
+            case 21:
+                cat = "Creator Mask";
+                break;
+            case 22:
+                cat = "Rebellion Headpiece";
+                break;
+            case 23:
+                cat = "Gas Mask";
+
+                break;
+
+            case 24:
+
+                break;
+            case 25:
+
+                break;
+            case 26:
+
+                break;
+            case 27:
+
+                break;
+			case 28:
+
+                break;
+			case 29:
+
+                break;
+			case 30:
+
+                break;
+			case 31:
+
+                break;
+			case 32:
+
+                break;
+			case 33:
+
+                break;
+			case 34:
+
+                break;
+			case 35:
+
+                break;
+			case 36:
+
+                break;
+			case 37:
+
+                break;
+			case 38:
+
+                break;
+			case 39:
+
+                break;
+			case 40:
+
+                break;
+			case 41:
+
+                break;
+			case 42:
+
+                break;
+			case 43:
+
+                break;
+			case 44:
+
+                break;
+			case 45:
+
+                break;
+			case 46:
+
+                break;
+			case 47:
+
+                break;
+			case 48:
+
+                break;
+
+
+        }
+
+        return cat;
+    }
+
+    /// <summary>
+    /// Maps an outfit index to its name. Unlike hats, index 0 here is a real outfit, Fleet Cadet,
+    /// not an empty slot. As with hats there is no default, so unknown ids return the empty initial
+    /// value.
+    /// </summary>
+    string GetUniformName(int a)
+    {
+        string cat = "";
+        switch (a)
+        {
+            case 0:
+                cat = "Fleet Cadet";
+                break;
+            case 1:
+                cat = "Hero";
+                break;
+            case 2:
+                cat = "Scholar";
+                break;
+            case 3:
+                cat = "Explorer";
+                break;
+            case 4:
+                cat = "Pyromancer";
+                break;
+            case 5:
+                cat = "Fairy";
+                break;
+            case 6:
+                cat = "Seer";
+                break;
+            case 7:
+                cat = "Soldier";
+                break;
+
+            case 8:
+                cat = "Blacksmith";
+                break;
+            case 9:
+                cat = "President";
+                break;
+            case 10:
+                cat = "Gadget Worker";
+                break;
+            case 11:
+                cat = "Minister";
+                break;
+            case 12:
+                cat = "Antihero";
+                break;
+            case 13:
+                cat = "Dirtmage";
+                break;
+            case 14:
+                cat = "Beehive";
+                break;
+            case 15:
+                cat = "Monster Trainer";
+                break;
+
+            case 16:
+                cat = "Scientist";
+                break;
+            case 17:
+                cat = "Crusader";
+                break;
+            case 18:
+                cat = "Echo";
+                break;
+            case 19:
+                cat = "Metalgear";
+                break;
+
+            case 20:
+                cat = "Pheonix";
+                break;
+            case 21:
+                cat = "Cobalt Mage";
+                break;
+            case 22:
+                cat = "Peasant";
+                break;
+            case 23:
+                cat = "Overworld";
+
+                break;
+
+            case 24:
+
+                break;
+            case 25:
+
+                break;
+            case 26:
+
+                break;
+            case 27:
+
+                break;
+			case 28:
+
+                break;
+			case 29:
+
+                break;
+			case 30:
+
+                break;
+			case 31:
+
+                break;
+			case 32:
+
+                break;
+			case 33:
+
+                break;
+			case 34:
+
+                break;
+			case 35:
+
+                break;
+			case 36:
+
+                break;
+			case 37:
+
+                break;
+			case 38:
+
+                break;
+			case 39:
+
+                break;
+			case 40:
+
+                break;
+			case 41:
+
+                break;
+			case 42:
+
+                break;
+			case 43:
+
+                break;
+			case 44:
+
+                break;
+			case 45:
+
+                break;
+			case 46:
+
+                break;
+			case 47:
+
+                break;
+			case 48:
+
+                break;
+        }
+
+        return cat;
+    }
+
+}

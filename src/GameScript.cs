@@ -1,0 +1,454 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using System.Collections.Generic;
+public partial class GameScript : MonoBehaviour
+{
+	[RPC] void ChallengeUp2()
+	{
+		// Levels run from 0 to 3. At 3 the button shows MAX and no cost, and further calls do
+		// nothing.
+		if (challengeLevel < 3) {
+			challengeLevel++;
+			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load<AudioClip> ("Au/purchaseDif"), Menuu.soundLevel/10);
+			if (challengeLevel == 3) {
+				txtChallengeLevel[0].text = "Challenge Lv.MAX";
+				txtChallengeCost[0].text = "";
+			} else {
+				// The label shows the next level, counting from one. At challengeLevel 1 it reads
+				// "Challenge Lv.2" with cost GetChallengeCost(1) = 10000.
+				txtChallengeLevel[0].text = "Challenge Lv." + (challengeLevel+1);
+				txtChallengeCost[0].text = ""+GetChallengeCost(challengeLevel);
+			}
+			// Index 1 copies index 0 so both copies of the button always match.
+			txtChallengeLevel[1].text = txtChallengeLevel[0].text;
+			txtChallengeCost[1].text = txtChallengeCost[0].text;
+			// Other peers get the new level through ChallengeUp3 and refresh their own button.
+			// This peer already set its labels above.
+			GetComponent<NetworkView>().RPC("ChallengeUp3", RPCMode.Others, challengeLevel);
+		}
+	}
+	[RPC]void ChallengeUp3(int a)
+	{
+		challengeLevel = a;
+		RefreshChallengeButton();
+	}
+	/// <summary>
+	/// This is the cost of buying the step out of level a. Any a outside 0..2 gives 0.
+	/// </summary>
+	int GetChallengeCost(int a)
+	{
+		int number = 0;
+		switch (a) {
+		case 0:
+			number = 5000;
+			break;
+		case 1:
+			number = 10000;
+			break;
+		case 2:
+			number = 15000;
+			break;
+		}
+		return number;
+	}
+	void PlanetTele()
+	{
+		// planetTeleing blocks repeat clicks until PlanetTel clears it 0.5 s later. Choosing the
+		// planet already reached does nothing.
+		if (!planetTeleing && curPlanetTrue != curPlanet) {
+			RefreshChallengeButton();
+			Vector3 pos1 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Instantiate (Resources.Load("clickBurst"), new Vector3(pos1.x, pos1.y, 0), Quaternion.identity);
+			
+			planetTeleing = true;
+			// Only the server calls ChangePortal directly. A client asks the server by RPC, but
+			// both spend the use locally.
+			if (Network.isServer) {
+				
+				ChangePortal (curPlanet, challengeLevel);
+				
+				// -1 marks a portal with unlimited uses. Any other count drops by one and is saved
+				// under the planet index.
+				if (portalUses[curPlanet] != -1) {
+					portalUses[curPlanet]-=1;
+					PreviewLabs.PlayerPrefs.SetInt("portalUses"+curPlanet, portalUses[curPlanet]);
+				}
+				Planets ();
+			} else {
+				
+				GetComponent<NetworkView>().RPC ("ChangePortal", RPCMode.Server, curPlanet, challengeLevel);
+				if (portalUses[curPlanet] != -1) {
+					portalUses[curPlanet]-=1;
+					PreviewLabs.PlayerPrefs.SetInt("portalUses"+curPlanet, portalUses[curPlanet]);
+				}
+				Planets ();
+			}
+			StartCoroutine (PlanetTel ());
+			// This is set after travel, so the next call for the same planet is ignored.
+			curPlanetTrue = curPlanet;
+		}
+	}
+	IEnumerator PlanetTel()
+	{
+		yield return new WaitForSeconds(0.5f);
+		planetTeleing = false;
+	}
+	/// <summary>
+	/// Adds q over all 45 slots with id 49, so split stacks count together. No match gives 0.
+	/// </summary>
+	public int GetBadges()
+	{
+		int num;
+		int badgeAmt = 0;
+		for (num = 0; num < 45; num++) {
+			if(inventory[num].id == 49)
+			{
+				badgeAmt += inventory[num].q;
+			}
+		}
+		return badgeAmt;
+	}
+	public int GetTrophies()
+	{
+		int num;
+		int badgeAmt = 0;
+		for (num = 0; num < 45; num++) {
+			if(inventory[num].id == 59)
+			{
+				badgeAmt += inventory[num].q;
+			}
+		}
+		return badgeAmt;
+	}
+	public int GetCredits()
+	{
+		int num;
+		int badgeAmt = 0;
+		for (num = 0; num < 45; num++) {
+			if(inventory[num].id == 52)
+			{
+				badgeAmt += inventory[num].q;
+			}
+		}
+		return badgeAmt;
+	}
+	public int GetFragments()
+	{
+		int num;
+		int badgeAmt = 0;
+		for (num = 0; num < 45; num++) {
+			if(inventory[num].id == 51)
+			{
+				badgeAmt += inventory[num].q;
+			}
+		}
+		return badgeAmt;
+	}
+	public int GetScraps()
+	{
+		int num;
+		int badgeAmt = 0;
+		for (num = 0; num < 45; num++) {
+			if(inventory[num].id == 57)
+			{
+				badgeAmt += inventory[num].q;
+			}
+		}
+		return badgeAmt;
+	}
+	/// <summary>
+	/// Empties matching stacks in slot order until the rest fits in one stack. Example: stacks of 3
+	/// and 5, remove 4, gives the first slot emptied and the second left at 4. If removeAmt exceeds
+	/// the total, every matching slot is emptied and the excess is dropped.
+	/// </summary>
+	public void RemoveBadges(int removeAmt)
+	{
+		int num;
+		for (num = 0; num < 45; num++) {
+			if(inventory[num].id == 49)
+			{
+				if(removeAmt - inventory[num].q > 0)
+				{
+					removeAmt-=inventory[num].q;
+					inventory[num] = EmptyItem();
+					RefreshSlot(num);
+				} else {
+					// An exact match empties the slot instead of leaving a stack of zero.
+					if(removeAmt - inventory[num].q == 0)
+					{
+						inventory[num] = EmptyItem();
+						RefreshSlot(num);
+						break;
+					} else {
+						inventory[num].q-=removeAmt;
+						RefreshSlot(num);
+						break;
+					}
+				}
+			}
+		}
+	}
+	/// <summary>
+	/// Same walk as RemoveBadges, for id 51.
+	/// </summary>
+	public void RemoveFragments(int removeAmt)
+	{
+		int num;
+		for (num = 0; num < 45; num++) {
+			if(inventory[num].id == 51)
+			{
+				if(removeAmt - inventory[num].q > 0)
+				{
+					removeAmt-=inventory[num].q;
+					inventory[num] = EmptyItem();
+					RefreshSlot(num);
+				} else {
+					if(removeAmt - inventory[num].q == 0)
+					{
+						inventory[num] = EmptyItem();
+						RefreshSlot(num);
+						break;
+					} else {
+						inventory[num].q-=removeAmt;
+						RefreshSlot(num);
+						break;
+					}
+				}
+			}
+		}
+	}
+	/// <summary>
+	/// Same walk as RemoveBadges, for id 57.
+	/// </summary>
+	public void RemoveScraps(int removeAmt)
+	{
+		int num;
+		for (num = 0; num < 45; num++) {
+			if(inventory[num].id == 57)
+			{
+				if(removeAmt - inventory[num].q > 0)
+				{
+					removeAmt-=inventory[num].q;
+					inventory[num] = EmptyItem();
+					RefreshSlot(num);
+				} else {
+					if(removeAmt - inventory[num].q == 0)
+					{
+						inventory[num] = EmptyItem();
+						RefreshSlot(num);
+						break;
+					} else {
+						inventory[num].q-=removeAmt;
+						RefreshSlot(num);
+						break;
+					}
+				}
+			}
+		}
+	}
+	/// <summary>
+	/// Same walk as RemoveBadges, for id 52.
+	/// </summary>
+	public void RemoveCredits(int removeAmt)
+	{
+		int num;
+		for (num = 0; num < 45; num++) {
+			if(inventory[num].id == 52)
+			{
+				if(removeAmt - inventory[num].q > 0)
+				{
+					removeAmt-=inventory[num].q;
+					inventory[num] = EmptyItem();
+					RefreshSlot(num);
+				} else {
+					if(removeAmt - inventory[num].q == 0)
+					{
+						inventory[num] = EmptyItem();
+						RefreshSlot(num);
+						break;
+					} else {
+						inventory[num].q-=removeAmt;
+						RefreshSlot(num);
+						break;
+					}
+				}
+			}
+		}
+	}
+	/// <summary>
+	/// Same walk as RemoveBadges, for id 59.
+	/// </summary>
+	public void RemoveTrophies(int removeAmt)
+	{
+		int num;
+		for (num = 0; num < 45; num++) {
+			if(inventory[num].id == 59)
+			{
+				if(removeAmt - inventory[num].q > 0)
+				{
+					removeAmt-=inventory[num].q;
+					inventory[num] = EmptyItem();
+					RefreshSlot(num);
+				} else {
+					if(removeAmt - inventory[num].q == 0)
+					{
+						inventory[num] = EmptyItem();
+						RefreshSlot(num);
+						break;
+					} else {
+						inventory[num].q-=removeAmt;
+						RefreshSlot(num);
+						break;
+					}
+				}
+			}
+		}
+	}
+	void Hivemind()
+	{
+		if (Network.isServer) {
+			// Integer Range(0,7) yields 0..6, so each server call has a 1 in 7 chance to advance
+			// the counter.
+			int randy = UnityEngine.Random.Range(0,7);
+			if (randy == 0) {
+				hivemindCounter++;
+				// The third hit spawns the boss 75 units above the player. The first and second
+				// hits only broadcast warning text 1 and 2.
+				if (hivemindCounter >= 3) {
+					GetComponent<NetworkView>().RPC ("BOSS", RPCMode.All, 1);
+					Network.Instantiate (Resources.Load ("e/hivemind"), new Vector3 (MenuScript.player.transform.position.x, MenuScript.player.transform.position.y + 75, 0), Quaternion.identity, 0);
+					// -500 puts the counter far below 1, so no warning or boss follows for a long
+					// time.
+					hivemindCounter = -500;
+				} else if (hivemindCounter >= 2) {
+					GetComponent<NetworkView>().RPC ("EPICTEXT", RPCMode.All, 2);
+				} else if (hivemindCounter >= 1) {
+					GetComponent<NetworkView>().RPC ("EPICTEXT", RPCMode.All, 1);
+				}
+			}
+		}
+	}
+	[RPC]void EPICTEXT(int a)
+	{
+		// Warning text is skipped while menuDeathing is set.
+		if (!menuDeathing) {
+			StartCoroutine(EnterTalking2());
+			Talk (99, a, 0);
+		}
+	}
+	void CloseAllMenus()
+	{
+		if (buildMode) {
+			ExitBuildMode();
+		}
+		inventoryOpen = false;
+		menuPlanets.SetActive (false);
+		menuCombat.SetActive (false);
+		skillBar.SetActive (false);
+		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load<AudioClip> ("Au/invClose"), Menuu.soundLevel/10);
+		inventoryMain.SetActive (false);
+		menuStorage.SetActive (false);
+		menuQuest.SetActive(false);
+		menuGearMods.SetActive(false);
+		menuBook.SetActive (false);
+		menuEmblemForge.SetActive (false);
+		menuTrasher.SetActive (false);
+		menuPrism.SetActive (false);
+		menuGather.SetActive (false);
+		menuStory.SetActive (false);
+		hoverItem.SetActive (false);
+		menuCraft.SetActive (false);
+		menuRecipe.SetActive (false);
+		emblemAgain = false;
+		curRecipePage = 0;
+		if (emblemForging) {
+			EmblemForging();
+		}
+		if (trashing) {
+			Trasher();
+		}
+		if (prisming) {
+			Prismer();
+		}
+		if (holdingItem.id != 0) {
+			DropItem();
+		}
+		DropCraftItems();
+		DropModItems();
+		crafting = false;
+		canCraft = false;
+		if (talking) {
+			
+			StartCoroutine(ExitTalking());
+		}
+		for(int num = 0; num < 6; num++) {
+			txtPlayerStat[num].transform.localScale = new Vector3(0.004f, 0.004f, 1);
+		}
+	}
+	void CheckCheat()
+	{
+		if (cheatstring == "2211221100") {
+			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load<AudioClip> ("Au/glitter"), Menuu.soundLevel/10);
+			// The item is flattened into the 11-int order passed to both Init and SpawnItem.
+			Item no = new Item(UnityEngine.Random.Range(1030,1031),1,0,GetRandomTier(),0,new int[3],new int[3]);
+			int[] data = {no.id, no.q, no.exp, no.tier, no.corrupted, no.aspect[0], no.aspect[1], no.aspect[2],
+				no.aspectLvl[0], no.aspectLvl[1], no.aspectLvl[2]};
+			// Only the server calls Network.Instantiate. A client sends the data and its position
+			// to the server instead.
+			if(Network.isServer) {
+				GameObject item = (GameObject)Network.Instantiate((GameObject)Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity, 0);
+				item.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, data);
+			} else {
+				GetComponent<NetworkView>().RPC( "SpawnItem", RPCMode.Server, data, MenuScript.player.transform.position);
+			}
+			cheatstring = "";
+		} else if (cheatstring == "1111222200") {
+			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load<AudioClip> ("Au/glitter"), Menuu.soundLevel/10);
+			Item no = new Item(UnityEngine.Random.Range(47,48),1,0,GetRandomTier(),0,new int[3],new int[3]);
+			int[] data = {no.id, no.q, no.exp, no.tier, no.corrupted, no.aspect[0], no.aspect[1], no.aspect[2],
+				no.aspectLvl[0], no.aspectLvl[1], no.aspectLvl[2]};
+			if(Network.isServer) {
+				GameObject item = (GameObject)Network.Instantiate((GameObject)Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity, 0);
+				item.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, data);
+			} else {
+				GetComponent<NetworkView>().RPC( "SpawnItem", RPCMode.Server, data, MenuScript.player.transform.position);
+			}
+			cheatstring = "";
+		}
+		// Input longer than 10 characters is discarded so a new sequence can start.
+		if (cheatstring.Length > 10) {
+			cheatstring = "";
+		}
+	}
+	void ChangeSound(int dir)
+	{
+		// dir 0 lowers the level and any other value raises it. The 0..10 range wraps, so 0
+		// lowered becomes 10 and 10 raised becomes 0.
+		if (dir == 0) {
+			if (Menuu.soundLevel > 0) {
+				Menuu.soundLevel-=1;
+			} else {
+				Menuu.soundLevel = 10;
+			}
+		} else if (Menuu.soundLevel < 10) {
+			Menuu.soundLevel+=1;
+		} else {
+			Menuu.soundLevel = 0;
+		}
+		// Both levels are saved, though only sound changed here.
+		int music = (int)Menuu.musicLevel;
+		int sound = (int)Menuu.soundLevel;
+		PreviewLabs.PlayerPrefs.SetInt ("musicLevel", music);
+		PreviewLabs.PlayerPrefs.SetInt ("soundLevel", sound);
+		loopBox.SendMessage ("UpdateVolume");
+		RefreshAudio ();
+	}
+	void RefreshAudio()
+	{
+		txtMusic [0].text = "" + Menuu.musicLevel;
+		txtMusic [1].text = txtMusic [0].text;
+		txtSound [0].text = "" + Menuu.soundLevel;
+		txtSound [1].text = txtSound [0].text;
+	}
+}
