@@ -31,7 +31,6 @@ using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
 using Ray = UnityEngine.Ray;
 using SystemInfo = UnityEngine.SystemInfo;
-using ServerLogLevel = UnityEngine.ServerLogLevel;
 using GUI = UnityEngine.GUI;
 using WaitForSeconds = UnityEngine.WaitForSeconds;
 
