@@ -1,12 +1,130 @@
-// The start: plays the Unity player's part for the game's scripts.
+// The start: plays the Unity player's part for the game's scripts. It builds the game scene's root
+// objects, runs frames, feeds typed input and shows the screen (the text of every active TextMesh).
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
-public static class Program
+public static class Host
 {
+	/// <summary>The build index of the game scene; 0 is the main menu, which these scripts don't hold.</summary>
+	public const int GameLevel = 1;
+	static int placed;
+
+	/// <summary>Builds scene n's root objects, as the scene file would.</summary>
+	public static void BuildScene(int level)
+	{
+		if (level != GameLevel) {
+			Engine.Print("(main menu)");
+			return;
+		}
+		GameObject musicBox = new GameObject("musicBox");
+		musicBox.AddComponent<AudioSource>();
+		musicBox.AddComponent<MusicBox>();
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.transform.position = new Vector3(0, 0, -10);
+		cam.AddComponent<Camera>();
+		cam.AddComponent<AudioSource>();
+		cam.AddComponent<Animation>();
+		cam.AddComponent<CameraScript>();
+		cam.AddComponent<NetworkView>();
+		cam.AddComponent<SpawnerScript>();
+		GameScript game = cam.AddComponent<GameScript>();
+		game.chunkWorld = game.TileManager.GetComponent<ChunkWorld>();
+		game.chunkWorldWall = game.WallManager.GetComponent<ChunkWorld>();
+		game.musicbox = musicBox;
+		cam.AddComponent<MenuScript>();
+	}
+
+	/// <summary>Starts the game scene as the Unity player would open it.</summary>
+	public static void Start()
+	{
+		Engine.SceneBuilder = BuildScene;
+		Engine.BuildScene(GameLevel);
+	}
+
+	/// <summary>
+	/// Puts the mouse over the active object of that name. Where the scene would hold a clickable
+	/// object that isn't there (or holds no collider), one is put under the mouse first, with the tag and layer given.
+	/// </summary>
+	public static GameObject Point(string name, string tag = null, int layer = -1)
+	{
+		Camera cam = Camera.main;
+		GameObject go = FindActive(name, tag);
+		if (go == null || go.GetComponent<Collider>() == null) {
+			if (go == null) go = new GameObject(name);
+			go.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+			go.transform.parent = cam.transform;
+			go.transform.localPosition = new Vector3(-6 + (placed % 20) * 0.5f, 4 - (placed / 20 % 16) * 0.5f, 1);
+			placed++;
+		}
+		if (tag != null) go.tag = tag;
+		if (layer >= 0) go.layer = layer;
+		Vector3 p = cam.WorldToScreenPoint(go.transform.position);
+		Input.SetMouse(new Vector3(p.x, p.y, 0));
+		return go;
+	}
+
+	/// <summary>Clicks the object of that name with mouse button b (0 left, 1 right), as Point finds or places it.</summary>
+	public static void Click(string name, string tag = null, int layer = -1, int button = 0)
+	{
+		Point(name, tag, layer);
+		Input.Click(button);
+	}
+
+	static GameObject FindActive(string name, string tag)
+	{
+		List<GameObject> found = Engine.ActiveObjects(name);
+		return found.FirstOrDefault(g => tag == null || g.tag == tag) ?? found.FirstOrDefault();
+	}
+
+	/// <summary>The screen: the text of every active TextMesh, one a line.</summary>
+	public static string Show() => string.Join("\n", Engine.ActiveObjects(null)
+		.Select(g => g.GetComponent<TextMesh>()).Where(t => t != null && t.text != "").Select(t => t.name + ": " + t.text));
+
 	public static void Main(string[] args)
 	{
 		Engine.Log = Console.WriteLine;
-		Engine.Run(0.1f);
+		// --host: the player asked for a hosted (multiplayer) game, as the main menu would set it.
+		MenuScript.selectedMultiplayer = args.Contains("--host");
+		Start();
+		Engine.Run(1);
+		string line;
+		while ((line = Console.ReadLine()) != null) {
+			string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) continue;
+			switch (w[0]) {
+			case "key":
+			case "button":
+				Input.Press(string.Join(" ", w.Skip(1)));
+				Engine.Step(2);
+				break;
+			case "hold":
+				Input.Hold(w[1], w.Length < 3 || w[2] != "off");
+				break;
+			case "click":
+			case "rclick":
+			case "hover":
+				Point(w[1], w.Length > 2 && w[2] != "-" ? w[2] : null, w.Length > 3 ? int.Parse(w[3]) : -1);
+				if (w[0] != "hover") Input.Click(w[0] == "click" ? 0 : 1);
+				Engine.Step(2);
+				break;
+			case "wait":
+				Engine.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
+				break;
+			case "show":
+				Console.WriteLine("--- screen ---\n" + Show() + "\n--------------");
+				break;
+			case "quit":
+				Application.Quit();
+				Engine.Run(1);
+				return;
+			default:
+				Console.WriteLine("commands: key K | button B | hold K [off] | click NAME [TAG|-] [LAYER] | rclick ... | hover ... | wait SECONDS | show | quit");
+				break;
+			}
+			if (Application.quitting) return;
+		}
 	}
 }

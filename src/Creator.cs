@@ -50,7 +50,7 @@ public class Creator : EnemyScript
 				}
 				else
 				{
-							GetComponent<NetworkView>().RPC("aud", RPCMode.Others);
+							GetComponent<NetworkView>().RPC("aud", RPCMode.All);
 							e.transform.localRotation  = Quaternion.Euler(0, 0, 0);
 				}
 		}
@@ -68,14 +68,14 @@ public class Creator : EnemyScript
 							}
 							else
 							{
-										GetComponent<NetworkView>().RPC("aud", RPCMode.Others);
+										GetComponent<NetworkView>().RPC("aud", RPCMode.All);
 										e.transform.localRotation  = Quaternion.Euler(0, 0, 0);
 							}
 									// A roll of 0 to 11 picks the attack: 0-2 charge (25%), 3-6
 									// sword rain (about 33%), 7-9 bolt (25%), 10-11 summon (about
 									// 17%).
-									int r = UnityEngine.Random.Range(0, 12);
-									if(r < 3)
+									int r2 = UnityEngine.Random.Range(0, 12);
+									if(r2 < 3)
 									{
 
 										yield return new WaitForSeconds(0.5f);
@@ -96,7 +96,7 @@ public class Creator : EnemyScript
 										dir.Normalize();
 										moving = true;
 									}
-									else if(r < 7)
+									else if(r2 < 7)
 									{
 										yield return new WaitForSeconds(0.5f);
 										if(UnityEngine.Random.Range(0, 5) == 0)
@@ -124,7 +124,7 @@ public class Creator : EnemyScript
 										{
 											dood = -1;
 										}
-										GetComponent<NetworkView>().RPC("Swords", RPCMode.Others, dood);
+										GetComponent<NetworkView>().RPC("Swords", RPCMode.All, dood);
 										// The direction is taken again at speed 5, overriding the
 										// values just set, so during sword rain the boss drifts
 										// slowly toward the target.
@@ -134,7 +134,7 @@ public class Creator : EnemyScript
 										moving = true;
 										yield return new WaitForSeconds(2.0f);
 									}
-									else if(r < 10)
+									else if(r2 < 10)
 									{
 
 										yield return new WaitForSeconds(0.5f);
@@ -164,7 +164,7 @@ public class Creator : EnemyScript
 										spd = 8;
 										dir.Normalize();
 										moving = true;
-										GetComponent<NetworkView>().RPC("Bolt", RPCMode.Others, dood);
+										GetComponent<NetworkView>().RPC("Bolt", RPCMode.All, dood);
 										yield return new WaitForSeconds(2.0f);
 									}
 									else
@@ -181,7 +181,7 @@ public class Creator : EnemyScript
 												// Velocity is zeroed so the boss stands still while
 												// summoning.
 												r.velocity = new Vector3(0,0,0);
-												GetComponent<NetworkView>().RPC("Summon", RPCMode.Others,dood);
+												GetComponent<NetworkView>().RPC("Summon", RPCMode.All,dood);
 												yield return new WaitForSeconds(2.0f);
 									}		
 						}

@@ -46,7 +46,7 @@ public class DemonScript : EnemyScript
 				}
 				else
 				{
-							GetComponent<NetworkView>().RPC("aud", RPCMode.Others);
+							GetComponent<NetworkView>().RPC("aud", RPCMode.All);
 							e.transform.localRotation  = Quaternion.Euler(0, 0, 0);
 				}
 		}
@@ -64,11 +64,11 @@ public class DemonScript : EnemyScript
 							}
 							else
 							{
-										GetComponent<NetworkView>().RPC("aud", RPCMode.Others);
+										GetComponent<NetworkView>().RPC("aud", RPCMode.All);
 										e.transform.localRotation  = Quaternion.Euler(0, 0, 0);
 							}
-									int r = UnityEngine.Random.Range(0, 12);
-									if(r < 3)
+									int r2 = UnityEngine.Random.Range(0, 12);
+									if(r2 < 3)
 									{
 
 										yield return new WaitForSeconds(0.5f);
@@ -87,7 +87,7 @@ public class DemonScript : EnemyScript
 										dir.Normalize();
 										moving = true;
 									}
-									else if(r < 7)
+									else if(r2 < 7)
 									{
 										int dood = 0;
 										if(target.transform.position.x > t.position.x)
@@ -100,14 +100,14 @@ public class DemonScript : EnemyScript
 										}
 										// Sword rain drifts toward the target at speed 5 for the 2
 										// second wait.
-										GetComponent<NetworkView>().RPC("Swords", RPCMode.Others, dood);
+										GetComponent<NetworkView>().RPC("Swords", RPCMode.All, dood);
 										dir = (target.transform.position - t.position);
 										spd = 5;
 										dir.Normalize();
 										moving = true;
 										yield return new WaitForSeconds(2.0f);
 									}
-									else if(r < 10)
+									else if(r2 < 10)
 									{
 
 										int dood = 0;
@@ -123,7 +123,7 @@ public class DemonScript : EnemyScript
 										spd  =  8;
 										dir.Normalize();
 										moving = true;
-										GetComponent<NetworkView>().RPC("Bolt", RPCMode.Others, dood);
+										GetComponent<NetworkView>().RPC("Bolt", RPCMode.All, dood);
 										yield return new WaitForSeconds(2.0f);
 									}
 									else
@@ -140,7 +140,7 @@ public class DemonScript : EnemyScript
 										// Velocity is zeroed so the boss stands still while
 										// summoning.
 										r.velocity = new Vector3(0,0,0);
-										GetComponent<NetworkView>().RPC("Summon", RPCMode.Others,dood);
+										GetComponent<NetworkView>().RPC("Summon", RPCMode.All,dood);
 										yield return new WaitForSeconds(2.0f);
 									}		
 						}

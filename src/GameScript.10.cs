@@ -786,7 +786,7 @@ public partial class GameScript : MonoBehaviour {
 			txtTalkingName[0].text = "Dragonslayer Ringabolt";
 			// The Gray Enigma assassination is at stage 6. It replaces Ringabolt's usual talk and
 			// gift while that quest is active.
-			if(Menuu.curAllegiance==3 && allegianceQuest==6){
+			if(Menuu.curAllegiance==3 && (allegianceQuest==6 || allegianceQuest==7 && idC==2)){
 				if(idC==0){
 					menuTalking.SendMessage("Set","No... Please don't!");
 					curC++;
@@ -1085,7 +1085,7 @@ public partial class GameScript : MonoBehaviour {
 					// Stage 2 takes 10 Orichalcum (item 2) from a single stack. Amounts spread
 					// over several slots are not added together.
 					int a=ItemExistsSlot(2);
-					if(a!=-1 && inventory[a].q>=10){
+					if(idC==0 && a!=-1 && inventory[a].q>=10){
 						inventory[a].q-=10;
 						RefreshSlot(a);
 						allegianceQuest=3;
@@ -1142,7 +1142,7 @@ public partial class GameScript : MonoBehaviour {
 					// The stolen document (item 42) is dropped from Ringabolt's body. Here it is
 					// lowered by one, not cleared from the slot.
 					int a=ItemExistsSlot(42);
-					if(a!=-1 && inventory[a].q>=1){
+					if(idC==0 && a!=-1 && inventory[a].q>=1){
 						inventory[a].q--;
 						RefreshSlot(a);
 						allegianceQuest=8;
@@ -1464,7 +1464,7 @@ public partial class GameScript : MonoBehaviour {
 				}else if(idB==3){
 					// Stage 3 takes 100 Ashen Dust (item 53) from a single stack.
 					int a=ItemExistsSlot(53);
-					if(a!=-1 && inventory[a].q>=100){
+					if(idC==0 && a!=-1 && inventory[a].q>=100){
 						inventory[a].q-=100;
 						RefreshSlot(a);
 						allegianceQuest=4;

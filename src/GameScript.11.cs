@@ -117,7 +117,7 @@ public partial class GameScript : MonoBehaviour
 			combatChipObj[i].GetComponent<Animation>().Rewind();
 		}
 		if (talking){
-			ExitTalking();
+			StartCoroutine(ExitTalking());
 		}
 		
 		MenuScript.player.SendMessage("CM", 2);
@@ -816,7 +816,7 @@ public partial class GameScript : MonoBehaviour
 	{
 	} 
 
-	void OnApplicationClose()
+	void OnApplicationQuit()
 	{
 		// The saving menu is shown before the three-frame blank delay in Quit2.
 		savingGameMenu.SetActive(true);

@@ -496,7 +496,6 @@ StartCoroutine(ExitCombatMode());}
                 modIconBack[i].SetActive(true);
             }
         
-        txtQStorage[i].text = string.Empty;
     }
     void RefreshSlotStorage(int i)
     { int trueI = i + ( curStoragePage*30);

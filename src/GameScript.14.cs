@@ -29,10 +29,8 @@ public partial class GameScript : MonoBehaviour {
     	if (st == null || st.Length < 1) {
     		return;
     	}
-    	//dropped items always start fresh, so only the item id is taken from the request
-    	int[] stats = DroppedItemStats (st[0]);
     	GameObject loot = (GameObject)Network.Instantiate(Resources.Load("i"), pos, Quaternion.identity, 0);
-    	loot.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, stats);
+    	loot.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, st);
   	}
 
 	void StartWipe(){

@@ -95,7 +95,7 @@ public partial class GameScript : MonoBehaviour
                 thing = "QUEST ITEM\nActivate near Captain\nAtlas.";
                 break;
             case 47:
-                thing = "Use for a random\nmessage and GetComponent.<Animation>().";
+                thing = "Use for a random\nmessage and animation.";
                 break;
             case 48:
                 thing = "Grants 3 portal uses\nto Old Earth.";

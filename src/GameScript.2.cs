@@ -309,12 +309,12 @@ public partial class GameScript : MonoBehaviour {
 				if (inventoryOpen) {
 					CloseAllMenus();
 					if (talking) {
-						ExitTalking();
+						StartCoroutine(ExitTalking());
 					}
 				}
 				//escape talking
 				else if (talking) {
-					ExitTalking();
+					StartCoroutine(ExitTalking());
 				}
 				//escape combat mode
 				else if (combatMode) {
@@ -1140,7 +1140,7 @@ public partial class GameScript : MonoBehaviour {
 									}
 								}
 								//Place sp
-								else if (curBlockID >= 2100 || curBlockID >= 2400) {
+								else if (curBlockID >= 2100 && curBlockID < 2200 || curBlockID >= 2400) {
 									// A special tile needs both the special grid and the tile grid
 									// empty at the cell. A wall only checks the wall grid.
 									if (chunkWorld.gridSpecial[hX2, hY2] == 0 && chunkWorld.grid[hX2, hY2] == 0) {

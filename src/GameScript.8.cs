@@ -569,7 +569,7 @@ public partial class GameScript : MonoBehaviour
                     if (storage[i].id == 0)
                     {
                         // Moving out of gear slots 36–41 unequips first. It clears the matching
-                        // equippedIDs entry, takes the stat bonus back off and resends the
+                        // equippedIDs entry of slots 36–39, takes the stat bonus back off and resends the
                         // appearance before the item leaves the slot.
                         if (slot > 35)
                         {
@@ -588,14 +588,6 @@ public partial class GameScript : MonoBehaviour
                             else if (slot == 39)
                             {
                                 equippedIDs[3] = 0;
-                            }
-                            else if (slot == 40)
-                            {
-                                equippedIDs[4] = 0;
-                            }
-                            else if (slot == 41)
-                            {
-                                equippedIDs[5] = 0;
                             }
 
                             int[] Bstats = GetGearBaseStats(inventory[slot].id);

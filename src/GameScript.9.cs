@@ -166,7 +166,7 @@ public partial class GameScript : MonoBehaviour {
 		// Each slot accepts only one id range: 36 takes 300–599, 37 takes 600–699, 38 takes
 		// 700–799, 39 takes 800–899, 40 and 41 take 900–999, and slots above 41 take 1000–1999. A
 		// mismatch shows Error(2) and leaves both the hand and the slot untouched.
-		if (slot == 36 && (holdingItem.id < 300 || holdingItem.id > 599) || (slot == 37 && (holdingItem.id < 600 || holdingItem.id > 699) || (slot == 38 && (holdingItem.id < 700 || holdingItem.id > 799) || (slot == 39 && (holdingItem.id < 800 || holdingItem.id > 899) || (slot > 41 && (holdingItem.id < 1000 || holdingItem.id >= 2000) || ((slot == 40 || slot == 41) && (holdingItem.id < 900 || holdingItem.id > 999) || (slot < 6  && (holdingItem.id >= 1000) && droidCount >= 3 && holdingItem.id < 1000))))))) {
+		if (slot == 36 && (holdingItem.id < 300 || holdingItem.id > 599) || (slot == 37 && (holdingItem.id < 600 || holdingItem.id > 699) || (slot == 38 && (holdingItem.id < 700 || holdingItem.id > 799) || (slot == 39 && (holdingItem.id < 800 || holdingItem.id > 899) || (slot > 41 && (holdingItem.id < 1000 || holdingItem.id >= 2000) || ((slot == 40 || slot == 41) && (holdingItem.id < 900 || holdingItem.id > 999) || (slot < 6  && (holdingItem.id >= 1000) && droidCount >= 3 && holdingItem.id < 2000))))))) {
 			Error (2);
 		} else {
 		//SWAP

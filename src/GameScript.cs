@@ -4,6 +4,106 @@ using System;
 using System.Collections.Generic;
 public partial class GameScript : MonoBehaviour
 {
+	// Statics that other scripts read as GameScript.X.
+	public static int allegianceQuest, cadetValue, challengeLevel, choice;
+	public static int hp, mana, maxhp, maxmana;
+	public static bool combatMode, debugMode, inInstance, isTown;
+	public static int[] equippedIDs = new int[8];
+	public static int[] MODS = new int[25];
+	public static int[] shipDroid = new int[6];
+	public static int[] teleporter = new int[10];
+	public static Quest[] quest = new Quest[3];
+	public static Vector3 doorPos;
+
+	// Scene references.
+	public GameObject menuBook, menuCombat, menuCraft, menuCraftObj, menuDeath, menuEmblemForge, menuGather;
+	public GameObject menuGearMods, menuLeft, menuPause, menuPlanets, menuPrism, menuQuest, menuRecipe;
+	public GameObject menuRight, menuStorage, menuStory, menuTalking, menuTop, menuTrasher, menuUnlocked;
+	public GameObject barCraft, barEnergy, barEnergyback, barHP, barHPback, BARMANA, barMana, barManaback;
+	public GameObject bbEmblem, bbPrism, bbTrasher, bClone, bMainMenu, bRecipe, buttonCraft;
+	public GameObject cursorEmblemForge, cursorPrism, cursorTrasher, buildBar, buildGrid, hoverBuild;
+	public GameObject holdingItemBack, holdingItemIcon, holdingItemObj, hoverItem, hoverSprite;
+	public GameObject inventoryBar, inventoryMain, itemWiper, actionCursor, skillBar, halfBarImmobile;
+	public GameObject allegianceObj, classObj, talkingPortrait, planetObj, planetSelector, storageSelect;
+	public GameObject previewObj, recipeButtons, recipeVictory, ultLocksObj, savingGameMenu, txtBuild;
+	public GameObject unlockedIcon, unlockedObj, unlockedParticles, lockbox, loopBox, musicbox, fadeObj;
+	public GameObject atlas, crystalObj, effie, lenny, ringaboltObj, roland, zeig;
+	public GameObject TileManager, WallManager;
+	public GameObject explode, meteor, meteor2;
+	public ChunkWorld chunkWorld, chunkWorldWall;
+	public AnimOffset modWires;
+	public ParticleSystem sparks, sparks2;
+	public TextMesh holdingItemTxt, txtWaiting;
+	public GameObject[] blackBar = new GameObject[2];
+	public GameObject[] menudeathsub = new GameObject[3], particles = new GameObject[3];
+	public GameObject[] questObj = new GameObject[3], inventoryQuestIcon = new GameObject[3];
+	public GameObject[] modObj = new GameObject[3], modIcon = new GameObject[1], modIconBack = new GameObject[1];
+	public GameObject[] craftIcon = new GameObject[4], craftIconBack = new GameObject[4];
+	public GameObject[] combatChipObj = new GameObject[6], inventoryBarObj = new GameObject[6];
+	public GameObject[] lootChestObj = new GameObject[6], shipDroidIcon = new GameObject[6];
+	public GameObject[] gatherStorageIcon = new GameObject[9], gatherStorageIconBack = new GameObject[9];
+	public GameObject[] deathStat = new GameObject[11];
+	public GameObject[] recipeLock = new GameObject[12], storageButton = new GameObject[12];
+	public GameObject[] planetGuard = new GameObject[20];
+	public GameObject[] storageIcon = new GameObject[30], storageIconBack = new GameObject[30];
+	public GameObject[] ultLocks = new GameObject[36];
+	public GameObject[] invIcon = new GameObject[45], invIconBack = new GameObject[45];
+	public TextMesh[] txtAge = new TextMesh[2], txtAllegiance = new TextMesh[2], txtClass = new TextMesh[2];
+	public TextMesh[] txtChallengeCost = new TextMesh[2], txtChallengeLevel = new TextMesh[2];
+	public TextMesh[] txtChoice0 = new TextMesh[2], txtChoice1 = new TextMesh[2], txtChoice2 = new TextMesh[2];
+	public TextMesh[] txtCraft = new TextMesh[2], txtCraftName = new TextMesh[2], txtCraftTip = new TextMesh[2];
+	public TextMesh[] txtDeathLevel = new TextMesh[2], txtDeathName = new TextMesh[2];
+	public TextMesh[] txtHP = new TextMesh[2], txtMana = new TextMesh[2], txtEnergy = new TextMesh[2];
+	public TextMesh[] txtMusic = new TextMesh[2], txtSound = new TextMesh[2], txtQuit = new TextMesh[2];
+	public TextMesh[] txtName = new TextMesh[2], txtScore = new TextMesh[2], txtStoryDesc = new TextMesh[2];
+	public TextMesh[] txtPlanetName = new TextMesh[2], txtHostile = new TextMesh[2], txtPortalUses = new TextMesh[2];
+	public TextMesh[] txtStorageCost = new TextMesh[2], txtTalkingName = new TextMesh[2];
+	public TextMesh[] txtUnlockedName = new TextMesh[2], txtUnlockedType = new TextMesh[2];
+	public TextMesh[] txtQCraft = new TextMesh[4], txtMods = new TextMesh[6], txtQgatherStorage = new TextMesh[9];
+	public TextMesh[] txtPlayerStat = new TextMesh[12], txtDeathStat = new TextMesh[22];
+	public TextMesh[] txtQStorage = new TextMesh[30], txtQ = new TextMesh[36];
+
+	// Set at run time from the player object.
+	GameObject droidManager;
+	GameObject[] droid = new GameObject[6];
+
+	// Items.
+	Item holdingItem, geartobecrafted, alchemytobecrafted;
+	Item[] inventory = new Item[45], storage = new Item[360], craft = new Item[4];
+	Item[] gatherStorage = new Item[9], modSlot = new Item[1], inventoryQuest = new Item[3];
+
+	// State.
+	public bool[] activated = new bool[6];
+	public bool gatherer;
+	bool[] skillUsin = new bool[6];
+	bool activateWaiting, auguring, buildMode, caiusing, canCraft, cantdying, combatSwitching, crafting;
+	bool dead, droppingItem, effieDead, emblemAgain, emblemForging, exitingcombatmode, exitTalking;
+	bool flushing, holdingCombatChip, inShip, inventoryOpen, menuDeathing, moloching;
+	public bool hoveringobj;
+	bool onPurpose, pausing, planetTeleing, prismAgain, prisming, retrying, rolandDead, savingGame;
+	bool selectingChest, shiftclicking, shifting, skilling, talking, trashAgain, trashing, usingItem, warding;
+	int curA, curB, curC, curBlockID, curBlockSlot, curChest, curPlanet, curPlanetTrue, curRecipePage;
+	int curStoragePage, slotID, craftType, craftValue, selectedOption, readyPlayers, score;
+	public int burn, frost, poison;
+	int capped, pastCap, deathCounter, districtLevel, droidCount, hivemindCounter;
+	int energy, maxenergy, playerExp, playerLevel, portalLevel, storageLevel, startingGear;
+	public int nextBiome;
+	int objectivesComplete, questsCompleted;
+	float age, immobile;
+	string cheatstring;
+	Vector3 spawnPos;
+	Ray ray;
+	RaycastHit hit;
+	int[] arenaUnlocked = new int[5];
+	int[] playerBaseStat = new int[6], GEARSTAT = new int[6], CHIPSTAT = new int[6];
+	int[] chestHit = new int[6], depth = new int[6];
+	int[] tempCharacterStat = new int[11];
+	int[] planetRelics = new int[20], portalUses = new int[20], questline = new int[20];
+	int[] combatChips = new int[38];
+	int[,] CHESTLOOT = new int[6,16];
+	int[,] recipeUnlocked0 = new int[10,12], recipeUnlocked1 = new int[2,12];
+	int[,] ultLocksUnlocked = new int[6,36];
+
 	[RPC] void ChallengeUp2()
 	{
 		// Levels run from 0 to 3. At 3 the button shows MAX and no cost, and further calls do

@@ -3,9 +3,9 @@ public class ProjectileMaker : MonoBehaviour {
 	public GameObject shot;
 	[RPC]
 	void SpawnProjectile(NetworkViewID viewID,int id,Vector3 targ,int dmg){
-		// The fixed 5 is passed as the second field of Package2, and the range comes from
+		// The caller's damage is the second field of Package2, and the range comes from
 		// MODS[10].
-		Package2 send = new Package2(targ,5,id,GameScript.MODS[10]);
+		Package2 send = new Package2(targ,dmg,id,GameScript.MODS[10]);
 		GameObject _shot = (GameObject) Instantiate(Resources.Load ("proj/shot"+send.id),shot.transform.position,Quaternion.identity);
 		NetworkView nView = _shot.GetComponent<NetworkView>();
 		// Using the viewID from the caller makes every peer's local copy the same networked

@@ -39,7 +39,7 @@ public class npcTurnScript : MonoBehaviour {
 	void Dead2 () {
 		e.gameObject.SetActive(false);
 		corpse.SetActive(true);
-		gameObject.name = "RingaboltDead";
+		gameObject.name = "NPCRingabolt2";
 	}
 
 	IEnumerator RandomTurn () {

@@ -79,7 +79,7 @@ public class WormyScript : EnemyScript {
 	[RPC]
 	void ShootBall(Vector3 pos) {
 		GameObject ball = (GameObject) Instantiate (Resources.Load ("proj/slimeBall"),headPos.transform.position,Quaternion.identity);
-		ball.SendMessage("Set",pos);
+		ball.SendMessage("EnemySet",pos);
 	}
 
 	/// <summary>

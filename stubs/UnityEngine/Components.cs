@@ -181,7 +181,7 @@ namespace UnityEngine
 	public partial class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material;
+		public Material material = new Material("");
 		public Material sharedMaterial { get => material; set => material = value; }
 	}
 	public partial class MeshRenderer : Renderer { }
@@ -270,12 +270,24 @@ namespace UnityEngine
 			if (System.IO.File.Exists(file)) return cache[path] = Prefab.Parse(file, System.IO.Path.GetFileName(path));
 			string dir = System.IO.Path.GetDirectoryName(System.IO.Path.Combine(Engine.ResourcesPath, path));
 			Object asset = null;
-			if (System.IO.File.Exists(System.IO.Path.Combine(dir, "_audio"))) asset = new AudioClip();
-			else if (System.IO.File.Exists(System.IO.Path.Combine(dir, "_material"))) asset = new Material(path);
-			else if (System.IO.File.Exists(System.IO.Path.Combine(dir, "_texture"))) asset = new Texture2D();
+			string kind = Marker(dir, System.IO.Path.GetFileName(path));
+			if (kind == "_audio") asset = new AudioClip();
+			else if (kind == "_material") asset = new Material(path);
+			else if (kind == "_texture") asset = new Texture2D();
 			if (asset == null) return null;
 			asset.name = path;
 			return cache[path] = asset;
+		}
+		/// <summary>The folder's marker file: "_audio", "_material" or "_texture" for all of it, or "prefix._material" for the names that start with prefix.</summary>
+		static string Marker(string dir, string name)
+		{
+			if (!System.IO.Directory.Exists(dir)) return null;
+			foreach (string file in System.IO.Directory.GetFiles(dir, "*_*")) {
+				string f = System.IO.Path.GetFileName(file);
+				int dot = f.LastIndexOf('.');
+				if (f.StartsWith("_") || (dot > 0 && name.StartsWith(f.Substring(0, dot)))) return dot > 0 ? f.Substring(dot + 1) : f;
+			}
+			return null;
 		}
 		static Object Asset(Object o) => o is Material m ? new Material(m) : o;
 		public static T Load<T>(string path) where T : Object => Load(path) as T;

@@ -42,13 +42,23 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); Errors.Clear();
+			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); Errors.Clear(); pendingLevel = -1;
 			Resources.cache.Clear();
 			Time.Reset(); Input.Reset(); Network.Reset(); Physics.Reset();
 			Application.loadedLevel = 0; Application.quitting = false;
 			Time.timeScale = 1;
 			Random.Seed(0);
 		}
+
+		/// <summary>Host side: opens scene n as the first scene (no OnLevelWasLoaded).</summary>
+		public static void BuildScene(int level)
+		{
+			Application.loadedLevel = level;
+			SceneBuilder(level);
+		}
+
+		/// <summary>Host side: the active scene objects of that name (all of them for null), in creation order.</summary>
+		public static List<GameObject> ActiveObjects(string name) => objects.Where(g => !g.destroyed && g.activeInHierarchy && (name == null || g.name == name)).ToList();
 
 		public static void Run(float seconds) => Step(Math.Max(1, (int)Math.Round(seconds / FrameTime)));
 
@@ -61,6 +71,7 @@ namespace UnityEngine
 		{
 			Time.BeginFrame(FrameTime);
 			Input.BeginFrame();
+			MouseOver();
 			foreach (MonoBehaviour mb in Live()) if (!mb.started) { mb.started = true; Call(mb, "Start"); }
 			Time.fixedAccumulator += Time.deltaTime;
 			while (Time.fixedAccumulator >= Time.fixedDeltaTime - 1e-6f) {
@@ -73,6 +84,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Live()) if (mb.started) Call(mb, "LateUpdate");
 			ResumeCoroutines(true);
 			ProcessDestroy();
+			ProcessLoad();
 		}
 
 		static List<MonoBehaviour> Live() => behaviours.Where(mb => !mb.destroyed && mb.isEnabled && mb.owner.activeInHierarchy).ToList();
@@ -146,7 +158,7 @@ namespace UnityEngine
 			try {
 				return m.Invoke(mb, args);
 			} catch (TargetInvocationException e) {
-				Error(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + mb.GetType().Name + "." + m.Name + "\n" + e.InnerException.StackTrace);
+				Error(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + mb.GetType().Name + "." + m.Name + " (" + mb.name + ")\n" + e.InnerException.StackTrace);
 			} catch (ArgumentException e) {
 				Error("Failed to call function " + m.Name + " of class " + mb.GetType().Name + ": " + e.Message);
 			}
@@ -214,7 +226,7 @@ namespace UnityEngine
 			try {
 				more = co.routine.MoveNext();
 			} catch (Exception e) {
-				Error(e.GetType().Name + ": " + e.Message + " in coroutine of " + co.owner.GetType().Name + "\n" + e.StackTrace);
+				Error(e.GetType().Name + ": " + e.Message + " in coroutine of " + co.owner.GetType().Name + " (" + co.owner.name + ")\n" + e.StackTrace);
 				more = false;
 			}
 			if (!more) { co.done = true; return; }
@@ -281,9 +293,16 @@ namespace UnityEngine
 			behaviours.Remove(c as MonoBehaviour);
 		}
 
-		/// <summary>Application.LoadLevel: everything not kept goes, the host builds the scene, OnLevelWasLoaded follows.</summary>
-		internal static void LoadLevel(int level)
+		static int pendingLevel = -1;
+
+		/// <summary>Application.LoadLevel: at the end of the frame, everything not kept goes, the host builds the scene, OnLevelWasLoaded follows.</summary>
+		internal static void LoadLevel(int level) { pendingLevel = level; }
+
+		static void ProcessLoad()
 		{
+			int level = pendingLevel;
+			if (level < 0) return;
+			pendingLevel = -1;
 			foreach (GameObject go in SceneObjects()) if (go.transform.parent == null && !go.kept) DestroyNow(go);
 			Application.loadedLevel = level;
 			SceneBuilder(level);
@@ -294,6 +313,7 @@ namespace UnityEngine
 
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, bool template = false)
 		{
+			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
 			if (src == null) return original;
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
@@ -385,12 +405,14 @@ namespace UnityEngine
 			} finally { fillDepth--; }
 		}
 
-		static bool IsSceneType(Type t) => t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !typeof(MonoBehaviour).IsAssignableFrom(t));
+		static bool IsSceneType(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
 
 		static Object SceneObject(string field, Type type, GameObject owner)
 		{
 			GameObject go;
 			Object prefab = Resources.Load("scene/" + field);
+			// A script's field is filled only from its scene prefab: a blank object would run no scene's script.
+			if (!(prefab is GameObject) && typeof(MonoBehaviour).IsAssignableFrom(type)) return null;
 			if (prefab is GameObject p) {
 				go = (GameObject)Clone(p, null, null, owner.transform.root.gameObject.template);
 				go.name = field;

@@ -56,6 +56,7 @@ namespace UnityEngine
 		{
 			if (mode == RPCMode.AllBuffered || mode == RPCMode.OthersBuffered) Network.buffered.Add((viewID, Network.player, name));
 			if (mode == RPCMode.All || mode == RPCMode.AllBuffered || (mode == RPCMode.Server && Network.isServer)) Network.Dispatch(this, name, args);
+			if (mode == RPCMode.Server && Network.isClient) Network.SentToServer.Add(name);
 		}
 		public void RPC(string name, NetworkPlayer target, params object[] args)
 		{
@@ -73,12 +74,11 @@ namespace UnityEngine
 		public static bool isClient => peer == NetworkPeerType.Client;
 		public static NetworkPeerType peerType => peer;
 		public static NetworkPlayer player => new NetworkPlayer { index = isClient ? 1 : 0 };
-		public static NetworkPlayer[] connections => new NetworkPlayer[0];
 		public static double time => Time.realtimeSinceStartup;
 		/// <summary>Host side: the RPCs kept for players who join later.</summary>
 		public static int BufferedCount => buffered.Count;
 
-		internal static void Reset() { peer = NetworkPeerType.Disconnected; nextViewID = 0; buffered.Clear(); }
+		internal static void Reset() { peer = NetworkPeerType.Disconnected; nextViewID = 0; buffered.Clear(); ResetPlayers(); }
 
 		/// <summary>Host side: make this peer the server (true) or a client of another server (false), without messages.</summary>
 		public static void SetPeer(bool server) { peer = server ? NetworkPeerType.Server : NetworkPeerType.Client; }

@@ -21,7 +21,7 @@ namespace UnityEngine
 			foreach (string raw in File.ReadAllLines(file)) {
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
-				List<string> words = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value).ToList();
+				List<string> words = Regex.Matches(line, "\\S+=\"[^\"]*\"|\"[^\"]*\"|\\S+").Select(m => m.Value).ToList();
 				GameObject go = open.Peek();
 				string rest = words.Count > 1 ? Unquote(words[1]) : "";
 				switch (words[0]) {
@@ -84,6 +84,13 @@ namespace UnityEngine
 
 		static object Value(string s, Type type, GameObject root)
 		{
+			if (type.IsArray) {
+				Type e = type.GetElementType();
+				string[] parts = s.Split(',');
+				Array a = Array.CreateInstance(e, parts.Length);
+				for (int i = 0; i < parts.Length; i++) a.SetValue(Value(parts[i], e, root), i);
+				return a;
+			}
 			if (s.StartsWith("@")) {
 				Object o = Resources.Load(s.Substring(1));
 				return type == typeof(GameObject) || !(o is GameObject g) ? o : g.GetComponent(type);
@@ -98,13 +105,6 @@ namespace UnityEngine
 				return type == typeof(Vector2) ? (object)(Vector2)v : v;
 			}
 			if (type.IsEnum) return Enum.Parse(type, s);
-			if (type.IsArray) {
-				Type e = type.GetElementType();
-				string[] parts = s.Split(',');
-				Array a = Array.CreateInstance(e, parts.Length);
-				for (int i = 0; i < parts.Length; i++) a.SetValue(Value(parts[i], e, root), i);
-				return a;
-			}
 			return Convert.ChangeType(s, type, System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class NetworkR2 : MonoBehaviour {
+	public int mode;
+}

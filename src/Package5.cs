@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Package5 {
+	public Vector3 dir;
+	public int damage;
+}

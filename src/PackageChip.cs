@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PackageChip {
+	public int id;
+	public GameObject obj;
+}

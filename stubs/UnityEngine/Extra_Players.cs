@@ -1,0 +1,25 @@
+// Stand-in for the Unity engine: the remote players that a server lists in Network.connections, which
+// the host lets join, and the RPCs that a client sends to the server. No transport carries anything.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static partial class Network
+	{
+		static readonly List<NetworkPlayer> remote = new List<NetworkPlayer>();
+		public static NetworkPlayer[] connections => remote.ToArray();
+		/// <summary>Host side: the names of the RPCs this client sent to the server, in order.</summary>
+		public static readonly List<string> SentToServer = new List<string>();
+
+		static void ResetPlayers() { remote.Clear(); SentToServer.Clear(); }
+
+		/// <summary>Host side: a remote player joins this server; OnPlayerConnected is sent.</summary>
+		public static NetworkPlayer Join()
+		{
+			NetworkPlayer p = new NetworkPlayer { index = remote.Count + 1 };
+			remote.Add(p);
+			Engine.Broadcast("OnPlayerConnected", p, true);
+			return p;
+		}
+	}
+}
