@@ -110,6 +110,16 @@ public static class Host
 				if (w[0] != "hover") Input.Click(w[0] == "click" ? 0 : 1);
 				Engine.Step(2);
 				break;
+			case "place":
+				// An NPC, station or portal of the scene (its name is its entry point), where the player stands.
+				GameObject thing = new GameObject(w[1]);
+				thing.layer = 13;
+				BoxCollider box = thing.AddComponent<BoxCollider>();
+				box.isTrigger = true;
+				box.size = new Vector3(2, 2, 2);
+				thing.transform.position = MenuScript.player.transform.position;
+				Engine.Step(2);
+				break;
 			case "wait":
 				Engine.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
 				break;
@@ -121,7 +131,7 @@ public static class Host
 				Engine.Run(1);
 				return;
 			default:
-				Console.WriteLine("commands: key K | button B | hold K [off] | click NAME [TAG|-] [LAYER] | rclick ... | hover ... | wait SECONDS | show | quit");
+				Console.WriteLine("commands: key K | button B | hold K [off] | click NAME [TAG|-] [LAYER] | rclick ... | hover ... | place NAME | wait SECONDS | show | quit");
 				break;
 			}
 			if (Application.quitting) return;

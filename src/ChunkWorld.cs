@@ -71,7 +71,8 @@ public class ChunkWorld : MonoBehaviour {
 		float z = 0;
 		if (id >= 2200 && id < 2300)
 			z = 2;
-		GameObject tile = (GameObject)Instantiate(Resources.Load("tile"), new Vector3(x, y, z), Quaternion.identity);
+		// A block with a prefab of its own (the Ship Droid Block, tile2107) brings its script along.
+		GameObject tile = (GameObject)Instantiate(Resources.Load("tile" + id) ?? Resources.Load("tile"), new Vector3(x, y, z), Quaternion.identity);
 		Renderer rend = tile.GetComponent<Renderer>();
 		if ((id >= 2100 && id < 2200) || id >= 2400) {
 			rend.material = (Material)Resources.Load("construct/c" + id);

@@ -55,6 +55,8 @@ public partial class GameScript : MonoBehaviour
 		InitializeVariables();
 		InitializeStorage();
 		InitializeGatherStorage();
+		// The starting gear goes to a character once, as LoadGame records under "starting".
+		startingGear = PreviewLabs.PlayerPrefs.GetInt(Menuu.curChar + "starting");
 		InitializeInventory();
 		InitializeMods();
 		InitializeCraft();

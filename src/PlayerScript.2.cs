@@ -213,13 +213,12 @@ public partial class PlayerScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Retry from the death screen: each peer starts its character over and loads the game scene
-	/// again.
+	/// Retry from the death screen: each peer starts its character over in the running scene
+	/// (Retry resets the run; the droids DroidManager put back under DM stay with the player).
 	/// </summary>
 	[RPC]
 	void ReloadLevel () {
 		((GameScript)Camera.main.gameObject.GetComponent("GameScript")).Retry();
-		Application.LoadLevel(lastScene);
 	}
 
 	[RPC]

@@ -30,7 +30,7 @@ namespace UnityEngine
 		/// <summary>Host side: the key or virtual button goes down in the next frame and up in the one after.</summary>
 		public static void Press(string name) => queued.Add(Key(name));
 		/// <summary>Host side: keep a key or button held (true) until released (false).</summary>
-		public static void Hold(string name, bool on) { if (on) { hold.Add(Key(name)); queued.Add(Key(name)); } else hold.Remove(Key(name)); }
+		public static void Hold(string name, bool on) { if (on) { if (!held.Contains(Key(name))) queued.Add(Key(name)); hold.Add(Key(name)); } else hold.Remove(Key(name)); }
 		/// <summary>Host side: mouse button b clicks in the next frame.</summary>
 		public static void Click(int button) => queued.Add(Mouse(button));
 		public static void SetMouse(Vector3 position) => mousePosition = position;
@@ -39,7 +39,7 @@ namespace UnityEngine
 		{
 			down.Clear(); up.Clear();
 			foreach (string k in held.ToList()) if (!hold.Contains(k) && !queued.Contains(k)) { held.Remove(k); up.Add(k); }
-			foreach (string k in queued) { if (!held.Contains(k)) down.Add(k); held.Add(k); }
+			foreach (string k in queued) { down.Add(k); held.Add(k); }
 			queued.Clear();
 		}
 

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -51,12 +50,13 @@ public class DeathQuestPlanetTests : TestBase
 		game.TD(5);
 		Click("bClone");
 		Engine.Run(2);
-		// The run starts over in a new game scene.
+		// The run starts over.
+		Assert.False(Field<bool>(game, "dead"));
 		Assert.Equal(GameScript.maxhp, GameScript.hp);
-		Assert.DoesNotContain("has died", Host.Show());
 		Assert.Equal(0, PreviewLabs.PlayerPrefs.GetInt("03id"));
 		Assert.Equal(1, PreviewLabs.PlayerPrefs.GetInt("0isChar"));
 		Die();
+		Assert.True(game.menuDeath.activeSelf);
 		Click("bMainMenu");
 		Engine.Run(2);
 		Assert.Equal(0, Application.loadedLevel);

@@ -1,150 +1,185 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class EventDroidStoryTests : TestBase
 {
-	readonly ITestOutputHelper o;
-	public EventDroidStoryTests(ITestOutputHelper o) { this.o = o; }
 	string Panel => game.menuTalking.GetComponent<MenuTalking>().txtTalking.text;
+	Item[] inv => Field<Item[]>(game, "inventory");
+	static int Count(string name) => Engine.ActiveObjects(name).Count;
+	static GameObject Put(string path, Vector3 at) => (GameObject)Object.Instantiate(Resources.Load(path), at, Quaternion.identity);
 
-	[Fact]
-	public void EdsScratch()
+	static void Walk(Vector3 to)
 	{
-		for (int s = 0; s < 200; s++) { var r = new System.Random(s); r.Next(-5,5); if (r.Next(0,10)==0 && r.Next(0,3)==0) { o.WriteLine("seed " + s); } }
-		StartGame();
-		o.WriteLine("player " + (MenuScript.player != null) + string.Join("\n", Engine.Errors));
-		SpawnerScript.curBiome = 1;
-		Random.Seed(45);
-		game.TeleportPlayer(1);
-		for (int i = 0; i < 80; i++) { Engine.Run(0.5f); o.WriteLine(i + " " + game.menuTalking.activeSelf + Panel + " | pirates " + Engine.ActiveObjects("pirate(Clone)").Count); }
-		o.WriteLine(string.Join("\n", Engine.Errors));
+		MenuScript.player.transform.position = to;
+		Engine.Step(3);
 	}
 
-	GameObject Put(string path, Vector3 at) => (GameObject)Object.Instantiate(Resources.Load(path), at, Quaternion.identity);
-	void Walk(Vector3 to) { MenuScript.player.transform.position = to; Engine.Step(3); }
-	void Errs() => o.WriteLine("ERR " + string.Join("\n", Engine.Errors));
+	static void StartAs(params (string key, int value)[] keys)
+	{
+		PreviewLabs.PlayerPrefs.SetString("0name", "Tester");
+		foreach ((string key, int value) in keys) PreviewLabs.PlayerPrefs.SetInt(key, value);
+	}
 
 	[Fact]
-	public void EdsTreaty()
+	public void BeamingInCanBringPiratesAfterAWarningAndTheHivemindComesOnItsThirdSign()
 	{
+		StartAs();
+		StartGame();
+		SpawnerScript.curBiome = 1;
+		// With this seed the server's roll on beaming in is the space pirates.
+		Random.Seed(45);
+		game.TeleportPlayer(1);
+		Engine.Run(8);
+		Assert.Equal("Hey Tester, something doesn't feel right...", Panel);
+		Assert.Equal(0, Count("pirate(Clone)"));
+		Engine.Run(20);
+		Assert.Equal("Space Pirates! They've come to steal your loot!!!", Panel);
+		Assert.Equal(3, Count("pirate(Clone)"));
+		while (Count("hivemind(Clone)") == 0) {
+			game.SendMessage("Hivemind");
+			Engine.Step();
+		}
+		Engine.Run(1);
+		Assert.Equal("Oh no, it's a Hivemind! RUN TO THE PORTALS!!!", Panel);
+		Assert.Equal("Au/final", game.musicbox.GetComponent<AudioSource>().clip.name);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheTreatyTrapsAndDropsTheTreatyTheRelicIsSavedAndTheChaliceGivesGearExp()
+	{
+		StartAs();
 		StartGame();
 		MenuScript.player.SendMessage("Treaty");
 		Engine.Step();
-		GameObject t = Engine.ActiveObjects("treaty(Clone)").Single();
-		o.WriteLine("treaty at " + t.transform.position);
-		Walk(t.transform.position);
-		Engine.Run(2);
-		o.WriteLine(Panel + " | mat " + t.transform.Find("b").GetComponent<Renderer>().material?.name + " pirates " + Engine.ActiveObjects("pirate(Clone)").Count);
-		Engine.Run(6);
-		o.WriteLine("pirates " + Engine.ActiveObjects("pirate(Clone)").Count + " treaty " + (bool)t + " i3 " + Engine.ActiveObjects("i3(Clone)").Count + " inv43 " + System.Array.FindIndex(Field<Item[]>(game, "inventory"), it => it.id == 43));
-		o.WriteLine(Host.Show());
-		Errs();
-	}
-
-	[Fact]
-	public void EdsHive()
-	{
-		StartGame();
-		Random.Seed(3);
-		for (int i = 0; i < 40 && Engine.ActiveObjects("hivemind(Clone)").Count == 0; i++) { game.SendMessage("Hivemind"); Engine.Run(1.5f); o.WriteLine(i + " " + Panel); }
-		o.WriteLine("hive " + Engine.ActiveObjects("hivemind(Clone)").Count + " music " );
-		Errs();
-	}
-
-	[Fact]
-	public void EdsRelicChalice()
-	{
-		StartGame();
-		SpawnerScript.curBiome = 2;
-		GameObject r = Put("obj/relic", new Vector3(6, 0, 0));
-		Engine.Step();
-		Walk(r.transform.position);
+		GameObject treaty = Engine.ActiveObjects("treaty(Clone)").Single();
+		Walk(treaty.transform.position);
 		Engine.Run(1);
-		o.WriteLine("relics " + Field<int[]>(game, "planetRelics")[2] + " saved " + PreviewLabs.PlayerPrefs.GetInt("planetRelics2") + " | " + Host.Show());
+		Assert.Equal("RUN!!! THE SPACE PIRATES SET A TRAP!!!", Panel);
+		Assert.Equal("mat/treatyOpen", treaty.transform.Find("b").GetComponent<Renderer>().material.name);
+		Engine.Run(7);
+		Assert.Equal(10, Count("pirate(Clone)"));
+		Assert.False(treaty);
+		Assert.Contains(inv, it => it.id == 43);
+
+		SpawnerScript.curBiome = 2;
+		GameObject relic = Put("obj/relic", new Vector3(6, 0, 0));
+		Walk(relic.transform.position);
+		Assert.Contains("Relic!", Host.Show());
+		Assert.Equal(1, PreviewLabs.PlayerPrefs.GetInt("planetRelics2"));
 		Engine.Run(5);
-		o.WriteLine("relic alive " + (bool)r);
+		Assert.False(relic);
+
+		// 100 from melee hits and 15 a biome level; after 2.5 s the chalice is on the helm.
 		GameScript.cadetValue = 100;
-		Item[] inv = Field<Item[]>(game, "inventory");
-		o.WriteLine("inv36 " + inv[36].id + " exp " + inv[36].exp + " 38 " + inv[38].id + " " + inv[38].exp);
-		GameObject c = Put("obj/chalice", new Vector3(-6, 0, 0));
+		GameObject chalice = Put("obj/chalice", new Vector3(-6, 0, 0));
 		Engine.Run(2.5f);
-		o.WriteLine(Host.Show());
-		Walk(c.transform.position);
-		Engine.Step(2);
-		o.WriteLine("inv36 " + inv[36].id + " exp " + inv[36].exp + " 38 " + inv[38].id + " " + inv[38].exp);
-		o.WriteLine(Host.Show());
-		Errs();
+		Assert.Contains("+130 HELM EXP", Host.Show());
+		Walk(chalice.transform.position);
+		Assert.Equal(130, inv[38].exp);
+		Assert.Contains("txtGear(Clone): HELM EXP", Host.Show());
+		NoErrors();
 	}
 
 	[Fact]
-	public void EdsEyeBabyRinga()
+	public void AtalantasEyeBoostsAShotThatWakesTheBabyAndRingaboltFacesThePlayer()
 	{
-		PreviewLabs.PlayerPrefs.SetString("0name", "Tester");
-		PreviewLabs.PlayerPrefs.SetInt("036id", 400);
-		PreviewLabs.PlayerPrefs.SetInt("036q", 1);
-		PreviewLabs.PlayerPrefs.SetInt("0starting", 1);
+		StartAs();
 		StartGame();
 		GameScript.equippedIDs[0] = 400;
 		Field<int[]>(game, "combatChips")[0] = 11;
 		GameScript.mana = 50;
-		Input.Press("CombatMode"); Engine.Run(0.5f);
-		o.WriteLine("combat " + GameScript.combatMode);
-		Input.SetMouse(Camera.main.WorldToScreenPoint(MenuScript.player.transform.position + new Vector3(5, 0, 0)));
-		Input.Press("UseItem1"); Engine.Step(2);
-		o.WriteLine("eyes " + Engine.ActiveObjects("eye(Clone)").Count + " " + string.Join(",", Engine.ActiveObjects("eye(Clone)").Select(g => g.transform.position)));
-		Input.Click(0); Engine.Step(1);
-		var shots = Engine.ActiveObjects(null).Where(g => g.GetComponent<Projectile>() != null).ToList();
-		o.WriteLine("shots " + string.Join(",", shots.Select(g => g.name + g.transform.position)));
+		Input.Press("CombatMode");
+		Engine.Run(0.5f);
+		Input.SetMouse(Camera.main.WorldToScreenPoint(new Vector3(5, 0, 0)));
+		Input.Press("UseItem1");
+		Engine.Step(2);
+		GameObject eye = Engine.ActiveObjects("eye(Clone)").Single();
+		Assert.Equal(new Vector3(5, 0, 0), eye.transform.position);
+		GameObject baby = Put("obj/babyStand", new Vector3(8, 0, 0));
+		Input.Click(0);
+		Engine.Step(2);
+		Projectile shot = Engine.ActiveObjects("shot400(Clone)").Single().GetComponent<Projectile>();
+		int damage = Field<int>(shot, "damage");
 		Engine.Run(0.3f);
-		foreach (var g in shots) if (g) o.WriteLine(g.name + g.transform.position + " dmg " + Field<int>(g.GetComponent<Projectile>(), "damage") + " reborn " + Field<bool>(g.GetComponent<Projectile>(), "reborn"));
-		Errs();
-		GameObject b = Put("obj/babyStand", new Vector3(8, 0, 0));
-		Engine.Step();
-		Input.Click(0); Engine.Run(0.4f);
-		o.WriteLine("baby mat " + b.GetComponent<BabyStand>().baby.GetComponent<Renderer>().material?.name + " cam " + Camera.main.GetComponent<Animation>().playing);
+		Assert.Equal(damage + Field<int>(eye.GetComponent<AtalantaEye>(), "dmg"), Field<int>(shot, "damage"));
+		Assert.Equal("mat/babyMad", baby.GetComponent<BabyStand>().baby.GetComponent<Renderer>().material.name);
+		Assert.Equal("shake", Camera.main.GetComponent<Animation>().playing);
 		Engine.Run(4);
-		o.WriteLine("moloch " + Engine.ActiveObjects("moloch(Clone)").Count + " baby at " + b.transform.position);
-		Errs();
-		GameObject ringa = game.ringaboltObj;
-		ringa.transform.parent = null;
-		o.WriteLine("ringa " + ringa.transform.position + " e " + ringa.GetComponent<npcTurnScript>().e.rotation.eulerAngles);
-		Walk(ringa.transform.position + new Vector3(3, 0, 0));
-		o.WriteLine("e " + ringa.GetComponent<npcTurnScript>().e.rotation.eulerAngles);
-		Walk(ringa.transform.position + new Vector3(-3, 0, 0));
-		o.WriteLine("e " + ringa.GetComponent<npcTurnScript>().e.rotation.eulerAngles);
-		Errs();
+		Assert.Equal(1, Count("moloch(Clone)"));
+		Assert.Equal(-500, baby.transform.position.z);
+
+		// Ringabolt stands in the ship, not under the camera.
+		Transform ringabolt = game.ringaboltObj.transform;
+		ringabolt.parent = null;
+		Walk(ringabolt.position + new Vector3(3, 0, 0));
+		Assert.Equal(180, ringabolt.GetComponent<npcTurnScript>().e.rotation.eulerAngles.y, 1);
+		Walk(ringabolt.position - new Vector3(3, 0, 0));
+		Assert.Equal(0, ringabolt.GetComponent<npcTurnScript>().e.rotation.eulerAngles.y, 1);
+		NoErrors();
 	}
 
 	[Fact]
-	public void EdsDroids()
+	public void EquippedDroidsShowFollowAndShootAndShipDroidsLevelUpAndGather()
 	{
-		PreviewLabs.PlayerPrefs.SetString("0name", "Tester");
-		PreviewLabs.PlayerPrefs.SetInt("042id", 1030);
-		PreviewLabs.PlayerPrefs.SetInt("042q", 1);
-		PreviewLabs.PlayerPrefs.SetInt("00id", 52);
-		PreviewLabs.PlayerPrefs.SetInt("00q", 5000);
+		StartAs(("042id", 1030), ("042q", 1), ("00id", 52), ("00q", 5000));
 		StartGame();
 		DroidManager dm = MenuScript.player.transform.Find("DM").GetComponent<DroidManager>();
-		o.WriteLine("d0 " + dm.droid[0].activeSelf + " d1 " + dm.droid[1].activeSelf + " head " + dm.droidHead[0].GetComponent<Renderer>().material.name + " body " + dm.droidBody[0].GetComponent<Renderer>().material.name + " same " + (dm.droid[0] == Field<GameObject[]>(game, "droid")[0]));
+		Assert.True(dm.droid[0].activeSelf);
+		Assert.False(dm.droid[1].activeSelf);
+		Assert.Equal("droid/d30h", dm.droidHead[0].GetComponent<Renderer>().material.name);
 		MenuScript.player.transform.position = new Vector3(30, 0, 0);
 		Engine.Run(4);
-		o.WriteLine("player " + MenuScript.player.transform.position + " droid " + dm.droid[0].transform.position);
-		GameObject roach = Put("e/roach", MenuScript.player.transform.position + new Vector3(8, 2, 0));
+		Assert.True(Vector3.Distance(dm.droid[0].transform.position, MenuScript.player.transform.position) < 6);
+
+		GameObject roach = Put("e/roach", new Vector3(38, 2, 0));
 		Input.SetMouse(Camera.main.WorldToScreenPoint(roach.transform.position));
-		Input.Press("CombatMode"); Engine.Run(1.2f);
-		o.WriteLine("combat " + GameScript.combatMode + " roach hp " + roach.GetComponent<Roach>().hp + " shots " + Engine.ActiveObjects("silversh(Clone)").Count);
-		Input.Press("CombatMode"); Engine.Run(0.5f);
-		Errs();
+		Input.Press("CombatMode");
+		Engine.Run(1.2f);
+		Assert.Equal(35, roach.GetComponent<Roach>().hp);
+		Input.Press("CombatMode");
+		Engine.Run(0.5f);
+
 		game.Gather();
 		Engine.Step(2);
-		Host.Click("0", "sd", 16); Engine.Step(2);
-		o.WriteLine("sd " + GameScript.shipDroid[0] + " credits " + game.GetCredits() + " icon " + game.shipDroidIcon[0].GetComponent<Renderer>().material.name);
+		Host.Click("0", "sd", 16);
+		Engine.Step(2);
+		Assert.Equal(2, GameScript.shipDroid[0]);
+		Assert.Equal(0, game.GetCredits());
+		Assert.Contains("Ship Droid Lv.2\nUpgrade: 7500 Credits", Host.Show());
 		Put("tile2107", Vector3.zero);
-		Engine.Run(12);
-		Item[] gs = Field<Item[]>(game, "gatherStorage");
-		o.WriteLine("gs0 " + gs[0].id + " q " + gs[0].q + " | " + Host.Show());
-		Errs();
+		Engine.Step();
+		Item[] gather = Field<Item[]>(game, "gatherStorage");
+		Assert.Equal(1, gather[0].q);
+		Engine.Run(13);
+		Assert.Equal(51, gather[0].id);
+		Assert.Equal(2, gather[0].q);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheStageEightTalkOpensTheStoryAndTheChoiceIsSavedAdvancedAndRewarded()
+	{
+		StartAs(("0aq", 8));
+		StartGame();
+		game.NPCAtlas();
+		for (int i = 0; i < 3; i++) {
+			Engine.Run(2);
+			Host.Click("talking");
+			Engine.Step(2);
+		}
+		Engine.Run(1);
+		Assert.True(game.menuStory.activeSelf);
+		Assert.Equal("Give me the MEGA WEAPON. I'll take on the Destroyer myself.", game.txtChoice0[0].text);
+		Host.Click("bChoice0");
+		Engine.Run(2);
+		Assert.False(game.menuStory.activeSelf);
+		Assert.Equal(1, PreviewLabs.PlayerPrefs.GetInt("0choice"));
+		Assert.Equal(9, PreviewLabs.PlayerPrefs.GetInt("0aq"));
+		Assert.Contains("txtAllegiance: Galactic Cadet Lv.9", Host.Show());
+		Assert.Contains(inv, it => it.id == 496);
+		Assert.Equal("You better hurry up. The Destroyer is about to swallow\nMech City's planet core.", Panel);
+		NoErrors();
 	}
 }

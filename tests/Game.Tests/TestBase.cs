@@ -11,7 +11,7 @@ using Xunit;
 /// <summary>Each test starts from an empty engine, a fresh save folder and the game's statics as they were at load.</summary>
 public abstract class TestBase : IDisposable
 {
-	static readonly List<(FieldInfo field, object value)> statics = typeof(GameScript).Assembly.GetTypes()
+	static readonly List<(FieldInfo field, object value)> statics = typeof(GameScript).Assembly.GetTypes().Concat(typeof(Host).Assembly.GetTypes())
 		.Where(t => !t.IsGenericTypeDefinition)
 		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 		.Where(f => !f.IsLiteral && !f.IsInitOnly)
