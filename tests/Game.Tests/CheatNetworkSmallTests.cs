@@ -45,13 +45,13 @@ public class CheatNetworkSmallTests : TestBase
 		game.GetComponent<NetworkView>().RPC("AddDeath", RPCMode.Server); // the remote player dies
 		Engine.Run(3);
 		Assert.Contains("Tester has died.", Host.Show());
-		GameScript before = game;
 		Click("bClone");
 		Engine.Run(2);
-		Assert.True(before);
+		Assert.True(Field<bool>(game, "dead"));
 		game.GetComponent<NetworkView>().RPC("AddReady", RPCMode.Server); // the remote player votes
 		Engine.Run(1);
-		Assert.False(before);
+		Assert.False(Field<bool>(game, "dead"));
+		Assert.Equal(GameScript.maxhp + "/" + GameScript.maxhp, game.txtHP[0].text);
 		NoErrors();
 	}
 
@@ -71,6 +71,7 @@ public class CheatNetworkSmallTests : TestBase
 		Keys("yllkkllkkjj");
 		Assert.Empty(Engine.ActiveObjects("i(Clone)"));
 		Input.Press("Inventory");
+		Engine.Step(2);
 		Field<Item[]>(game, "inventory")[36] = new Item(300, 1, 0, 0, 0, new int[3], new int[3]);
 		GameScript.equippedIDs[0] = 300;
 		Input.Press("CombatMode");
@@ -90,7 +91,7 @@ public class CheatNetworkSmallTests : TestBase
 	}
 
 	[Fact]
-	public void IconBacksStepFourFramesOffsetsScrollAndAnimationsStartAfterTheirDelay()
+	public void IconBacksStepFourFramesOffsetsScrollAndDelayedAnimationsPlay()
 	{
 		StartGame();
 		Field<Item[]>(game, "inventory")[3] = new Item(300, 1, 0, 3, 0, new int[3], new int[3]);
