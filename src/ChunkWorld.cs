@@ -79,21 +79,8 @@ public class ChunkWorld : MonoBehaviour {
 		} else {
 			rend.material = (Material)Resources.Load("construct/spritesheet");
 			rend.material.mainTextureScale = new Vector2(1 / 4f, 1 / 4f);
-			rend.material.mainTextureOffset = GetOffset(id);
+			rend.material.mainTextureOffset = ((GameScript)Camera.main.gameObject.GetComponent("GameScript")).GetOffset(id);
 		}
 		return tile;
-	}
-	// The same cells as GameScript.GetOffset; ids not listed take (0,0).
-	Vector2 GetOffset(int id)
-	{
-		switch (id) {
-		case 2001:
-			return new Vector2(.25f,.25f);
-		case 2002:
-			return new Vector2(.5f,0);
-		case 2200:
-			return new Vector2(.25f,0);
-		}
-		return new Vector2(0,0);
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections;
 
 public partial class GameScript : MonoBehaviour {
 
-	Vector2 GetOffset(int id)
+	public Vector2 GetOffset(int id)
 	{
 		Vector2 offset = new Vector2(0,0);
 		// Ids not listed fall through to a (0,0) offset.
