@@ -111,6 +111,16 @@ public static class Host
 				Engine.Step(2);
 				break;
 			case "place":
+				if (w[1].Contains("/")) {
+					// What a biome scene held: that prefab beside the player, a network object where it has a NetworkView.
+					UnityEngine.Object prefab = Resources.Load(w[1]);
+					Vector3 at = MenuScript.player.transform.position + new Vector3(w.Length > 2 ? float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture) : 4, 0, 0);
+					if (prefab == null) Console.WriteLine("no prefab Resources/" + w[1]);
+					else if (((GameObject)prefab).GetComponent<NetworkView>() != null) Network.Instantiate(prefab, at, Quaternion.identity, 0);
+					else UnityEngine.Object.Instantiate(prefab, at, Quaternion.identity);
+					Engine.Step(2);
+					break;
+				}
 				// An NPC, station or portal of the scene (its name is its entry point), where the player stands.
 				GameObject thing = new GameObject(w[1]);
 				thing.layer = 13;
@@ -118,6 +128,13 @@ public static class Host
 				box.isTrigger = true;
 				box.size = new Vector3(2, 2, 2);
 				thing.transform.position = MenuScript.player.transform.position;
+				Engine.Step(2);
+				break;
+			case "send":
+				// A message that a biome scene's own trigger sent, to the player or the main camera.
+				GameObject to = w[1] == "player" ? MenuScript.player : Camera.main.gameObject;
+				if (w.Length > 3) to.SendMessage(w[2], int.Parse(w[3]));
+				else to.SendMessage(w[2]);
 				Engine.Step(2);
 				break;
 			case "wait":
@@ -131,7 +148,7 @@ public static class Host
 				Engine.Run(1);
 				return;
 			default:
-				Console.WriteLine("commands: key K | button B | hold K [off] | click NAME [TAG|-] [LAYER] | rclick ... | hover ... | place NAME | wait SECONDS | show | quit");
+				Console.WriteLine("commands: key K | button B | hold K [off] | click NAME [TAG|-] [LAYER] | rclick ... | hover ... | place NAME | place PATH [X] | send player|camera MESSAGE [INT] | wait SECONDS | show | quit");
 				break;
 			}
 			if (Application.quitting) return;
