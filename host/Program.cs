@@ -34,7 +34,21 @@ public static class Host
 		game.chunkWorld = game.TileManager.GetComponent<ChunkWorld>();
 		game.chunkWorldWall = game.WallManager.GetComponent<ChunkWorld>();
 		game.musicbox = musicBox;
+		// Ringabolt stands in the ship, not in the view.
+		game.ringaboltObj.transform.parent = null;
+		game.ringaboltObj.transform.position = new Vector3(6, 0, 0);
 		cam.AddComponent<MenuScript>();
+		// The ground (layer 11) under the ship's spawn and under a biome's arrival point.
+		Ground(new Vector3(0, -1.5f, 0));
+		Ground(new Vector3(242, -3.5f, 0));
+	}
+
+	static void Ground(Vector3 at)
+	{
+		GameObject ground = new GameObject("ground");
+		ground.layer = 11;
+		ground.AddComponent<BoxCollider>().size = new Vector3(200, 1, 2);
+		ground.transform.position = at;
 	}
 
 	/// <summary>Starts the game scene as the Unity player would open it.</summary>

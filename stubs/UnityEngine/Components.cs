@@ -145,13 +145,30 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
 			=> Raycast(new Ray(origin, direction), out RaycastHit hit, distance, layerMask);
 
-		/// <summary>One fixed step: rigidbodies move, then trigger overlaps that begin or end send OnTriggerEnter / OnTriggerExit.</summary>
+		/// <summary>
+		/// One fixed step: rigidbodies move, a falling one stops on top of a static solid collider, then
+		/// trigger overlaps that begin or end send OnTriggerEnter / OnTriggerExit.
+		/// </summary>
 		internal static void Simulate(float dt)
 		{
+			List<Collider> ground = Colliders().Where(c => !c.isTrigger && c.attachedRigidbody == null).ToList();
 			foreach (GameObject go in Engine.SceneObjects()) {
 				if (!go.activeInHierarchy || !(go.GetComponent<Rigidbody>() is Rigidbody rb) || rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
+				List<Collider> solid = go.GetComponentsInChildrenAll<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy && !c.isTrigger && c.attachedRigidbody == rb).ToList();
+				List<float> before = solid.Select(c => c.Bounds().min.y).ToList();
 				go.transform.position += rb.velocity * dt;
+				if (rb.velocity.y > 0) continue;
+				for (int i = 0; i < solid.Count; i++) {
+					(Vector3 min, Vector3 max) = solid[i].Bounds();
+					foreach (Collider g in ground) {
+						(Vector3 gmin, Vector3 gmax) = g.Bounds();
+						if (min.x > gmax.x || gmin.x > max.x || min.z > gmax.z || gmin.z > max.z || before[i] < gmax.y - 1e-3f || min.y >= gmax.y) continue;
+						go.transform.position += new Vector3(0, gmax.y - min.y, 0);
+						rb.velocity = new Vector3(rb.velocity.x, 0, rb.velocity.z);
+						break;
+					}
+				}
 			}
 			List<Collider> all = Colliders().ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
@@ -159,7 +176,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Count; j++) {
 					Collider a = all[i], b = all[j];
 					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject) continue;
-					if (a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
+					if (a.attachedRigidbody == b.attachedRigidbody) continue;
 					(Vector3 amin, Vector3 amax) = a.Bounds();
 					(Vector3 bmin, Vector3 bmax) = b.Bounds();
 					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y || amin.z > bmax.z || bmin.z > amax.z) continue;
