@@ -391,33 +391,42 @@ namespace UnityEngine
 			if (fillDepth > 3) return;
 			fillDepth++;
 			try {
+				List<(string field, GameObject go, string[] holds)> made = new List<(string, GameObject, string[])>();
 				foreach (FieldInfo f in Fields(mb.GetType())) {
 					if (!Serialized(f)) continue;
 					Type t = f.FieldType;
 					if (t.IsArray && IsSceneType(t.GetElementType())) {
 						Array a = (Array)f.GetValue(mb);
 						if (a == null) continue;
-						for (int i = 0; i < a.Length; i++) if (Object.IsNull((Object)a.GetValue(i))) a.SetValue(SceneObject(f.Name, t.GetElementType(), mb.owner), i);
+						for (int i = 0; i < a.Length; i++) if (Object.IsNull((Object)a.GetValue(i))) a.SetValue(SceneObject(f.Name, t.GetElementType(), mb.owner, made), i);
 					} else if (IsSceneType(t) && Object.IsNull((Object)f.GetValue(mb))) {
-						f.SetValue(mb, SceneObject(f.Name, t, mb.owner));
+						f.SetValue(mb, SceneObject(f.Name, t, mb.owner, made));
 					}
+				}
+				// Once all are filled: the fields that a filled object's prefab holds go under it.
+				foreach ((string _, GameObject parent, string[] holds) in made) {
+					if (holds == null) continue;
+					foreach ((string field, GameObject go, string[] _) in made) if (holds.Contains(field)) go.transform.SetParent(parent.transform, false);
 				}
 			} finally { fillDepth--; }
 		}
 
 		static bool IsSceneType(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
 
-		static Object SceneObject(string field, Type type, GameObject owner)
+		static Object SceneObject(string field, Type type, GameObject owner, List<(string, GameObject, string[])> made)
 		{
 			GameObject go;
+			string[] holds = null;
 			Object prefab = Resources.Load("scene/" + field);
 			// A script's field is filled only from its scene prefab: a blank object would run no scene's script.
 			if (!(prefab is GameObject) && typeof(MonoBehaviour).IsAssignableFrom(type)) return null;
 			if (prefab is GameObject p) {
 				go = (GameObject)Clone(p, null, null, owner.transform.root.gameObject.template);
 				go.name = field;
+				Prefab.holds.TryGetValue(p, out holds);
 			} else go = new GameObject(field, owner.transform.root.gameObject.template);
 			go.transform.SetParent(owner.transform, false);
+			made.Add((field, go, holds));
 			if (type == typeof(GameObject)) return go;
 			return go.GetComponent(type) ?? go.AddComponent(type);
 		}

@@ -1,17 +1,22 @@
 // Stand-in for the Unity engine: reads a placeholder prefab (Resources/<path>.prefab), a text file:
 //   name X | tag X | layer N | active false | TypeName field=value ... | child Name ... end
+//   | holds field ... (a scene object's prefab: the owner's scene fields, filled with it, that sit under it)
 // Values: numbers, true/false, "text", vectors 1,2,3, @path (Resources.Load), #child (an object of this prefab).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
 	static class Prefab
 	{
+		/// <summary>A prefab's "holds" line: the names of the owner's scene fields that go under its copy.</summary>
+		internal static ConditionalWeakTable<GameObject, string[]> holds = new ConditionalWeakTable<GameObject, string[]>();
+
 		internal static GameObject Parse(string file, string name)
 		{
 			GameObject root = new GameObject(name, true);
@@ -29,6 +34,7 @@ namespace UnityEngine
 				case "tag": go.tag = rest; break;
 				case "layer": go.layer = int.Parse(rest); break;
 				case "active": go.active = bool.Parse(rest); break;
+				case "holds": holds.AddOrUpdate(root, words.Skip(1).ToArray()); break;
 				case "child":
 					GameObject child = new GameObject(rest, true);
 					child.transform.SetParent(go.transform, false);

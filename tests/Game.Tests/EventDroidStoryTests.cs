@@ -177,7 +177,7 @@ public class EventDroidStoryTests : TestBase
 		Assert.False(game.menuStory.activeSelf);
 		Assert.Equal(1, PreviewLabs.PlayerPrefs.GetInt("0choice"));
 		Assert.Equal(9, PreviewLabs.PlayerPrefs.GetInt("0aq"));
-		Assert.Contains("txtAllegiance: Galactic Cadet Lv.9", Host.Show());
+		Assert.Equal("Galactic Cadet Lv.9", game.txtAllegiance[0].text);
 		Assert.Contains(inv, it => it.id == 496);
 		Assert.Equal("You better hurry up. The Destroyer is about to swallow\nMech City's planet core.", Panel);
 		NoErrors();
