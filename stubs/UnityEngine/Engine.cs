@@ -398,7 +398,7 @@ namespace UnityEngine
 					if (t.IsArray && IsSceneType(t.GetElementType())) {
 						Array a = (Array)f.GetValue(mb);
 						if (a == null) continue;
-						for (int i = 0; i < a.Length; i++) if (Object.IsNull((Object)a.GetValue(i))) a.SetValue(SceneObject(f.Name, t.GetElementType(), mb.owner, made), i);
+						for (int i = 0; i < a.Length; i++) if (Object.IsNull((Object)a.GetValue(i))) a.SetValue(SceneObject(f.Name, t.GetElementType(), mb.owner, made, f.Name + ":" + i), i);
 					} else if (IsSceneType(t) && Object.IsNull((Object)f.GetValue(mb))) {
 						f.SetValue(mb, SceneObject(f.Name, t, mb.owner, made));
 					}
@@ -406,14 +406,21 @@ namespace UnityEngine
 				// Once all are filled: the fields that a filled object's prefab holds go under it.
 				foreach ((string _, GameObject parent, string[] holds) in made) {
 					if (holds == null) continue;
-					foreach ((string field, GameObject go, string[] _) in made) if (holds.Contains(field)) go.transform.SetParent(parent.transform, false);
+					foreach ((string field, GameObject go, string[] _) in made) if (Holds(holds, field)) go.transform.SetParent(parent.transform, false);
 				}
 			} finally { fillDepth--; }
 		}
 
+		/// <summary>Whether a holds line names the field, or holds an array's elements from "field:n" on.</summary>
+		static bool Holds(string[] holds, string key)
+		{
+			string[] k = key.Split(':');
+			return holds.Any(h => h == k[0] || k.Length > 1 && h.StartsWith(k[0] + ":") && int.Parse(k[1]) >= int.Parse(h.Substring(k[0].Length + 1)));
+		}
+
 		static bool IsSceneType(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
 
-		static Object SceneObject(string field, Type type, GameObject owner, List<(string, GameObject, string[])> made)
+		static Object SceneObject(string field, Type type, GameObject owner, List<(string, GameObject, string[])> made, string key = null)
 		{
 			GameObject go;
 			string[] holds = null;
@@ -426,7 +433,7 @@ namespace UnityEngine
 				Prefab.holds.TryGetValue(p, out holds);
 			} else go = new GameObject(field, owner.transform.root.gameObject.template);
 			go.transform.SetParent(owner.transform, false);
-			made.Add((field, go, holds));
+			made.Add((key ?? field, go, holds));
 			if (type == typeof(GameObject)) return go;
 			return go.GetComponent(type) ?? go.AddComponent(type);
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the remote players that a server lists in Network.connections, which
-// the host lets join, and the RPCs that a client sends to the server. No transport carries anything.
+// the host lets join and leave, and the RPCs that a client sends to the server. No transport carries anything.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -19,6 +19,15 @@ namespace UnityEngine
 			NetworkPlayer p = new NetworkPlayer { index = remote.Count + 1 };
 			remote.Add(p);
 			Engine.Broadcast("OnPlayerConnected", p, true);
+			return p;
+		}
+
+		/// <summary>Host side: the last remote player leaves this server; OnPlayerDisconnected is sent.</summary>
+		public static NetworkPlayer Leave()
+		{
+			NetworkPlayer p = remote[remote.Count - 1];
+			remote.Remove(p);
+			Engine.Broadcast("OnPlayerDisconnected", p, true);
 			return p;
 		}
 	}

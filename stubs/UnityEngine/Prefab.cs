@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: reads a placeholder prefab (Resources/<path>.prefab), a text file:
 //   name X | tag X | layer N | active false | TypeName field=value ... | child Name ... end
-//   | holds field ... (a scene object's prefab: the owner's scene fields, filled with it, that sit under it)
+//   | holds field ... (a scene object's prefab: the owner's scene fields, filled with it, that sit under it;
+//   field:n holds an array field's elements from index n on)
 // Values: numbers, true/false, "text", vectors 1,2,3, @path (Resources.Load), #child (an object of this prefab).
 using System;
 using System.Collections.Generic;
