@@ -44,8 +44,8 @@ public partial class GameScript : MonoBehaviour
 	// START OF A RUN
 	/// <summary>
 	/// A run starts as Retry sets one up, without erasing the character: its keys are read back,
-	/// the bars filled and the regeneration started; once this peer's player is there, its droids
-	/// and appearance are set up.
+	/// the bars filled and the regeneration started; once this peer's player is there, it stands
+	/// aboard the ship as Teleport(99) puts it, and its droids and appearance are set up.
 	/// </summary>
 	IEnumerator Start()
 	{
@@ -68,13 +68,18 @@ public partial class GameScript : MonoBehaviour
 		StartCoroutine(ReplenishEnergy());
 		droidCount = GetActiveDroidCount();
 		hp = PreviewLabs.PlayerPrefs.GetInt(Menuu.curChar + "hp") == 0 ? maxhp : PreviewLabs.PlayerPrefs.GetInt(Menuu.curChar + "hp");
+		mana = PreviewLabs.PlayerPrefs.GetInt(Menuu.curChar + "mana");
 		portalLevel = PreviewLabs.PlayerPrefs.GetInt("portalLevel" + Menuu.curChar);
 		while (!MenuScript.playerAppearance) {
 			yield return null;
 		}
+		inShip = true;
+		spawnPos = MenuScript.player.transform.position;
+		if (Network.isServer) { txtBuild.SetActive(true); } else { txtBuild.SetActive(false); }
 		InitializeDroids();
 		MenuScript.playerAppearance.GetComponent<NetworkView>().RPC("UA", RPCMode.AllBuffered, new object[]{equippedIDs, 0, dead});
 		UpdateHP();
+		UpdateMana();
 	}
 	/// <summary>
 	/// Puts the run's own values back to their start and reads the three quests back from the

@@ -4,7 +4,7 @@ using Xunit;
 
 public class BuildModeTests : TestBase
 {
-	/// <summary>Starts with the given blocks in slots 0.. and goes to the ship as host.</summary>
+	/// <summary>Starts with the given blocks in slots 0.., aboard the ship as host.</summary>
 	void StartInShip(params int[] idq)
 	{
 		for (int i = 0; i < idq.Length / 2; i++) {
@@ -12,8 +12,6 @@ public class BuildModeTests : TestBase
 			PreviewLabs.PlayerPrefs.SetInt("0" + i + "q", idq[2 * i + 1]);
 		}
 		StartGame();
-		game.TeleportPlayer(99);
-		Engine.Run(2);
 	}
 
 	/// <summary>Puts the mouse over world point (x, y), lets the cursor follow, clicks, and returns the cursor's cell.</summary>
@@ -94,6 +92,8 @@ public class BuildModeTests : TestBase
 	public void OutsideTheShipBShowsError9()
 	{
 		StartGame();
+		game.TeleportPlayer(1);
+		Engine.Run(2);
 		Input.Press("b");
 		Engine.Run(1);
 		Assert.False(game.hoverBuild.activeSelf);

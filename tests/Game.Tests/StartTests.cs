@@ -4,13 +4,16 @@ using Xunit;
 public class StartTests : TestBase
 {
 	[Fact]
-	public void TheStartSpawnsThePlayerAndShowsTheBars()
+	public void TheStartSpawnsThePlayerAboardAndShowsTheBarsWithTheSavedMana()
 	{
+		PreviewLabs.PlayerPrefs.SetInt("0mana", 4);
 		StartGame();
 		Assert.NotNull(MenuScript.player.GetComponent<PlayerScript>());
+		Assert.True(Field<bool>(game, "inShip"));
+		Assert.True(game.txtBuild.activeSelf);
 		Assert.Equal(GameScript.hp + "/" + GameScript.maxhp, game.txtHP[0].text);
 		Assert.Matches(@"^\d+/\d+$", game.txtEnergy[0].text);
-		Assert.Equal(GameScript.mana + "/" + GameScript.maxmana, game.txtMana[0].text);
+		Assert.Equal("4/" + GameScript.maxmana, game.txtMana[0].text);
 		Assert.True(GameScript.maxhp > 0);
 		NoErrors();
 	}
@@ -24,12 +27,14 @@ public class StartTests : TestBase
 		StartGame();
 		Assert.Equal(1, Field<Item[]>(game, "inventory")[3].id);
 		Assert.Equal(7, Field<Item[]>(game, "inventory")[3].q);
+		GameScript.mana = 5;
 		Input.Press("Cancel");
 		Engine.Step(2);
 		Host.Click("bQuit");
 		Engine.Run(1);
 		PreviewLabs.PlayerPrefs.Folder = saveDir;
 		Assert.Equal(7, PreviewLabs.PlayerPrefs.GetInt("03q"));
+		Assert.Equal(5, PreviewLabs.PlayerPrefs.GetInt("0mana"));
 		NoErrors();
 	}
 
