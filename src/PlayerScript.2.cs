@@ -76,7 +76,8 @@ public partial class PlayerScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Guns (400-449) and cannons (450-499) shoot through the projectile maker; every other weapon
+	/// Guns (400-449) and cannons (450-499) shoot through the projectile maker; staves (550-599)
+	/// put their shot into the world, which SetStaff steers to the mouse; every other weapon
 	/// swings the attack cube, which deals the damage itself.
 	/// </summary>
 	IEnumerator Attack () {
@@ -93,6 +94,10 @@ public partial class PlayerScript : MonoBehaviour
 				nView.RPC("SpawnProjectile",RPCMode.AllBuffered,Network.AllocateViewID(),id,Quaternion.Euler(0,0,15)*targ,gameScript.GetFinalStat(2));
 				nView.RPC("SpawnProjectile",RPCMode.AllBuffered,Network.AllocateViewID(),id,Quaternion.Euler(0,0,-15)*targ,gameScript.GetFinalStat(2));
 			}
+			yield return new WaitForSeconds(0.3f);
+		} else if (id >= 550 && id < 600) {
+			GameObject staffShot = (GameObject)Network.Instantiate(Resources.Load("proj/shot"+id),new Vector3(shot.position.x,shot.position.y,0),Quaternion.identity,0);
+			staffShot.GetComponent<NetworkView>().RPC("SetStaff",RPCMode.All,gameScript.GetFinalStat(4),Network.player,GameScript.MODS[10]);
 			yield return new WaitForSeconds(0.3f);
 		} else {
 			// The cube's collider sits in front of the player, so it turns with the facing.

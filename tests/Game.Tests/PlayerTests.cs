@@ -247,4 +247,23 @@ public class PlayerTests : TestBase
 		Assert.Equal(1000 - game.GetFinalStat(4), roach.hp);
 		NoErrors();
 	}
+
+	[Fact]
+	public void AStaffShotFliesToTheMouseHitsTheEnemyAndIsGoneAfterItsTime()
+	{
+		StartGame();
+		Stat(4, 20);
+		Combat(550);
+		EnemyScript roach = Roach();
+		roach.hp = 1000;
+		roach.transform.position = Player.transform.position + new Vector3(8, 6, 0);
+		Input.SetMouse(Camera.main.WorldToScreenPoint(roach.transform.position));
+		Input.Click(0);
+		Engine.Run(1);
+		Assert.Equal(1000 - game.GetFinalStat(4), roach.hp);
+		Assert.Single(Engine.ActiveObjects("shot550(Clone)"));
+		Engine.Run(3.2f);
+		Assert.Empty(Engine.ActiveObjects("shot550(Clone)"));
+		NoErrors();
+	}
 }
