@@ -89,8 +89,7 @@ public static class Host
 
 	static GameObject FindActive(string name, string tag)
 	{
-		List<GameObject> found = Engine.ActiveObjects(name);
-		return found.FirstOrDefault(g => tag == null || g.tag == tag) ?? found.FirstOrDefault();
+		return Engine.ActiveObjects(name).FirstOrDefault(g => tag == null || g.tag == tag);
 	}
 
 	/// <summary>The screen: the text of every active TextMesh, one a line.</summary>
@@ -102,6 +101,8 @@ public static class Host
 		Engine.Log = Console.WriteLine;
 		// --host: the player asked for a hosted (multiplayer) game, as the main menu would set it.
 		MenuScript.selectedMultiplayer = args.Contains("--host");
+		// --debug: the debug keys, which the main menu would allow.
+		GameScript.debugMode = args.Contains("--debug");
 		Start();
 		Engine.Run(1);
 		string line;
@@ -115,7 +116,8 @@ public static class Host
 				Engine.Step(2);
 				break;
 			case "hold":
-				Input.Hold(w[1], w.Length < 3 || w[2] != "off");
+				bool off = w[w.Length - 1] == "off";
+				Input.Hold(string.Join(" ", w.Skip(1).Take(w.Length - (off ? 2 : 1))), !off);
 				break;
 			case "click":
 			case "rclick":
@@ -126,12 +128,13 @@ public static class Host
 				break;
 			case "place":
 				if (w[1].Contains("/")) {
-					// What a biome scene held: that prefab beside the player, a network object where it has a NetworkView.
+					// What a biome scene held: that prefab beside the player, a network object where it has a NetworkView,
+					// named as the scene's copy is.
 					UnityEngine.Object prefab = Resources.Load(w[1]);
 					Vector3 at = MenuScript.player.transform.position + new Vector3(w.Length > 2 ? float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture) : 4, 0, 0);
 					if (prefab == null) Console.WriteLine("no prefab Resources/" + w[1]);
-					else if (((GameObject)prefab).GetComponent<NetworkView>() != null) Network.Instantiate(prefab, at, Quaternion.identity, 0);
-					else UnityEngine.Object.Instantiate(prefab, at, Quaternion.identity);
+					else if (((GameObject)prefab).GetComponent<NetworkView>() != null) Network.Instantiate(prefab, at, Quaternion.identity, 0).name = prefab.name;
+					else UnityEngine.Object.Instantiate(prefab, at, Quaternion.identity).name = prefab.name;
 					Engine.Step(2);
 					break;
 				}
@@ -151,6 +154,14 @@ public static class Host
 				else to.SendMessage(w[2]);
 				Engine.Step(2);
 				break;
+			case "join":
+			case "leave":
+				// A remote player joins this hosted game or the last one leaves it.
+				if (!MenuScript.selectedMultiplayer) Console.WriteLine("no hosted game (--host)");
+				else if (w[0] == "leave" && Network.connections.Length == 0) Console.WriteLine("no player has joined");
+				else Console.WriteLine("player " + (w[0] == "join" ? Network.Join() : Network.Leave()) + " " + w[0] + "s");
+				Engine.Step(2);
+				break;
 			case "wait":
 				Engine.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
 				break;
@@ -162,7 +173,7 @@ public static class Host
 				Engine.Run(1);
 				return;
 			default:
-				Console.WriteLine("commands: key K | button B | hold K [off] | click NAME [TAG|-] [LAYER] | rclick ... | hover ... | place NAME | place PATH [X] | send player|camera MESSAGE [INT] | wait SECONDS | show | quit");
+				Console.WriteLine("commands: key K | button B | hold K [off] | click NAME [TAG|-] [LAYER] | rclick ... | hover ... | place NAME | place PATH [X] | send player|camera MESSAGE [INT] | join | leave | wait SECONDS | show | quit");
 				break;
 			}
 			if (Application.quitting) return;
