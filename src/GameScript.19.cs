@@ -75,7 +75,7 @@ public partial class GameScript : MonoBehaviour
 		}
 		inShip = true;
 		spawnPos = MenuScript.player.transform.position;
-		if (Network.isServer) { txtBuild.SetActive(true); } else { txtBuild.SetActive(false); }
+		txtBuild.SetActive(Network.isServer);
 		InitializeDroids();
 		MenuScript.playerAppearance.GetComponent<NetworkView>().RPC("UA", RPCMode.AllBuffered, new object[]{equippedIDs, 0, dead});
 		UpdateHP();

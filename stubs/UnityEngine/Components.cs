@@ -151,14 +151,15 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Simulate(float dt)
 		{
-			List<Collider> ground = Colliders().Where(c => !c.isTrigger && c.attachedRigidbody == null).ToList();
+			List<Collider> all = Colliders().ToList();
+			List<Collider> ground = all.Where(c => !c.isTrigger && c.attachedRigidbody == null).ToList();
 			foreach (GameObject go in Engine.SceneObjects()) {
 				if (!go.activeInHierarchy || !(go.GetComponent<Rigidbody>() is Rigidbody rb) || rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
+				if (rb.velocity.y > 0) { go.transform.position += rb.velocity * dt; continue; }
 				List<Collider> solid = go.GetComponentsInChildrenAll<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy && !c.isTrigger && c.attachedRigidbody == rb).ToList();
 				List<float> before = solid.Select(c => c.Bounds().min.y).ToList();
 				go.transform.position += rb.velocity * dt;
-				if (rb.velocity.y > 0) continue;
 				for (int i = 0; i < solid.Count; i++) {
 					(Vector3 min, Vector3 max) = solid[i].Bounds();
 					foreach (Collider g in ground) {
@@ -170,7 +171,6 @@ namespace UnityEngine
 					}
 				}
 			}
-			List<Collider> all = Colliders().ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++) {
 				for (int j = i + 1; j < all.Count; j++) {

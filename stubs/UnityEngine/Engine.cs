@@ -391,36 +391,33 @@ namespace UnityEngine
 			if (fillDepth > 3) return;
 			fillDepth++;
 			try {
-				List<(string field, GameObject go, string[] holds)> made = new List<(string, GameObject, string[])>();
+				List<(string field, int index, GameObject go, string[] holds)> made = new List<(string, int, GameObject, string[])>();
 				foreach (FieldInfo f in Fields(mb.GetType())) {
 					if (!Serialized(f)) continue;
 					Type t = f.FieldType;
 					if (t.IsArray && IsSceneType(t.GetElementType())) {
 						Array a = (Array)f.GetValue(mb);
 						if (a == null) continue;
-						for (int i = 0; i < a.Length; i++) if (Object.IsNull((Object)a.GetValue(i))) a.SetValue(SceneObject(f.Name, t.GetElementType(), mb.owner, made, f.Name + ":" + i), i);
+						for (int i = 0; i < a.Length; i++) if (Object.IsNull((Object)a.GetValue(i))) a.SetValue(SceneObject(f.Name, t.GetElementType(), mb.owner, made, i), i);
 					} else if (IsSceneType(t) && Object.IsNull((Object)f.GetValue(mb))) {
 						f.SetValue(mb, SceneObject(f.Name, t, mb.owner, made));
 					}
 				}
 				// Once all are filled: the fields that a filled object's prefab holds go under it.
-				foreach ((string _, GameObject parent, string[] holds) in made) {
+				foreach ((string _, int _, GameObject parent, string[] holds) in made) {
 					if (holds == null) continue;
-					foreach ((string field, GameObject go, string[] _) in made) if (Holds(holds, field)) go.transform.SetParent(parent.transform, false);
+					foreach ((string field, int index, GameObject go, string[] _) in made) if (Holds(holds, field, index)) go.transform.SetParent(parent.transform, false);
 				}
 			} finally { fillDepth--; }
 		}
 
-		/// <summary>Whether a holds line names the field, or holds an array's elements from "field:n" on.</summary>
-		static bool Holds(string[] holds, string key)
-		{
-			string[] k = key.Split(':');
-			return holds.Any(h => h == k[0] || k.Length > 1 && h.StartsWith(k[0] + ":") && int.Parse(k[1]) >= int.Parse(h.Substring(k[0].Length + 1)));
-		}
+		/// <summary>Whether a holds line names the field, or, for an array's element (index 0 or more), holds "field:n" with n up to its index.</summary>
+		static bool Holds(string[] holds, string field, int index) =>
+			holds.Any(h => h == field || index >= 0 && h.StartsWith(field + ":") && index >= int.Parse(h.Substring(field.Length + 1)));
 
 		static bool IsSceneType(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
 
-		static Object SceneObject(string field, Type type, GameObject owner, List<(string, GameObject, string[])> made, string key = null)
+		static Object SceneObject(string field, Type type, GameObject owner, List<(string, int, GameObject, string[])> made, int index = -1)
 		{
 			GameObject go;
 			string[] holds = null;
@@ -433,7 +430,7 @@ namespace UnityEngine
 				Prefab.holds.TryGetValue(p, out holds);
 			} else go = new GameObject(field, owner.transform.root.gameObject.template);
 			go.transform.SetParent(owner.transform, false);
-			made.Add((key ?? field, go, holds));
+			made.Add((field, index, go, holds));
 			if (type == typeof(GameObject)) return go;
 			return go.GetComponent(type) ?? go.AddComponent(type);
 		}
