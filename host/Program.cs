@@ -10,6 +10,8 @@ public static class Host
 	/// <summary>The build index of the game scene; 0 is the main menu, which these scripts don't hold.</summary>
 	public const int GameLevel = 1;
 	static int placed;
+	/// <summary>The scene's NPCs, stations and portals that `place NAME` put, by name: the scene holds one of each.</summary>
+	static readonly Dictionary<string, GameObject> things = new Dictionary<string, GameObject>();
 
 	/// <summary>Builds scene n's root objects, as the scene file would.</summary>
 	public static void BuildScene(int level)
@@ -38,6 +40,11 @@ public static class Host
 		game.ringaboltObj.transform.parent = null;
 		game.ringaboltObj.transform.position = new Vector3(6, 0, 0);
 		cam.AddComponent<MenuScript>();
+		// The death screen's chests, clicked as p0-p5, in a row on the death menu.
+		for (int i = 0; i < game.lootChestObj.Length; i++) {
+			game.lootChestObj[i].name = "p" + i;
+			game.lootChestObj[i].transform.localPosition = new Vector3(i - 2.5f, -1, 1);
+		}
 		// The ground (layer 11) under the ship's spawn and under a biome's arrival point.
 		Ground(new Vector3(0, -1.5f, 0));
 		Ground(new Vector3(242, -3.5f, 0));
@@ -55,17 +62,24 @@ public static class Host
 	public static void Start()
 	{
 		Engine.SceneBuilder = BuildScene;
+		// The project's physics setting.
+		Physics.gravity = new Vector3(0, -60, 0);
 		Engine.BuildScene(GameLevel);
 	}
 
 	/// <summary>
 	/// Puts the mouse over the active object of that name. Where the scene would hold a clickable
 	/// object that isn't there (or holds no collider), one is put under the mouse first, with the tag and layer given.
+	/// An object that the scene holds but hides is not there to point at: the mouse points at nothing.
 	/// </summary>
 	public static GameObject Point(string name, string tag = null, int layer = -1)
 	{
 		Camera cam = Camera.main;
 		GameObject go = FindActive(name, tag);
+		if (go == null && Engine.SceneObjects().Any(g => g.name == name && (tag == null || g.tag == tag) && !g.activeInHierarchy)) {
+			Input.SetMouse(new Vector3(-10000, -10000, 0));
+			return null;
+		}
 		if (go == null || go.GetComponent<Collider>() == null) {
 			if (go == null) go = new GameObject(name);
 			go.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
@@ -138,12 +152,15 @@ public static class Host
 					Engine.Step(2);
 					break;
 				}
-				// An NPC, station or portal of the scene (its name is its entry point), where the player stands.
-				GameObject thing = new GameObject(w[1]);
-				thing.layer = 13;
-				BoxCollider box = thing.AddComponent<BoxCollider>();
-				box.isTrigger = true;
-				box.size = new Vector3(2, 2, 2);
+				// An NPC, station or portal of the scene (its name is its entry point), where the player stands;
+				// placed again, the same one moves there.
+				if (!things.TryGetValue(w[1], out GameObject thing) || !thing) {
+					thing = things[w[1]] = new GameObject(w[1]);
+					thing.layer = 13;
+					BoxCollider box = thing.AddComponent<BoxCollider>();
+					box.isTrigger = true;
+					box.size = new Vector3(2, 2, 2);
+				}
 				thing.transform.position = MenuScript.player.transform.position;
 				Engine.Step(2);
 				break;

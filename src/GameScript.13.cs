@@ -430,7 +430,8 @@ StartCoroutine(ExitCombatMode());}
         {
             for (int i = 0; i < 6; i++)
             {
-            droid[i] = MenuScript.player.transform.FindChild("droid" + i).gameObject;
+            // DroidManager holds all six, under DM or unparented: after a retry as at the start.
+            droid[i] = droidManager.GetComponent<DroidManager>().droid[i];
             }
             UpdateDroids();
             // Inventory slots 42-44 feed droids 0-2. Only ids 1000-1999 in those slots are sent as

@@ -31,6 +31,13 @@ public class MenuScript : MonoBehaviour {
 		Camera.main.SendMessage("StartCamera", player);
 	}
 
+	void OnLevelWasLoaded () {
+		// A reloaded level (a retry) puts the kept player back at the spawn, aboard the ship and
+		// standing still, as a teleport to the ship does.
+		player.transform.position = transform.position + new Vector3(0, 0, 10);
+		player.SendMessage("Initialize");
+	}
+
 	void Update () {
 		second += Time.deltaTime;
 		if (second >= 1) {

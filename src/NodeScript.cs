@@ -3,8 +3,9 @@ using System.Collections;
 
 /// <summary>
 /// A resource node on layer 10. Its name (ore, plant, tree, bugspot) tells a droid which hit to
-/// send: HitOre, HitPlant or HitBug, directly on the server or by RPC from a client. Every `hits`
-/// hits it drops the item it holds. The mouse over it lets the Droid button send a droid.
+/// send: HitOre, HitPlant or HitBug, directly on the server or by RPC from a client. After `hits`
+/// hits it drops the item it holds and is used up: the server destroys it for everyone, so the
+/// droid finds nothing more to hit and comes back. The mouse over it lets the Droid button send a droid.
 /// </summary>
 public class NodeScript : MonoBehaviour {
 	public int id;
@@ -33,9 +34,9 @@ public class NodeScript : MonoBehaviour {
 
 	void Hit () {
 		counter++;
-		if (counter >= hits) {
-			counter = 0;
+		if (counter == hits) {
 			gameScript.SpawnDroppedItem(id, transform.position);
+			Network.Destroy(gameObject);
 		}
 	}
 

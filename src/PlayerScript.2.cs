@@ -218,12 +218,14 @@ public partial class PlayerScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Retry from the death screen: each peer starts its character over in the running scene
-	/// (Retry resets the run; the droids DroidManager put back under DM stay with the player).
+	/// Retry from the death screen: each peer starts its character over (Retry erases and saves
+	/// it) and the level loads anew, leaving the old run's enemies and loops behind; the kept
+	/// player, with its droids under DM, starts the new run aboard the ship.
 	/// </summary>
 	[RPC]
 	void ReloadLevel () {
 		((GameScript)Camera.main.gameObject.GetComponent("GameScript")).Retry();
+		Application.LoadLevel(Application.loadedLevel);
 	}
 
 	[RPC]

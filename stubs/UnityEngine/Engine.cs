@@ -88,7 +88,8 @@ namespace UnityEngine
 		}
 
 		static List<MonoBehaviour> Live() => behaviours.Where(mb => !mb.destroyed && mb.isEnabled && mb.owner.activeInHierarchy).ToList();
-		internal static IEnumerable<GameObject> SceneObjects() => objects.Where(go => !go.destroyed).ToList();
+		/// <summary>Every scene object, hidden ones included (the host reads it too).</summary>
+		public static IEnumerable<GameObject> SceneObjects() => objects.Where(go => !go.destroyed).ToList();
 
 		public static void Print(object message) => Log("" + message);
 		public static void Error(string message) { Errors.Add(message); Log("ERROR: " + message); }

@@ -40,6 +40,9 @@ public class DeathQuestPlanetTests : TestBase
 		Assert.False(game.lootChestObj[3].activeSelf);
 		Click("bAccept");
 		Assert.False(game.menuUnlocked.activeSelf);
+		// The emptied chest is hidden: a click on it opens nothing.
+		for (int i = 0; i < 3; i++) Click("p3");
+		Assert.False(game.menuUnlocked.activeSelf);
 		for (int i = 0; i < 3; i++) Click("p1");
 		int bonus = Field<int>(game, "score");
 		Assert.InRange(bonus, 100, 999);
@@ -61,6 +64,26 @@ public class DeathQuestPlanetTests : TestBase
 		Engine.Run(2);
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Equal(0, PreviewLabs.PlayerPrefs.GetInt("0isChar"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void RetryStartsTheNewRunAboardAwayFromTheOldRunsEnemies()
+	{
+		StartGame();
+		game.TeleportPlayer(3);
+		Engine.Run(3);
+		Network.Instantiate(Resources.Load("e/bat"), MenuScript.player.transform.position + new Vector3(2, 0, 0), Quaternion.identity, 0);
+		Die();
+		Click("bClone");
+		Engine.Run(2);
+		Assert.True(Field<bool>(game, "inShip"));
+		Assert.False(GameScript.inInstance);
+		Assert.InRange(MenuScript.player.transform.position.x, -1, 1);
+		Assert.Empty(Engine.ActiveObjects("bat(Clone)"));
+		GameScript.hp = 1;
+		Engine.Run(5);
+		Assert.Equal(2, GameScript.hp);
 		NoErrors();
 	}
 

@@ -79,6 +79,7 @@ public class EventDroidStoryTests : TestBase
 		Walk(chalice.transform.position);
 		Assert.Equal(130, inv[38].exp);
 		Assert.Contains("txtGear(Clone): HELM EXP", Host.Show());
+		Assert.DoesNotContain("txtValue", Host.Show());
 		NoErrors();
 	}
 

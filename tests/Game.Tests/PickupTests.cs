@@ -69,20 +69,34 @@ public class PickupTests : TestBase
 		NoErrors();
 	}
 
+	/// <summary>An ore node at p, and the Droid button with the mouse over it.</summary>
+	GameObject SendDroid(Vector3 p)
+	{
+		GameObject ore = (GameObject)Object.Instantiate(Resources.Load("node/ore"), p, Quaternion.identity);
+		ore.name = "ore";
+		Input.SetMouse(Camera.main.WorldToScreenPoint(p));
+		Engine.Step();
+		Input.Press("Droid");
+		Engine.Step();
+		return ore;
+	}
+
 	[Fact]
-	public void AMiningDroidHitsAnOreNodeUntilItDropsItsLoot()
+	public void AMiningDroidHitsAnOreNodeUntilItDropsItsLootAndComesBack()
 	{
 		PreviewLabs.PlayerPrefs.SetString("0name", "Tester");
 		PreviewLabs.PlayerPrefs.SetInt("042id", 1001);
 		PreviewLabs.PlayerPrefs.SetInt("042q", 1);
 		StartGame();
-		GameObject ore = (GameObject)Object.Instantiate(Resources.Load("node/ore"), new Vector3(3, 4, 0), Quaternion.identity);
-		ore.name = "ore";
-		Input.SetMouse(Camera.main.WorldToScreenPoint(ore.transform.position));
-		Engine.Step();
-		Input.Press("Droid");
+		GameObject ore = SendDroid(new Vector3(3, 4, 0));
 		Engine.Run(2.5f);
 		Assert.Equal("i/i1", Only("i(Clone)").GetComponent<Renderer>().material.name);
+		// The node is used up; with nothing left to hit the droid comes back and can be sent again.
+		Assert.False(ore);
+		Engine.Run(1.5f);
+		Assert.False(game.activated[0]);
+		SendDroid(new Vector3(7, 4, 0));
+		Assert.True(game.activated[0]);
 		NoErrors();
 	}
 }

@@ -74,7 +74,7 @@ public class PlayerTests : TestBase
 		Press("Jump", 0.5f);
 		Assert.True(Player.transform.position.y > y + 5);
 		Assert.False(PlayerScript.grounded);
-		Engine.Run(6);
+		Engine.Run(0.7f);
 		Assert.True(PlayerScript.grounded);
 		Assert.InRange(Player.transform.position.y, y - 0.6f, y + 0.2f);
 
