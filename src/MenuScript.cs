@@ -24,8 +24,11 @@ public class MenuScript : MonoBehaviour {
 		}
 	}
 
+	/// <summary>Where the player arrives: aboard the ship, on the game plane in front of this camera.</summary>
+	Vector3 Spawn => transform.position + new Vector3(0, 0, 10);
+
 	void OnServerInitialized () {
-		player = (GameObject)Network.Instantiate(Resources.Load("player"), transform.position + new Vector3(0, 0, 10), Quaternion.identity, 0);
+		player = (GameObject)Network.Instantiate(Resources.Load("player"), Spawn, Quaternion.identity, 0);
 		playerAppearance = player.transform.FindChild("appearance").gameObject;
 		// The camera follows the player from its arrival, as after a level load.
 		Camera.main.SendMessage("StartCamera", player);
@@ -34,7 +37,7 @@ public class MenuScript : MonoBehaviour {
 	void OnLevelWasLoaded () {
 		// A reloaded level (a retry) puts the kept player back at the spawn, aboard the ship and
 		// standing still, as a teleport to the ship does.
-		player.transform.position = transform.position + new Vector3(0, 0, 10);
+		player.transform.position = Spawn;
 		player.SendMessage("Initialize");
 	}
 
