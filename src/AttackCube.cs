@@ -38,7 +38,7 @@ public class AttackCube : MonoBehaviour
 	}
 	
 	void OnEnable (){
-		
+		gameScript = (GameScript)Camera.main.gameObject.GetComponent("GameScript");
 	}
 	void OnTriggerEnter(Collider c)
 	{

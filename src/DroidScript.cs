@@ -93,6 +93,7 @@ public class DroidScript : MonoBehaviour
 	
 	void OnEnable()
 	{
+		gameScript=(GameScript)Camera.main.gameObject.GetComponent("GameScript");
 		if(GetComponent<NetworkView>().isMine){
 			StartCoroutine(RandomizeTarget());
 			if(!checking){

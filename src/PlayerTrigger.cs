@@ -13,6 +13,10 @@ public class PlayerTrigger : MonoBehaviour {
 		gameScript = (GameScript)Camera.main.gameObject.GetComponent("GameScript");
 	}
 
+	void OnLevelWasLoaded () {
+		gameScript = (GameScript)Camera.main.gameObject.GetComponent("GameScript");
+	}
+
 	void OnTriggerEnter (Collider c) {
 		if (c.gameObject.layer == 12) {
 			gameScript.PickUpItem(c.gameObject);

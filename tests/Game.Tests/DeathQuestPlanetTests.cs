@@ -84,6 +84,11 @@ public class DeathQuestPlanetTests : TestBase
 		GameScript.hp = 1;
 		Engine.Run(5);
 		Assert.Equal(2, GameScript.hp);
+		game.SpawnDroppedItem(22, MenuScript.player.transform.position + new Vector3(4, 0, 0));
+		Engine.Step();
+		MenuScript.player.transform.position = Engine.ActiveObjects("i(Clone)")[0].transform.position;
+		Engine.Step(3);
+		Assert.Contains(Inv, it => it.id == 22);
 		NoErrors();
 	}
 
