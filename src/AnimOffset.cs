@@ -82,6 +82,8 @@ public class AnimOffset: UnityEngine.MonoBehaviour
 		// The animated material is read as four frames, each a quarter of the width.
 		r.material.mainTextureScale = new Vector2(0.25f, 1);
 		if(w == 0){		w = 0.1f;}
+		// A loop from before the last Animd2 may still be waiting; only the new one runs.
+		StopAllCoroutines();
 		StartCoroutine(Anim());}
 	}
 		public void Animd2(){

@@ -163,7 +163,7 @@ b.GetComponent<Animation>().Play("a2");
         // otherwise add duplicates.
         if(Network.isServer){
             int i = 0;
-            while(i < 3){
+            while(i < 3 && target){
                 GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/blaze2"), Menuu.soundLevel/10);
                 GameObject p = (GameObject)Network.Instantiate((GameObject)Resources.Load("haz/meteorA"),new Vector3(t.position.x,t.position.y,0) , Quaternion.identity,0);
                 // Each of the 3 meteors, spaced 0.5 s apart, aims at the target's position at the
@@ -198,8 +198,11 @@ b.GetComponent<Animation>().Play("a3");
                 // -1, 0 or 1.
                 Vector3 ff = new Vector3(target.transform.position.x,target.transform.position.y,0);
                 yield return new WaitForSeconds(.4f);
-                GameObject gg = (GameObject)Network.Instantiate(Resources.Load("proj/azazelShot"),new Vector3(target.transform.position.x,target.transform.position.y + Random.Range(-1,2) * 5,0), Quaternion.identity,0);
-                gg.SendMessage("EnemySet",ff,SendMessageOptions.DontRequireReceiver);
+                // A target gone during the wait gets no shot; the volley goes on.
+                if(target){
+                    GameObject gg = (GameObject)Network.Instantiate(Resources.Load("proj/azazelShot"),new Vector3(target.transform.position.x,target.transform.position.y + Random.Range(-1,2) * 5,0), Quaternion.identity,0);
+                    gg.SendMessage("EnemySet",ff,SendMessageOptions.DontRequireReceiver);
+                }
             }else{
                 yield return new WaitForSeconds(.2f);
             }

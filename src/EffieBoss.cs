@@ -182,11 +182,13 @@ public class EffieBoss : EnemyScript
 		yield return new WaitForSeconds(1.5f);
 		for(int i=0;i<10; i++){
 			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/rolrol"),Menuu.soundLevel/10.0f);
-			// Network.Instantiate runs on every peer that receives the Swords RPC, so each client
-			// spawns its own networked shot.
-			GameObject p=(GameObject)Network.Instantiate(rolandShot,t.position,Quaternion.identity,0);
-			Vector3 targetPos=target.transform.position;
-			p.SendMessage("EnemySet",targetPos,SendMessageOptions.DontRequireReceiver);
+			// Every peer gets the Swords RPC, but only the server network-spawns the shot, so each
+			// shot exists once for all.
+			if(Network.isServer && target){
+				GameObject p=(GameObject)Network.Instantiate(rolandShot,t.position,Quaternion.identity,0);
+				Vector3 targetPos=target.transform.position;
+				p.SendMessage("EnemySet",targetPos,SendMessageOptions.DontRequireReceiver);
+			}
 			
 			yield return new WaitForSeconds(0.2f);
 		}

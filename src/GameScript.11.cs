@@ -231,7 +231,7 @@ public partial class GameScript : MonoBehaviour
         Cursor.visible = true;
 
         actionCursor.SetActive(false);
-        skillBar.SetActive(true);
+        skillBar.SetActive(false);
 
         inventoryBar.GetComponent<Animation>().Play();
         print("exited combat mode");

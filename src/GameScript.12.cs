@@ -668,7 +668,7 @@ public partial class GameScript : MonoBehaviour {
 			else{
 				deathCounter = 0;
 			}
-			GetComponent<NetworkView>().RPC ("DeathRequest", RPCMode.All, new object[]{});
+			GetComponent<NetworkView>().RPC ("DeathRequest", RPCMode.Others, new object[]{});
 			StartCoroutine(CheckAgain());
 		}
 	}

@@ -425,9 +425,9 @@ StartCoroutine(ExitCombatMode());}
         {droid[i].SendMessage("Deactivate", SendMessageOptions.DontRequireReceiver);}}
     }
     public void InitializeDroids()
-    {droidManager = MenuScript.player.transform.FindChild("DM").gameObject;
+    {
         if (MenuScript.player)
-        {
+        {droidManager = MenuScript.player.transform.FindChild("DM").gameObject;
             for (int i = 0; i < 6; i++)
             {
             // DroidManager holds all six, under DM or unparented: after a retry as at the start.

@@ -1163,7 +1163,7 @@ public partial class GameScript : MonoBehaviour {
             case 2523:
                 return "Roach Card";
             case 2524:
-                return " Card";
+                return "Ancient Golem Card";
             case 2525:
                 return "Squirm Card";
             case 2526:

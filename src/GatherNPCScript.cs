@@ -6,6 +6,7 @@ public class GatherNPCScript : MonoBehaviour
 {
 	public GameObject obj; // Animation Object
 	GameScript gameScript;
+	bool gathering;
 	void Awake()
 	{
 		gameScript = Camera.main.gameObject.GetComponent("GameScript") as GameScript;
@@ -14,13 +15,16 @@ public class GatherNPCScript : MonoBehaviour
 		if (!gameScript.gatherer)
 		{
 			gameScript.gatherer = true;
+			gathering = true;
 			for(int i = 0; i < 6; i++)
 			StartCoroutine(Gather(i));
 		}
 	}
 	void OnDestroy()
 	{
-		gameScript.gatherer = false;
+		// Only the copy that runs the loops frees the flag.
+		if (gathering)
+			gameScript.gatherer = false;
 	}
 	IEnumerator Gather(int i)
 	{

@@ -201,8 +201,8 @@ public class RolandBoss : EnemyScript
     }
 
     /// <summary>
-    /// Runs on every peer, but Network.Instantiate here is reached by all of them; each shot
-    /// follows the target's position at the moment it is fired.
+    /// Runs on every peer, but only the server network-spawns the shots, so each exists once for
+    /// all; each shot follows the target's position at the moment it is fired.
     /// </summary>
     IEnumerator Swords2(int f)
     {
@@ -213,9 +213,12 @@ public class RolandBoss : EnemyScript
         for (int i = 0; i < 10; i++)
         {
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/rolrol"), Menuu.soundLevel / 10.0f);
-            GameObject p = (GameObject)Network.Instantiate(rolandShot, t.position, Quaternion.identity, 0);
-            Vector3 targetPos = target.transform.position;
-            p.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            if (Network.isServer && target)
+            {
+                GameObject p = (GameObject)Network.Instantiate(rolandShot, t.position, Quaternion.identity, 0);
+                Vector3 targetPos = target.transform.position;
+                p.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            }
             yield return new WaitForSeconds(0.2f);
         }
         yield return new WaitForSeconds(2);

@@ -42,6 +42,10 @@ public class CheatNetworkSmallTests : TestBase
 		game.TD(999);
 		Engine.Run(3);
 		Assert.DoesNotContain("has died", Host.Show());
+		Network.Join();
+		Network.Leave(); // the dead host is counted once when a player leaves
+		Engine.Run(3);
+		Assert.DoesNotContain("has died", Host.Show());
 		game.GetComponent<NetworkView>().RPC("AddDeath", RPCMode.Server); // the remote player dies
 		Engine.Run(3);
 		Assert.Contains("Tester has died.", Host.Show());

@@ -108,6 +108,18 @@ public class EnemyTests : TestBase
 	}
 
 	[Fact]
+	public void OnAClientRolandsAndEffiesSwordVolleysSpawnNoShotsOfTheirOwn()
+	{
+		StartGame();
+		Network.SetPeer(false);
+		foreach (string path in new[] { "e/rolandBoss", "e/effieBoss" })
+			Spawn(path, MenuScript.player.transform.position + new Vector3(100, 0, 0)).GetComponent<NetworkView>().RPC("Swords", RPCMode.All, 1);
+		Engine.Run(4);
+		Assert.Equal(0, Count("rolandShot(Clone)"));
+		NoErrors();
+	}
+
+	[Fact]
 	public void MfaustsDeathSendsItsVictoryWhichGivesTheRewardAtAllegianceStep9()
 	{
 		StartGame();

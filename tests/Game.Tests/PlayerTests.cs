@@ -81,6 +81,8 @@ public class PlayerTests : TestBase
 		Combat(300);
 		EnemyScript roach = Roach();
 		Assert.True(Swing(roach) > 0);
+		game.ExitCM3();
+		Assert.False(game.skillBar.activeSelf);
 		NoErrors();
 	}
 

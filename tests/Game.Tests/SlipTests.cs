@@ -53,6 +53,20 @@ public class SlipTests : TestBase
 		Next();
 		Assert.Equal(15, inventory[4].q);
 		Assert.False(Field<bool>(game, "talking"));
+		// So do Roland's document at stage 7 and Faust's 100 Ashen Dust at stage 3.
+		GameScript.allegianceQuest = 7;
+		inventory[5] = New(42, 2);
+		game.NPCRoland();
+		Engine.Run(1);
+		Next();
+		Menuu.curAllegiance = 2;
+		GameScript.allegianceQuest = 3;
+		inventory[6] = New(53, 250);
+		game.NPCFaust();
+		Engine.Run(1);
+		Next();
+		Assert.Equal(new[] { 1, 150 }, new[] { inventory[5].q, inventory[6].q });
+		Assert.False(Field<bool>(game, "talking"));
 		// The assassinated Ringabolt's last line is followed by the exit.
 		Menuu.curAllegiance = 3;
 		GameScript.allegianceQuest = 6;
