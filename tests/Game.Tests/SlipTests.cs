@@ -35,6 +35,17 @@ public class SlipTests : TestBase
 		Engine.Run(1);
 	}
 
+	/// <summary>At that allegiance and stage, with the item in the slot, opens the talk and clicks past its first line.</summary>
+	void Hand(int allegiance, int stage, int slot, Item item, System.Action npc)
+	{
+		Menuu.curAllegiance = allegiance;
+		GameScript.allegianceQuest = stage;
+		inventory[slot] = item;
+		npc();
+		Engine.Run(1);
+		Next();
+	}
+
 	[Fact]
 	public void EscapeEndsATalkAndTalksEndWhereTheySay()
 	{
@@ -45,26 +56,12 @@ public class SlipTests : TestBase
 		Engine.Run(1);
 		Assert.False(Field<bool>(game, "talking"));
 		// Roland takes the 10 Orichalcum once, and the next click closes the talk.
-		Menuu.curAllegiance = 1;
-		GameScript.allegianceQuest = 2;
-		inventory[4] = New(2, 25);
-		game.NPCRoland();
-		Engine.Run(1);
-		Next();
+		Hand(1, 2, 4, New(2, 25), game.NPCRoland);
 		Assert.Equal(15, inventory[4].q);
 		Assert.False(Field<bool>(game, "talking"));
 		// So do Roland's document at stage 7 and Faust's 100 Ashen Dust at stage 3.
-		GameScript.allegianceQuest = 7;
-		inventory[5] = New(42, 2);
-		game.NPCRoland();
-		Engine.Run(1);
-		Next();
-		Menuu.curAllegiance = 2;
-		GameScript.allegianceQuest = 3;
-		inventory[6] = New(53, 250);
-		game.NPCFaust();
-		Engine.Run(1);
-		Next();
+		Hand(1, 7, 5, New(42, 2), game.NPCRoland);
+		Hand(2, 3, 6, New(53, 250), game.NPCFaust);
 		Assert.Equal(new[] { 1, 150 }, new[] { inventory[5].q, inventory[6].q });
 		Assert.False(Field<bool>(game, "talking"));
 		// The assassinated Ringabolt's last line is followed by the exit.
