@@ -110,7 +110,7 @@ public partial class GameScript : MonoBehaviour
 		// nothing.
 		if (challengeLevel < 3) {
 			challengeLevel++;
-			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load<AudioClip> ("Au/purchaseDif"), Menuu.soundLevel/10);
+			GetComponent<AudioSource>().PlayOneShot(Resources.Load<AudioClip> ("Au/purchaseDif"), Menuu.soundLevel/10);
 			if (challengeLevel == 3) {
 				txtChallengeLevel[0].text = "Challenge Lv.MAX";
 				txtChallengeCost[0].text = "";
@@ -446,7 +446,7 @@ public partial class GameScript : MonoBehaviour
 		menuPlanets.SetActive (false);
 		menuCombat.SetActive (false);
 		skillBar.SetActive (false);
-		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load<AudioClip> ("Au/invClose"), Menuu.soundLevel/10);
+		GetComponent<AudioSource>().PlayOneShot(Resources.Load<AudioClip> ("Au/invClose"), Menuu.soundLevel/10);
 		inventoryMain.SetActive (false);
 		menuStorage.SetActive (false);
 		menuQuest.SetActive(false);
@@ -489,7 +489,7 @@ public partial class GameScript : MonoBehaviour
 	void CheckCheat()
 	{
 		if (cheatstring == "2211221100") {
-			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load<AudioClip> ("Au/glitter"), Menuu.soundLevel/10);
+			GetComponent<AudioSource>().PlayOneShot(Resources.Load<AudioClip> ("Au/glitter"), Menuu.soundLevel/10);
 			// The item is flattened into the 11-int order passed to both Init and SpawnItem.
 			Item no = new Item(UnityEngine.Random.Range(1030,1031),1,0,GetRandomTier(),0,new int[3],new int[3]);
 			int[] data = {no.id, no.q, no.exp, no.tier, no.corrupted, no.aspect[0], no.aspect[1], no.aspect[2],
@@ -504,7 +504,7 @@ public partial class GameScript : MonoBehaviour
 			}
 			cheatstring = "";
 		} else if (cheatstring == "1111222200") {
-			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load<AudioClip> ("Au/glitter"), Menuu.soundLevel/10);
+			GetComponent<AudioSource>().PlayOneShot(Resources.Load<AudioClip> ("Au/glitter"), Menuu.soundLevel/10);
 			Item no = new Item(UnityEngine.Random.Range(47,48),1,0,GetRandomTier(),0,new int[3],new int[3]);
 			int[] data = {no.id, no.q, no.exp, no.tier, no.corrupted, no.aspect[0], no.aspect[1], no.aspect[2],
 				no.aspectLvl[0], no.aspectLvl[1], no.aspectLvl[2]};
