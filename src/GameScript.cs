@@ -138,19 +138,19 @@ public partial class GameScript : MonoBehaviour
 	/// </summary>
 	int GetChallengeCost(int a)
 	{
-		int number = 0;
+		int cost = 0;
 		switch (a) {
 		case 0:
-			number = 5000;
+			cost = 5000;
 			break;
 		case 1:
-			number = 10000;
+			cost = 10000;
 			break;
 		case 2:
-			number = 15000;
+			cost = 15000;
 			break;
 		}
-		return number;
+		return cost;
 	}
 	void PlanetTele()
 	{
@@ -199,63 +199,58 @@ public partial class GameScript : MonoBehaviour
 	/// </summary>
 	public int GetBadges()
 	{
-		int num;
 		int badgeAmt = 0;
-		for (num = 0; num < 45; num++) {
-			if(inventory[num].id == 49)
+		for (int i = 0; i < 45; i++) {
+			if(inventory[i].id == 49)
 			{
-				badgeAmt += inventory[num].q;
+				badgeAmt += inventory[i].q;
 			}
 		}
 		return badgeAmt;
 	}
 	public int GetTrophies()
 	{
-		int num;
-		int badgeAmt = 0;
-		for (num = 0; num < 45; num++) {
-			if(inventory[num].id == 59)
+		int trophyAmt = 0;
+		for (int i = 0; i < 45; i++) {
+			if(inventory[i].id == 59)
 			{
-				badgeAmt += inventory[num].q;
+				trophyAmt += inventory[i].q;
 			}
 		}
-		return badgeAmt;
+		return trophyAmt;
 	}
 	public int GetCredits()
 	{
-		int num;
-		int badgeAmt = 0;
-		for (num = 0; num < 45; num++) {
-			if(inventory[num].id == 52)
+		int creditAmt = 0;
+		for (int i = 0; i < 45; i++) {
+			if(inventory[i].id == 52)
 			{
-				badgeAmt += inventory[num].q;
+				creditAmt += inventory[i].q;
 			}
 		}
-		return badgeAmt;
+		return creditAmt;
 	}
 	public int GetFragments()
 	{
-		int num;
-		int badgeAmt = 0;
-		for (num = 0; num < 45; num++) {
-			if(inventory[num].id == 51)
+		int fragmentAmt = 0;
+		for (int i = 0; i < 45; i++) {
+			if(inventory[i].id == 51)
 			{
-				badgeAmt += inventory[num].q;
+				fragmentAmt += inventory[i].q;
 			}
 		}
-		return badgeAmt;
+		return fragmentAmt;
 	}
 	public int GetScraps()
 	{
-		int num;
-		int badgeAmt = 0;
-		for (num = 0; num < 45; num++) {
-			if(inventory[num].id == 57)
+		int scrapAmt = 0;
+		for (int i = 0; i < 45; i++) {
+			if(inventory[i].id == 57)
 			{
-				badgeAmt += inventory[num].q;
+				scrapAmt += inventory[i].q;
 			}
 		}
-		return badgeAmt;
+		return scrapAmt;
 	}
 	/// <summary>
 	/// Empties matching stacks in slot order until the rest fits in one stack. Example: stacks of 3
@@ -264,25 +259,24 @@ public partial class GameScript : MonoBehaviour
 	/// </summary>
 	public void RemoveBadges(int removeAmt)
 	{
-		int num;
-		for (num = 0; num < 45; num++) {
-			if(inventory[num].id == 49)
+		for (int i = 0; i < 45; i++) {
+			if(inventory[i].id == 49)
 			{
-				if(removeAmt - inventory[num].q > 0)
+				if(removeAmt - inventory[i].q > 0)
 				{
-					removeAmt-=inventory[num].q;
-					inventory[num] = EmptyItem();
-					RefreshSlot(num);
+					removeAmt-=inventory[i].q;
+					inventory[i] = EmptyItem();
+					RefreshSlot(i);
 				} else {
 					// An exact match empties the slot instead of leaving a stack of zero.
-					if(removeAmt - inventory[num].q == 0)
+					if(removeAmt - inventory[i].q == 0)
 					{
-						inventory[num] = EmptyItem();
-						RefreshSlot(num);
+						inventory[i] = EmptyItem();
+						RefreshSlot(i);
 						break;
 					} else {
-						inventory[num].q-=removeAmt;
-						RefreshSlot(num);
+						inventory[i].q-=removeAmt;
+						RefreshSlot(i);
 						break;
 					}
 				}
@@ -294,24 +288,23 @@ public partial class GameScript : MonoBehaviour
 	/// </summary>
 	public void RemoveFragments(int removeAmt)
 	{
-		int num;
-		for (num = 0; num < 45; num++) {
-			if(inventory[num].id == 51)
+		for (int i = 0; i < 45; i++) {
+			if(inventory[i].id == 51)
 			{
-				if(removeAmt - inventory[num].q > 0)
+				if(removeAmt - inventory[i].q > 0)
 				{
-					removeAmt-=inventory[num].q;
-					inventory[num] = EmptyItem();
-					RefreshSlot(num);
+					removeAmt-=inventory[i].q;
+					inventory[i] = EmptyItem();
+					RefreshSlot(i);
 				} else {
-					if(removeAmt - inventory[num].q == 0)
+					if(removeAmt - inventory[i].q == 0)
 					{
-						inventory[num] = EmptyItem();
-						RefreshSlot(num);
+						inventory[i] = EmptyItem();
+						RefreshSlot(i);
 						break;
 					} else {
-						inventory[num].q-=removeAmt;
-						RefreshSlot(num);
+						inventory[i].q-=removeAmt;
+						RefreshSlot(i);
 						break;
 					}
 				}
@@ -323,24 +316,23 @@ public partial class GameScript : MonoBehaviour
 	/// </summary>
 	public void RemoveScraps(int removeAmt)
 	{
-		int num;
-		for (num = 0; num < 45; num++) {
-			if(inventory[num].id == 57)
+		for (int i = 0; i < 45; i++) {
+			if(inventory[i].id == 57)
 			{
-				if(removeAmt - inventory[num].q > 0)
+				if(removeAmt - inventory[i].q > 0)
 				{
-					removeAmt-=inventory[num].q;
-					inventory[num] = EmptyItem();
-					RefreshSlot(num);
+					removeAmt-=inventory[i].q;
+					inventory[i] = EmptyItem();
+					RefreshSlot(i);
 				} else {
-					if(removeAmt - inventory[num].q == 0)
+					if(removeAmt - inventory[i].q == 0)
 					{
-						inventory[num] = EmptyItem();
-						RefreshSlot(num);
+						inventory[i] = EmptyItem();
+						RefreshSlot(i);
 						break;
 					} else {
-						inventory[num].q-=removeAmt;
-						RefreshSlot(num);
+						inventory[i].q-=removeAmt;
+						RefreshSlot(i);
 						break;
 					}
 				}
@@ -352,24 +344,23 @@ public partial class GameScript : MonoBehaviour
 	/// </summary>
 	public void RemoveCredits(int removeAmt)
 	{
-		int num;
-		for (num = 0; num < 45; num++) {
-			if(inventory[num].id == 52)
+		for (int i = 0; i < 45; i++) {
+			if(inventory[i].id == 52)
 			{
-				if(removeAmt - inventory[num].q > 0)
+				if(removeAmt - inventory[i].q > 0)
 				{
-					removeAmt-=inventory[num].q;
-					inventory[num] = EmptyItem();
-					RefreshSlot(num);
+					removeAmt-=inventory[i].q;
+					inventory[i] = EmptyItem();
+					RefreshSlot(i);
 				} else {
-					if(removeAmt - inventory[num].q == 0)
+					if(removeAmt - inventory[i].q == 0)
 					{
-						inventory[num] = EmptyItem();
-						RefreshSlot(num);
+						inventory[i] = EmptyItem();
+						RefreshSlot(i);
 						break;
 					} else {
-						inventory[num].q-=removeAmt;
-						RefreshSlot(num);
+						inventory[i].q-=removeAmt;
+						RefreshSlot(i);
 						break;
 					}
 				}
@@ -381,24 +372,23 @@ public partial class GameScript : MonoBehaviour
 	/// </summary>
 	public void RemoveTrophies(int removeAmt)
 	{
-		int num;
-		for (num = 0; num < 45; num++) {
-			if(inventory[num].id == 59)
+		for (int i = 0; i < 45; i++) {
+			if(inventory[i].id == 59)
 			{
-				if(removeAmt - inventory[num].q > 0)
+				if(removeAmt - inventory[i].q > 0)
 				{
-					removeAmt-=inventory[num].q;
-					inventory[num] = EmptyItem();
-					RefreshSlot(num);
+					removeAmt-=inventory[i].q;
+					inventory[i] = EmptyItem();
+					RefreshSlot(i);
 				} else {
-					if(removeAmt - inventory[num].q == 0)
+					if(removeAmt - inventory[i].q == 0)
 					{
-						inventory[num] = EmptyItem();
-						RefreshSlot(num);
+						inventory[i] = EmptyItem();
+						RefreshSlot(i);
 						break;
 					} else {
-						inventory[num].q-=removeAmt;
-						RefreshSlot(num);
+						inventory[i].q-=removeAmt;
+						RefreshSlot(i);
 						break;
 					}
 				}
@@ -482,8 +472,8 @@ public partial class GameScript : MonoBehaviour
 			
 			StartCoroutine(ExitTalking());
 		}
-		for(int num = 0; num < 6; num++) {
-			txtPlayerStat[num].transform.localScale = new Vector3(0.004f, 0.004f, 1);
+		for(int i = 0; i < 6; i++) {
+			txtPlayerStat[i].transform.localScale = new Vector3(0.004f, 0.004f, 1);
 		}
 	}
 	void CheckCheat()
