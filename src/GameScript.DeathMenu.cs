@@ -29,7 +29,7 @@ public partial class GameScript : MonoBehaviour {
 				RemoveCredits(cost);
 				storageLevel++;
 				PreviewLabs.PlayerPrefs.SetInt("storageLevel",storageLevel);
-				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit2"), (float)Menuu.soundLevel/(float)10);
+				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit2"), Menuu.soundLevel/10);
 				Camera.main.GetComponent<Animation>().Play("craft");
 				// Buttons with index up to the new level are hidden and the rest are shown, so
 				// level 3 hides buttons 0 to 3.
@@ -139,7 +139,7 @@ public partial class GameScript : MonoBehaviour {
 			// A chest opens on the third hit: chestHit goes 1, 2, then 3 opens it and resets it to
 			// 0.
 			if (chestHit[a] > 2) {
-				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit2"), (float)Menuu.soundLevel/(float)10);
+				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit2"), Menuu.soundLevel/10);
 				chestHit[a] = 0;
 				// A loot value of 9999 pays 100 to 999 score (Random.Range excludes the int
 				// maximum) instead of an unlock. The slot is read here, before it is zeroed and
@@ -147,7 +147,7 @@ public partial class GameScript : MonoBehaviour {
 				if (CHESTLOOT[a,depth[a]] != 9999) {
 					StartCoroutine(UnlockedMenu(CHESTLOOT[a,depth[a]]));
 				} else {
-					GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/create"), (float)Menuu.soundLevel/(float)10);
+					GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/create"), Menuu.soundLevel/10);
 					GameObject mn = (GameObject)Instantiate(Resources.Load("txtScore"), new Vector3(8.2f,2.3f,-3.8f), Quaternion.identity);
 					int score = UnityEngine.Random.Range(100,1000);
 					mn.SendMessage("Init", score);
@@ -160,7 +160,7 @@ public partial class GameScript : MonoBehaviour {
 				depth[a]++;
 				RefreshChests();
 			} else {
-				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit"), (float)Menuu.soundLevel/(float)10);
+				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit"), Menuu.soundLevel/10);
 				selectingChest = false;
 			}
 		}
@@ -217,7 +217,7 @@ public partial class GameScript : MonoBehaviour {
 		unlockedIcon.SetActive(false);
 		unlockedParticles.SetActive(false);
 		menuUnlocked.SetActive(true);
-		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/unlocked"), (float)Menuu.soundLevel/(float)10);
+		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/unlocked"), Menuu.soundLevel/10);
 		yield return new WaitForSeconds(0.4f);
 		Instantiate(explode, new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y,0), Quaternion.identity);
 		txtUnlockedType[1].text = txtUnlockedType[0].text;
