@@ -33,11 +33,11 @@ public partial class GameScript : MonoBehaviour {
 				Camera.main.GetComponent<Animation>().Play("craft");
 				// Buttons with index up to the new level are hidden and the rest are shown, so
 				// level 3 hides buttons 0 to 3.
-				for (int a = 0;a<12;a++) {
-					if (a <= storageLevel) {
-						storageButton[a].GetComponent<Renderer>().enabled = false;
+				for (int i = 0;i<12;i++) {
+					if (i <= storageLevel) {
+						storageButton[i].GetComponent<Renderer>().enabled = false;
 					} else {
-						storageButton[a].GetComponent<Renderer>().enabled = true;
+						storageButton[i].GetComponent<Renderer>().enabled = true;
 					}
 				}
 				int newCost = GetStorageUpgradeCost(storageLevel);
@@ -365,8 +365,7 @@ public partial class GameScript : MonoBehaviour {
 	/// </summary>
 	int GetScore(){
 		int score =  0;
-		int i =  0;
-		for (i = 0;i<11;i++) {
+		for (int i = 0;i<11;i++) {
 			if (i != 1) {
 				score += tempCharacterStat[i] * 5; //CREDITS DON'T COUNT
 			}
@@ -403,30 +402,29 @@ public partial class GameScript : MonoBehaviour {
 		txtDeathName[0].text = Menuu.curName+" has died.";
 		txtDeathName[1].text = txtDeathName[0].text;
 		// Age is shown truncated to whole minutes.
-		int ddd = (int)age;
-		txtAge[0].text = "Age: "+ddd+" Minutes.";
+		int minutes = (int)age;
+		txtAge[0].text = "Age: "+minutes+" Minutes.";
 		txtAge[1].text = txtAge[0].text;
 		menuDeath.SetActive(true);
-		int i;
-		for (i = 0;i<11;i++) {
+		for (int i = 0;i<11;i++) {
 			// Each stat is written to two text fields, i and i+11, so txtDeathStat needs 22
 			// entries.
 			txtDeathStat[i].text = string.Empty+tempCharacterStat[i];
 			txtDeathStat[i+11].text = txtDeathStat[i].text;
 		}
 		yield return new WaitForSeconds(0.1f);
-		for (i = 0;i<3;i++) {
+		for (int i = 0;i<3;i++) {
 			menudeathsub[i].GetComponent<Animation>().Stop();
 			menudeathsub[i].GetComponent<Animation>().Play();
 		}
 		yield return new WaitForSeconds(0.1f);
-		for (i = 0;i<11;i++) {
+		for (int i = 0;i<11;i++) {
 			yield return new WaitForSeconds(0.05f);
 			deathStat[i].SetActive(true);
 		}
 		// These are saved only when the coroutine finishes, about 2.75 s after it starts (2 + 0.1
 		// + 0.1 + 11 × 0.05).
-		for (i = 0;i<20;i++) {
+		for (int i = 0;i<20;i++) {
 			PreviewLabs.PlayerPrefs.SetInt("portalUses"+i, portalUses[i]);
 			PreviewLabs.PlayerPrefs.SetInt("planetRelics"+i, planetRelics[i]);
 		}
@@ -487,17 +485,16 @@ public partial class GameScript : MonoBehaviour {
 		PreviewLabs.PlayerPrefs.SetInt(a+"hp",0);
 		PreviewLabs.PlayerPrefs.SetInt(Menuu.curChar+"lifetime",0);
 		MenuScript.lifetime = 0;
-		int i = 0;
-		for (i = 0; i < 11; i++) {
+		for (int i = 0; i < 11; i++) {
 			PreviewLabs.PlayerPrefs.SetInt(Menuu.curChar+"cS"+i,0);
 			Menuu.characterStat[i] = 0;
 		}
-		for (i = 0; i < 38; i++) {
+		for (int i = 0; i < 38; i++) {
 			PreviewLabs.PlayerPrefs.SetInt(Menuu.curChar+"cc"+i,0);
 		}
 		// Inventory ids are cleared in memory as well as in storage; the other fields are cleared
 		// only in storage.
-		for (i = 0; i < 45; i++) {
+		for (int i = 0; i < 45; i++) {
 			inventory[i].id = 0;
 			PreviewLabs.PlayerPrefs.SetInt(a+string.Empty+i+"id", 0);
 			PreviewLabs.PlayerPrefs.SetInt(a+string.Empty+i+"q", 0);
@@ -508,7 +505,7 @@ public partial class GameScript : MonoBehaviour {
 			PreviewLabs.PlayerPrefs.SetInt(a+string.Empty+i+"a1", 0);
 			PreviewLabs.PlayerPrefs.SetInt(a+string.Empty+i+"a2", 0);
 		}
-		for (i = 0; i < 6; i++) {
+		for (int i = 0; i < 6; i++) {
 			GEARSTAT[i] = 0;
 			PreviewLabs.PlayerPrefs.SetInt(Menuu.curChar+"pStat"+i,0);
 			playerBaseStat[i] = 0;
@@ -521,9 +518,8 @@ public partial class GameScript : MonoBehaviour {
 	/// Checks only for duplicates in slots 0 to 2, with no tier check.
 	/// </summary>
 	bool CanPlaceCraft2(int a){
-		int i  =  0;
 		bool can = true;
-		for (i = 0;i<3;i++) {
+		for (int i = 0;i<3;i++) {
 			if (craft[i].id == a) {
 				can = false;
 				Error(4);
@@ -539,9 +535,8 @@ public partial class GameScript : MonoBehaviour {
 	/// 5.
 	/// </summary>
 	bool CanPlaceCraft(int a){
-		int i  =  0;
 		bool can = true;
-		for (i = 0;i<3;i++) {
+		for (int i = 0;i<3;i++) {
 			if (craft[i].id == a) {
 				can = false;
 				Error(4); //CAN'T CRAFT DOUBLES
