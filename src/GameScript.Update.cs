@@ -49,8 +49,7 @@ public partial class GameScript : MonoBehaviour {
 			if (activateWaiting) {
 				// The bar's x scale equals immobile, e.g. 0.5 gives half width. Updates stop once
 				// immobile reaches 2.
-				float pAmount = (immobile / 1f);
-				halfBarImmobile.transform.localScale = new Vector3 (pAmount, halfBarImmobile.transform.localScale.y, halfBarImmobile.transform.localScale.z);
+				halfBarImmobile.transform.localScale = new Vector3 (immobile, halfBarImmobile.transform.localScale.y, halfBarImmobile.transform.localScale.z);
 				if (immobile >= 2f) {
 					activateWaiting = false;
 				}
