@@ -254,51 +254,51 @@ public partial class GameScript : MonoBehaviour {
 				// The item is packed as 11 ints in this fixed order: id, q, exp, tier, corrupted,
 				// three aspects, three aspect levels. Both Init and SpawnItem receive the same
 				// array.
-				int[] temp = {tempItem.id,tempItem.q,tempItem.exp,tempItem.tier,tempItem.corrupted,tempItem.aspect[0],tempItem.aspect[1],tempItem.aspect[2],tempItem.aspectLvl[0],tempItem.aspectLvl[1],tempItem.aspectLvl[2]};
+				int[] data = {tempItem.id,tempItem.q,tempItem.exp,tempItem.tier,tempItem.corrupted,tempItem.aspect[0],tempItem.aspect[1],tempItem.aspect[2],tempItem.aspectLvl[0],tempItem.aspectLvl[1],tempItem.aspectLvl[2]};
 				// Only the server may call Network.Instantiate. AllBuffered replays Init to
 				// clients that connect later. A client instead asks the server with SpawnItem.
 				if (Network.isServer) {
 					GameObject lewis = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity,0);
-					lewis.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered,temp);
+					lewis.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered,data);
 				}
 				else {
-					GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server,temp,MenuScript.player.transform.position);
+					GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server,data,MenuScript.player.transform.position);
 				}
 				tempItem = new Item(Random.Range (842,843),10,999999,3,0,new int[3],new int[3]);
-				temp = new int[]{tempItem.id,tempItem.q,tempItem.exp,tempItem.tier,tempItem.corrupted,tempItem.aspect[0],tempItem.aspect[1],tempItem.aspect[2],tempItem.aspectLvl[0],tempItem.aspectLvl[1],tempItem.aspectLvl[2]};
+				data = new int[]{tempItem.id,tempItem.q,tempItem.exp,tempItem.tier,tempItem.corrupted,tempItem.aspect[0],tempItem.aspect[1],tempItem.aspect[2],tempItem.aspectLvl[0],tempItem.aspectLvl[1],tempItem.aspectLvl[2]};
 				if (Network.isServer) {
 					GameObject lewis = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity,0);
-					lewis.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered,temp);
+					lewis.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered,data);
 				}
 				else {
-					GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server,temp,MenuScript.player.transform.position);
+					GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server,data,MenuScript.player.transform.position);
 				}			
 				tempItem = new Item(Random.Range (742,743),10,999999,3,0,new int[3],new int[3]);
-				temp = new int[]{tempItem.id,tempItem.q,tempItem.exp,tempItem.tier,tempItem.corrupted,tempItem.aspect[0],tempItem.aspect[1],tempItem.aspect[2],tempItem.aspectLvl[0],tempItem.aspectLvl[1],tempItem.aspectLvl[2]};
+				data = new int[]{tempItem.id,tempItem.q,tempItem.exp,tempItem.tier,tempItem.corrupted,tempItem.aspect[0],tempItem.aspect[1],tempItem.aspect[2],tempItem.aspectLvl[0],tempItem.aspectLvl[1],tempItem.aspectLvl[2]};
 				if (Network.isServer) {
 					GameObject lewis = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity,0);
-					lewis.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered,temp);
+					lewis.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered,data);
 				}
 				else {
-					GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server,temp,MenuScript.player.transform.position);
+					GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server,data,MenuScript.player.transform.position);
 				}
 				tempItem = new Item(Random.Range (600,605),10,999999,3,0,new int[3],new int[3]);
-				temp = new int[]{tempItem.id,tempItem.q,tempItem.exp,tempItem.tier,tempItem.corrupted,tempItem.aspect[0],tempItem.aspect[1],tempItem.aspect[2],tempItem.aspectLvl[0],tempItem.aspectLvl[1],tempItem.aspectLvl[2]};
+				data = new int[]{tempItem.id,tempItem.q,tempItem.exp,tempItem.tier,tempItem.corrupted,tempItem.aspect[0],tempItem.aspect[1],tempItem.aspect[2],tempItem.aspectLvl[0],tempItem.aspectLvl[1],tempItem.aspectLvl[2]};
 				if (Network.isServer) {
 					GameObject lewis = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity,0);
-					lewis.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered,temp);
+					lewis.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered,data);
 				}
 				else {
-					GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server,temp,MenuScript.player.transform.position);
+					GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server,data,MenuScript.player.transform.position);
 				}
 				tempItem = new Item(Random.Range (900,906),1,999999,3,0,new int[3],new int[3]);
-				temp = new int[]{tempItem.id,tempItem.q,tempItem.exp,tempItem.tier,tempItem.corrupted,tempItem.aspect[0],tempItem.aspect[1],tempItem.aspect[2],tempItem.aspectLvl[0],tempItem.aspectLvl[1],tempItem.aspectLvl[2]};
+				data = new int[]{tempItem.id,tempItem.q,tempItem.exp,tempItem.tier,tempItem.corrupted,tempItem.aspect[0],tempItem.aspect[1],tempItem.aspect[2],tempItem.aspectLvl[0],tempItem.aspectLvl[1],tempItem.aspectLvl[2]};
 				if (Network.isServer) {
 					GameObject lewis = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity,0);
-					lewis.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered,temp);
+					lewis.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered,data);
 				}
 				else {
-					GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server,temp, MenuScript.player.transform.position);
+					GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server,data, MenuScript.player.transform.position);
 				}
 			}
 			#endregion
