@@ -588,14 +588,14 @@ public partial class GameScript : MonoBehaviour {
 										// Each positive base stat adds tier*3 + base*level. For
 										// example, tier 2, base 4 and level 5 add 6 + 20 = 26.
 										GEARSTAT [i] += ((inventory [slot].tier * 3) + (gearStats [i] * level));
-										((TextMesh)txtPlayerStat [i]).GetComponent<Animation> ().Play ();
+										txtPlayerStat [i].GetComponent<Animation> ().Play ();
 								}
 								for (int n = 0; n < 3; n++) {
 									// Aspect ids 201..206 add their level to stat 0..5, so aspect
 									// 203 boosts GEARSTAT[2].
 									if (inventory [slot].aspect [n] - 200 == i + 1) {
 										GEARSTAT [i] += inventory [slot].aspectLvl [n];
-										((TextMesh)txtPlayerStat [i]).GetComponent<Animation> ().Play ();
+										txtPlayerStat [i].GetComponent<Animation> ().Play ();
 									}
 								}
 						}
