@@ -234,8 +234,7 @@ public partial class GameScript : MonoBehaviour {
 	void GlobAether()
 	{
 		// Max is exclusive, so the gain is 0..49 exp.
-		int a = Random.Range (0, 50);
-		AddExp (a);
+		AddExp (Random.Range (0, 50));
 	}
 	void ActivateDroid(int a)
 	{
@@ -412,15 +411,13 @@ public partial class GameScript : MonoBehaviour {
 	{
 		warding = true;
 		// Duration scales with stat 5: a stat of 25 gives 5 s here and 12.5 s in Auguring.
-		float w = a * .2f;
-		yield return new WaitForSeconds(w);
+		yield return new WaitForSeconds(a * .2f);
 		warding = false;
 	}
 	IEnumerator Auguring(int a)
 	{
 		auguring = true;
-		float w = a * .5f;
-		yield return new WaitForSeconds(w);
+		yield return new WaitForSeconds(a * .5f);
 		auguring = false;
 	}
 	void SavageDash()
@@ -580,10 +577,9 @@ public partial class GameScript : MonoBehaviour {
 							equippedIDs [2] = inventory [slot].id;
 						else if (slot == 39)
 							equippedIDs [3] = inventory [slot].id;
-						int i;
 						int[] gearStats = GetGearBaseStats (inventory [slot].id);
 						int level = GetItemLevel (inventory [slot].exp);
-						for (i = 0; i < 6; i++) {
+						for (int i = 0; i < 6; i++) {
 								if (gearStats [i] > 0) {
 										// Each positive base stat adds tier*3 + base*level. For
 										// example, tier 2, base 4 and level 5 add 6 + 20 = 26.
