@@ -100,19 +100,19 @@ public partial class GameScript : MonoBehaviour {
 				PreviewLabs.PlayerPrefs.SetInt("storage" + i + "aL2", storage[i].aspectLvl[2]);
 			}
 
-			for (int i2 = 0; i2 < 10; i2 ++) {
-				for (int i3 = 0; i3 < 12; i3 ++) {
-					PreviewLabs.PlayerPrefs.SetInt ("0p" + i2 + "r" + i3, recipeUnlocked0[i2,i3]);
+			for (int i = 0; i < 10; i ++) {
+				for (int j = 0; j < 12; j ++) {
+					PreviewLabs.PlayerPrefs.SetInt ("0p" + i + "r" + j, recipeUnlocked0[i,j]);
 				}
 			}
-			for (int i2 = 0; i2 < 2; i2 ++) {
-				for (int i3 = 0; i3 < 12; i3 ++) {
-					PreviewLabs.PlayerPrefs.SetInt ("1p" + i2 + "r" + i3, recipeUnlocked1[i2,i3]);
+			for (int i = 0; i < 2; i ++) {
+				for (int j = 0; j < 12; j ++) {
+					PreviewLabs.PlayerPrefs.SetInt ("1p" + i + "r" + j, recipeUnlocked1[i,j]);
 				}
 			}
-			for (int i2 = 0; i2 < 6; i2 ++) {
-				for (int i3 = 0; i3 < 36; i3 ++) {
-					PreviewLabs.PlayerPrefs.SetInt ("2p" + i2 + "r" + i3, ultLocksUnlocked[i2,i3]);
+			for (int i = 0; i < 6; i ++) {
+				for (int j = 0; j < 36; j ++) {
+					PreviewLabs.PlayerPrefs.SetInt ("2p" + i + "r" + j, ultLocksUnlocked[i,j]);
 				}
 			}
 			PreviewLabs.PlayerPrefs.SetInt(Menuu.curChar + "hp", hp);
@@ -220,19 +220,19 @@ public partial class GameScript : MonoBehaviour {
 			}
 		}
 
-		for (int i2 = 0; i2 < 10; i2 ++) {
-			for (int i3 = 0; i3 < 12; i3 ++) {
-				recipeUnlocked0[i2,i3] = PreviewLabs.PlayerPrefs.GetInt ("0p" + i2 + "r" + i3);
+		for (int i = 0; i < 10; i ++) {
+			for (int j = 0; j < 12; j ++) {
+				recipeUnlocked0[i,j] = PreviewLabs.PlayerPrefs.GetInt ("0p" + i + "r" + j);
 			}
 		}
-		for (int i2 = 0; i2 < 2; i2 ++) {
-			for (int i3 = 0; i3 < 12; i3 ++) {
-				recipeUnlocked1[i2,i3] = PreviewLabs.PlayerPrefs.GetInt ("1p" + i2 + "r" + i3);
+		for (int i = 0; i < 2; i ++) {
+			for (int j = 0; j < 12; j ++) {
+				recipeUnlocked1[i,j] = PreviewLabs.PlayerPrefs.GetInt ("1p" + i + "r" + j);
 			}
 		}
-		for (int i2 = 0; i2 < 6; i2 ++) {
-			for (int i3 = 0; i3 < 36; i3 ++) {
-				ultLocksUnlocked[i2,i3] = PreviewLabs.PlayerPrefs.GetInt ("2p" + i2 + "r" + i3);
+		for (int i = 0; i < 6; i ++) {
+			for (int j = 0; j < 36; j ++) {
+				ultLocksUnlocked[i,j] = PreviewLabs.PlayerPrefs.GetInt ("2p" + i + "r" + j);
 			}
 		}
 		for (int i = 0; i < 20; i ++) {
@@ -382,7 +382,7 @@ public partial class GameScript : MonoBehaviour {
 	/// swap and the restore in order.
 	/// </summary>
 	IEnumerator UseItemFinal(int slot) {
-		int tempID = equippedIDs[0];
+		int previousID = equippedIDs[0];
 		equippedIDs [0] = inventory [slot].id;
 		if (inventory [slot].id < 2000) {
 			MenuScript.playerAppearance.GetComponent<NetworkView>().RPC("UA", RPCMode.AllBuffered, equippedIDs, 2, dead);
@@ -619,7 +619,7 @@ public partial class GameScript : MonoBehaviour {
 			}
 		}
 		yield return new WaitForSeconds(0.1f);
-		equippedIDs[0] = tempID;
+		equippedIDs[0] = previousID;
 		MenuScript.playerAppearance.GetComponent<NetworkView>().RPC("UA", RPCMode.AllBuffered, equippedIDs, 0, dead);
 	}
 }
