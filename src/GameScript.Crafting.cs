@@ -253,7 +253,6 @@ public partial class GameScript : MonoBehaviour
 
 	void RefreshRecipeUnlock ()  //data which contains recipe being on/off for each page when selected. 0 = off, 1 = on
 	{
-		int i;
 		// Each forge page shows 12 lock icons in two rows of 6. Slots 0-5 and 6-11 read different
 		// rows of recipeUnlocked0.
 		if (craftType == 0) {
@@ -262,7 +261,7 @@ public partial class GameScript : MonoBehaviour
 			//forge
 			if (curRecipePage == 0) {
 				//dungeon
-				for (i = 0; i < 12; i++) {
+				for (int i = 0; i < 12; i++) {
 					// Page 0 uses rows 0 and 1, page 1 uses rows 2 and 3, page 2 uses rows 4 and
 					// 5, and page 3 uses rows 6 and 9.
 					if (i > 5) {
@@ -281,7 +280,7 @@ public partial class GameScript : MonoBehaviour
 				}
 			} else if (curRecipePage == 1) {
 				//kaddalagga
-				for (i = 0; i < 12; i++) {
+				for (int i = 0; i < 12; i++) {
 					if (i > 5) {
 						if (recipeUnlocked0 [3, i - 6] == 0) {
 							recipeLock [i].SetActive (true);
@@ -298,7 +297,7 @@ public partial class GameScript : MonoBehaviour
 				}
 			} else if (curRecipePage == 2) {
 				//questing
-				for (i = 0; i < 12; i++) {
+				for (int i = 0; i < 12; i++) {
 					if (i > 5) {
 						if (recipeUnlocked0 [5, i - 6] == 0) {
 							recipeLock [i].SetActive (true);
@@ -315,7 +314,7 @@ public partial class GameScript : MonoBehaviour
 				}
 			} else if (curRecipePage == 3) {
 				//underland
-				for (i = 0; i < 12; i++) {
+				for (int i = 0; i < 12; i++) {
 					if (i > 5) {
 						if (recipeUnlocked0 [9, i - 6] == 0) {
 							recipeLock [i].SetActive (true);
@@ -332,7 +331,7 @@ public partial class GameScript : MonoBehaviour
 				}
 			} else if (curRecipePage == 4) {
 				//spire
-				for (i = 0; i < 12; i++) {
+				for (int i = 0; i < 12; i++) {
 					// Pages 4 and 5 read all 12 slots from a single row (7 and 8), so those rows
 					// need 12 columns.
 					if (recipeUnlocked0 [7, i] == 0) {
@@ -343,7 +342,7 @@ public partial class GameScript : MonoBehaviour
 				}
 			} else if (curRecipePage == 5) {
 				//hideout
-				for (i = 0; i < 12; i++) {
+				for (int i = 0; i < 12; i++) {
 					if (recipeUnlocked0 [8, i] == 0) {
 						recipeLock [i].SetActive (true);
 					} else {
@@ -355,7 +354,7 @@ public partial class GameScript : MonoBehaviour
 			ultLocksObj.SetActive (false);
 			recipeButtons.SetActive (true);
 			//alchemy
-			for (i = 0; i < 12; i++) {
+			for (int i = 0; i < 12; i++) {
 				// For alchemy, the page number is the row index directly.
 				if (recipeUnlocked1 [curRecipePage, i] == 0) {
 					recipeLock [i].SetActive (true);
@@ -368,7 +367,7 @@ public partial class GameScript : MonoBehaviour
 			recipeButtons.SetActive (false);
 			// Gem mode hides the 12 normal recipe locks and drives 36 ult locks instead.
 			// ultLocksUnlocked needs 36 columns per page. Craft type 3 changes no locks at all.
-			for (i = 0; i < 36; i++) {
+			for (int i = 0; i < 36; i++) {
 				if (i < 12) {
 					recipeLock [i].SetActive (false);
 				}
@@ -562,23 +561,23 @@ public partial class GameScript : MonoBehaviour
 	/// </summary>
 	int GetItemWorth (int id)
 	{
-		int id1 = 0;
+		int worth = 0;
 		if (id < 100)
-			id1 = 2;
+			worth = 2;
 		else if (id < 300)
-			id1 = 15;
+			worth = 15;
 		else if (id < 2000)
-			id1 = 20;
+			worth = 20;
 		else if (id < 2501)
-			id1 = 0;
+			worth = 0;
 		else 
-			id1 = 700;
+			worth = 700;
 		// Ids 59 and 53 override their band value (59 falls in the below-100 band).
 		if (id == 59)
-			id1 = 9999;
+			worth = 9999;
 		else if (id == 53)
-			id1 = 1;
-		return id1;
+			worth = 1;
+		return worth;
 	}
 
 	/// <summary>
