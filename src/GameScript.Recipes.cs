@@ -942,9 +942,9 @@ public partial class GameScript : MonoBehaviour {
 			}
 
 		} else if (craftType == 1) {
-			int[] tempArray = GetAlchemyIndex (a, q);
-			p = tempArray[0];
-			n = tempArray[1];
+			int[] alchemyIndex = GetAlchemyIndex (a, q);
+			p = alchemyIndex[0];
+			n = alchemyIndex[1];
 
 			if (recipeUnlocked1 [p, n] == 0) {
 				print ("Unlocked Recipe " + n + " on Page " + p);
@@ -1043,9 +1043,9 @@ public partial class GameScript : MonoBehaviour {
 			}
 			
 		} else if (craftType == 1) {
-			int[] tempArray = GetAlchemyIndex (a, q);
-			p = tempArray[0];
-			n = tempArray[1];
+			int[] alchemyIndex = GetAlchemyIndex (a, q);
+			p = alchemyIndex[0];
+			n = alchemyIndex[1];
 			
 			if (recipeUnlocked1 [p, n] == 0) {
 				return false;
@@ -1226,18 +1226,18 @@ public partial class GameScript : MonoBehaviour {
         int catalyst1 = craft[1].id;
         int catalyst2 = craft[2].id;
 
-        // num is 0–99. Each of the three craft slots is picked 5% of the time. The remaining 85%
+        // roll is 0–99. Each of the three craft slots is picked 5% of the time. The remaining 85%
         // go to the random branch, marked by catalyst 99.
-        int num = Random.Range(0, (100));
+        int roll = Random.Range(0, (100));
         int catalyst;
         int addTier = 0;
 
-        if (num < 5) { catalyst = 0; } else if (num < 10) { catalyst = 1; } else if (num < 15) { catalyst = 2; } else { catalyst = 99; }
+        if (roll < 5) { catalyst = 0; } else if (roll < 10) { catalyst = 1; } else if (roll < 15) { catalyst = 2; } else { catalyst = 99; }
         int mat = 0;
         int result = 0;
         int q = 1;
 
-        print("Num: " + num);
+        print("Num: " + roll);
 
         if (catalyst != 99) {
             // Here catalyst is used as an index into craft. A material not in the switch leaves
@@ -1287,38 +1287,38 @@ public partial class GameScript : MonoBehaviour {
                     break;
             }
         } else {
-            // num2 is 0–64. Values 0–24 (25 of 65) pick from the 101–136 groups, 25–39 (15 of 65)
+            // randomRoll is 0–64. Values 0–24 (25 of 65) pick from the 101–136 groups, 25–39 (15 of 65)
             // give id 52, and 40–64 (25 of 65) pick from 1–36. Over all slot crafts that comes to
             // about 33%, 20% and 33%.
-            int num2 = Random.Range(0, (65));
-            if (num2 < 25) {
-                // addAspect is 0–3, so one of the four branches always sets result. Each range,
+            int randomRoll = Random.Range(0, (65));
+            if (randomRoll < 25) {
+                // groupRoll is 0–3, so one of the four branches always sets result. Each range,
                 // such as (101, 107), yields 101 to 106.
-                int addAspect = Random.Range(0, (4));
+                int groupRoll = Random.Range(0, (4));
             
-                if (addAspect == 0) {
+                if (groupRoll == 0) {
             	    result = Random.Range(101,107); // Paper, Feather, Block, Brick, Necklace, Hat
-                } else if (addAspect == 1) {
+                } else if (groupRoll == 1) {
                     result = Random.Range(111,117); // Iron, Copper, Nugget, Dust, Bolt, Chime
-                } else if (addAspect == 2) {
+                } else if (groupRoll == 2) {
                     result = Random.Range(121,127); // Sword, Dagger, Cannon, Bow, Shield, Armor
-                } else if (addAspect == 3) {
+                } else if (groupRoll == 3) {
                     result = Random.Range(131,137); // Potion, Vial, Cape, Pot, Scepter,  Staff
                 }
-            } else if (num2 < 40) {
+            } else if (randomRoll < 40) {
                 result = 52;
                 // The upper bound is exclusive, so this gives 500 to 3000.
                 q = Random.Range(500, 3001);
             } else { 
-		        int addAspect = Random.Range(0, (4));
+		        int groupRoll = Random.Range(0, (4));
 		        
-		        if (addAspect == 0) {
+		        if (groupRoll == 0) {
 		    	    result = Random.Range(1,7); // Peridot, Ruby, Aquamarine, Amethyst, Jade, Emerald
-		        } else if (addAspect == 1) {
+		        } else if (groupRoll == 1) {
 		            result = Random.Range(11,17); // Lucky Eye, Stone, Fortune, Jupiter, Venus, Moon
-		        } else if (addAspect == 2) {
+		        } else if (groupRoll == 2) {
 		            result = Random.Range(21,27); // Balance, Temperance, Wealth, Iris, Unity, Orca
-		        } else if (addAspect == 3) {
+		        } else if (groupRoll == 3) {
 		            result = Random.Range(31,37); // Power, Protection, Rhyolite, Gabbro, Diorite, Granodiorite
 		        }
 		        
