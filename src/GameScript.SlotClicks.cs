@@ -525,11 +525,11 @@ public partial class GameScript : MonoBehaviour
             bool foundStack = false; int foundSlot = 0;
             // Only the 30 slots of the storage page on screen are searched. For example, page 2
             // covers storage[60] to storage[89].
-            int dd = curStoragePage * 30;
-            int limit = dd + 30;
+            int pageStart = curStoragePage * 30;
+            int limit = pageStart + 30;
             if (id < 300 || id >= 2000)
             {
-                for (int i = dd; i < limit; i++)
+                for (int i = pageStart; i < limit; i++)
                 {
                     if (storage[i].id == id && storage[i].q + inventory[slot].q <= 9999)
                     {
@@ -548,7 +548,7 @@ public partial class GameScript : MonoBehaviour
                 }
                 else
                 {
-                    for (int i = dd; i < limit; i++)
+                    for (int i = pageStart; i < limit; i++)
                     {
                         if (storage[i].id == 0)
                         {
@@ -564,7 +564,7 @@ public partial class GameScript : MonoBehaviour
             }
             else
             {
-                for (int i = dd; i < limit; i++)
+                for (int i = pageStart; i < limit; i++)
                 {
                     if (storage[i].id == 0)
                     {
@@ -791,9 +791,9 @@ public partial class GameScript : MonoBehaviour
             // The slot keeps the rounded-down half and the hand takes the rest. For example, 7
             // leaves 3 in the slot and puts 4 in hand. A single item is never split.
             craft[slot].q = craft[slot].q / 2;
-            int temp = origNum - craft[slot].q;
-            print(temp + " minus " + craft[slot].q);
-            holdingItem = new Item(craft[slot].id, temp, craft[slot].exp, craft[slot].tier, craft[slot].corrupted, craft[slot].aspect, craft[slot].aspectLvl); //HOLD ITEM
+            int heldQ = origNum - craft[slot].q;
+            print(heldQ + " minus " + craft[slot].q);
+            holdingItem = new Item(craft[slot].id, heldQ, craft[slot].exp, craft[slot].tier, craft[slot].corrupted, craft[slot].aspect, craft[slot].aspectLvl); //HOLD ITEM
             RefreshSlotCraft(slot);
             RefreshHoldingSlot();
             CraftCheck();
@@ -809,9 +809,9 @@ public partial class GameScript : MonoBehaviour
         {
             int origNum = storage[trueI].q;
             storage[trueI].q = storage[trueI].q / 2;
-            int temp = origNum - storage[trueI].q;
-            print(temp + " minus " + storage[trueI].q);
-            holdingItem = new Item(storage[trueI].id, temp, storage[trueI].exp, storage[trueI].tier, storage[trueI].corrupted, storage[trueI].aspect, storage[trueI].aspectLvl); //HOLD ITEM
+            int heldQ = origNum - storage[trueI].q;
+            print(heldQ + " minus " + storage[trueI].q);
+            holdingItem = new Item(storage[trueI].id, heldQ, storage[trueI].exp, storage[trueI].tier, storage[trueI].corrupted, storage[trueI].aspect, storage[trueI].aspectLvl); //HOLD ITEM
             RefreshSlotStorage(slot);
             RefreshHoldingSlot();
         }
@@ -823,9 +823,9 @@ public partial class GameScript : MonoBehaviour
         {
             int origNum = inventory[slot].q;
             inventory[slot].q = inventory[slot].q / 2;
-            int temp = origNum - inventory[slot].q;
-            print(temp + " minus " + inventory[slot].q);
-            holdingItem = new Item(inventory[slot].id, temp, inventory[slot].exp, inventory[slot].tier, inventory[slot].corrupted, inventory[slot].aspect, inventory[slot].aspectLvl); //HOLD ITEM
+            int heldQ = origNum - inventory[slot].q;
+            print(heldQ + " minus " + inventory[slot].q);
+            holdingItem = new Item(inventory[slot].id, heldQ, inventory[slot].exp, inventory[slot].tier, inventory[slot].corrupted, inventory[slot].aspect, inventory[slot].aspectLvl); //HOLD ITEM
             RefreshSlot(slot);
             RefreshHoldingSlot();
         }
