@@ -12,13 +12,11 @@ public partial class GameScript : MonoBehaviour {
 	/// give stat 0 a bonus of 14.
 	/// </summary>
 	void RefreshChipStats() {
-		int q;
-		for (q = 0; q < 6; q++) {
-			CHIPSTAT[q] = 0;
+		for (int i = 0; i < 6; i++) {
+			CHIPSTAT[i] = 0;
 		}
-		q = 0;
-		for (q = 0; q < 6; q++) {
-			switch (combatChips[q]) {
+		for (int i = 0; i < 6; i++) {
+			switch (combatChips[i]) {
 			case 2:
 				CHIPSTAT[0] += 3;
 				break;
@@ -211,7 +209,6 @@ public partial class GameScript : MonoBehaviour {
 				equippedIDs[3] = inventory[slot].id;
 			}
 
-			int i;
 			// The item just placed adds its stats and the item now in hand subtracts its own, so
 			// GEARSTAT always equals the sum of what is equipped. Each stat with a base above 0
 			// gets tier*3 + base*level. For example, tier 2, base 4 and level 5 give 6 + 20 = 26.
@@ -220,15 +217,15 @@ public partial class GameScript : MonoBehaviour {
 
 			int newLevel = GetItemLevel(inventory[slot].exp); //get level of the new item
 			int oldLevel = GetItemLevel(holdingItem.exp); //get level of the held item
-			for (i = 0; i < 6; i++) {//Add gear stats together
+			for (int i = 0; i < 6; i++) {//Add gear stats together
 
 				if (newBaseStats[i] > 0) { //if the item has a base stat for index i
 					GEARSTAT[i] += inventory[slot].tier*3 + ((newBaseStats[i]*newLevel)); //add to gear bonus
-					((Component)txtPlayerStat[i]).GetComponent<Animation>().Play();
+					txtPlayerStat[i].GetComponent<Animation>().Play();
 				}
 				if (oldBaseStats[i] > 0) { //if the item has a base stat for index i
 					GEARSTAT[i] -= holdingItem.tier*3 + ((oldBaseStats[i]*oldLevel)); //subtract from gear bonus
-					((Component)txtPlayerStat[i]).GetComponent<Animation>().Play();
+					txtPlayerStat[i].GetComponent<Animation>().Play();
 				}
 				for (int j = 0; j < 3; j++) {
 					// Aspect ids 201–206 map to stats 0–5, so aspect 203 adds its aspectLvl to
