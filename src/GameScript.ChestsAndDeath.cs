@@ -710,8 +710,7 @@ public partial class GameScript : MonoBehaviour {
 	}
 	
 	private void InitializeGatherStorage(){
-		int i = 0;
-		for(;i < 6;i++){
+		for(int i = 0;i < 6;i++){
 			shipDroid[i] = PlayerPrefs.GetInt ("sd" + i);
 			// Stored droid levels are capped at 5. Droid 0 is always at least level 1, and that
 			// level is written back.
@@ -722,8 +721,7 @@ public partial class GameScript : MonoBehaviour {
 			PlayerPrefs.SetInt ("sd" + 0, 1);
 		}
 		
-		i = 0;
-		for(;i < 9;i++){
+		for(int i = 0;i < 9;i++){
 			gatherStorage[i] = new Item(0,0,0,0,0,new int[3], new int[3]);
 		}
 		RefreshGatherers();
@@ -804,8 +802,7 @@ public partial class GameScript : MonoBehaviour {
 	}
 	
 	private IEnumerator RefreshInventory(){
-		int i = 0;
-		for(i = 0; i < 45;i++){
+		for(int i = 0; i < 45;i++){
 			invIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + inventory[i].id);
 			AnimIcon aIcon = (AnimIcon)invIconBack[i].GetComponent("AnimIcon");
 			// Only ids from 300 to 1999 show a tier background, and tier 3 animates.
