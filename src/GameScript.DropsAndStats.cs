@@ -18,9 +18,9 @@ public partial class GameScript : MonoBehaviour {
   	}
 
   	private int[] DroppedItemStats(int id){
-    	Item temp = new Item (id, 1, 0, 0, 0, new int[3], new int[3]);
+    	Item item = new Item (id, 1, 0, 0, 0, new int[3], new int[3]);
     	// The order of these 11 values must match what the Init receiver reads.
-    	return new int[11] { temp.id, temp.q, temp.exp, temp.tier, temp.corrupted, temp.aspect[0], temp.aspect[1], temp.aspect[2], temp.aspectLvl[0], temp.aspectLvl[1], temp.aspectLvl[2] };
+    	return new int[11] { item.id, item.q, item.exp, item.tier, item.corrupted, item.aspect[0], item.aspect[1], item.aspect[2], item.aspectLvl[0], item.aspectLvl[1], item.aspectLvl[2] };
   	}
 
   	[RPC]
@@ -199,7 +199,7 @@ public partial class GameScript : MonoBehaviour {
     	float remainder = exp;
     	int cnt = 0;
     	float pastG = 0f;
-    	float goo;
+    	float fill;
     	while(remainder > gLvl){
 		pastG = gLvl;
       	remainder -=gLvl;
@@ -214,14 +214,14 @@ public partial class GameScript : MonoBehaviour {
 	}
 	// At the cap the bar always shows full.
 	if (curLvl ==10) {
-		goo = 1.75f;
+		fill = 1.75f;
 	} else {
 		// For example, 200 exp leaves 100 toward a requirement of 275 at level 2, so fill is
 		// 100/275*1.75, about 0.64.
-		goo = remainder / gLvl * 1.75f;
+		fill = remainder / gLvl * 1.75f;
 	}
    
-    float[] foo = new float[] { curLvl, goo};
+    float[] foo = new float[] { curLvl, fill};
     return foo;
   	}
 
