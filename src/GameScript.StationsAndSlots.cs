@@ -285,7 +285,7 @@ StartCoroutine(ExitCombatMode());}
             }
             else { storageButton[i].GetComponent<Renderer>().enabled = true; }
         }
-        int j = GetStorageUpgradeCost(storageLevel);
+        int cost = GetStorageUpgradeCost(storageLevel);
         if (storageLevel == 11)
         {
             txtStorageCost[0].text = ("Max Lvl");
@@ -293,8 +293,8 @@ StartCoroutine(ExitCombatMode());}
         }
         else
         {
-            txtStorageCost[0].text = string.Empty + j;
-            txtStorageCost[1].text = string.Empty + j;
+            txtStorageCost[0].text = string.Empty + cost;
+            txtStorageCost[1].text = string.Empty + cost;
         }
     }
     /// <summary>
@@ -648,9 +648,9 @@ StartCoroutine(ExitCombatMode());}
     /// </summary>
     public IEnumerator AddItemGather(int id)
     {
-        Item i = new Item(id, 1, 0, 0, 0, new int[3], new int[3]);
+        Item item = new Item(id, 1, 0, 0, 0, new int[3], new int[3]);
         int j = 0;
-        bool b = false;bool x = false;
+        bool stacked = false;bool placed = false;
         if (id < 300 || id>=2000)
         {
             for (j = 0; j < 9; j++)
@@ -659,21 +659,21 @@ StartCoroutine(ExitCombatMode());}
                 {
                     gatherStorage[j].q += 1;
                     if (menuGather.activeSelf){RefreshSlotGather(j);}
-                    x = true;
-                    b = true;
+                    placed = true;
+                    stacked = true;
                     break;
                 }
             }
         }
-        if (!b)
+        if (!stacked)
         {
             for (j = 0; j < 9; j++)
             {
                 if (gatherStorage[j].id == 0)
                 {
-                    gatherStorage[j] = i;
+                    gatherStorage[j] = item;
                     if (menuGather.activeSelf){RefreshSlotGather(j);}
-                    x = true;
+                    placed = true;
                     break;
                 }
             }
@@ -690,26 +690,26 @@ StartCoroutine(ExitCombatMode());}
     public void AddChip(PackageChip p)
     {
         int i;
-        bool b=false;
+        bool added=false;
         for (i = 0; i < 38; i++)
         {
             if(combatChips[i] == 0)
             {
                 combatChips[i] = p.id;
                 RefreshCombatBar();
-                b = true;
+                added = true;
                 break;
             }
 
         }
-        if(b)
+        if(added)
         {
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel/10);
             Vector3 vTxt = MenuScript.player.transform.position;
             GameObject go = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(vTxt.x, vTxt.y + 1,-3.2f), Quaternion.identity);
             go.SendMessage("InitChip", GetChipName(p.id));
-            if (Network.isServer){p.obj.SendMessage("FinalReply", b);}
-            else{p.obj.GetComponent<NetworkView>().RPC("FinalReply", RPCMode.Server, b);}
+            if (Network.isServer){p.obj.SendMessage("FinalReply", added);}
+            else{p.obj.GetComponent<NetworkView>().RPC("FinalReply", RPCMode.Server, added);}
             UpdateHP();UpdateMana();
 
         }
@@ -724,25 +724,25 @@ StartCoroutine(ExitCombatMode());}
     public void AddChip2(PackageChip p)
     {
         int i;
-        bool b=false;
+        bool added=false;
         for (i = 0; i < 38; i++)
         {
             if(combatChips[i] == 0)
             {
                 combatChips[i] = p.id;
                 RefreshCombatBar();
-                b = true;
+                added = true;
                 break;
             }
 
         }
-        if(b)
+        if(added)
         {
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel/10);
             Vector3 vTxt = MenuScript.player.transform.position;
             GameObject go = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(vTxt.x, vTxt.y + 1,-3.2f), Quaternion.identity);
             go.SendMessage("InitChip", GetChipName(p.id));
-            p.obj.SendMessage("FinalReply", b);
+            p.obj.SendMessage("FinalReply", added);
             UpdateHP();UpdateMana();
 
         }
@@ -755,7 +755,7 @@ StartCoroutine(ExitCombatMode());}
     /// </summary>
     public IEnumerator AddItem(Package package)
     {
-        int i = 0; bool b = false; bool x = false; bool local = package.localItem;
+        int i = 0; bool stacked = false; bool placed = false; bool local = package.localItem;
         // A quantity of 0 is counted as one item.
         if (package.item.q == 0) { package.item.q = 1; }
         
@@ -781,31 +781,31 @@ StartCoroutine(ExitCombatMode());}
                         Package newPackage = new Package(newItem, package.obj, package.localItem); AddItem(newPackage);
                     }
                     RefreshSlot(i);
-                    x = true;
-                    b = true;
+                    placed = true;
+                    stacked = true;
                     break;
                 }
             }
         }
-        int c = 0;
+        int firstSlot = 0;
         // Ids 1000-1999 are never placed in the first six bag slots.
-        if (package.item.id >= 1000 && package.item.id < 2000) { c = 6; }
-        if (!b)
+        if (package.item.id >= 1000 && package.item.id < 2000) { firstSlot = 6; }
+        if (!stacked)
         {
-            for (i = c; i < 36; i++)
+            for (i = firstSlot; i < 36; i++)
             {
                 if (inventory[i].id == 0)
                 {
                     inventory[i] = package.item;
                     RefreshSlot(i);
-                    x = true;
+                    placed = true;
                     break;
                 }
             }
         }
         // The pickup sound and floating text appear only when the item landed somewhere. A full
         // bag gives no feedback apart from the false reply.
-        if (x)
+        if (placed)
         {
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel / 10);
             Vector3 vTxt = MenuScript.player.transform.position;
@@ -814,10 +814,10 @@ StartCoroutine(ExitCombatMode());}
             go.SendMessage("Init", p);
         }
         if (local)
-        {package.obj.SendMessage("FinalReply", x);
+        {package.obj.SendMessage("FinalReply", placed);
         }
-        else if (Network.isServer) { package.obj.SendMessage("FinalReply", x); }
-        else {  package.obj.GetComponent<NetworkView>().RPC("FinalReply", RPCMode.Server, x); }
+        else if (Network.isServer) { package.obj.SendMessage("FinalReply", placed); }
+        else {  package.obj.GetComponent<NetworkView>().RPC("FinalReply", RPCMode.Server, placed); }
         return null;
     }
 }
