@@ -44,16 +44,16 @@ public partial class GameScript : MonoBehaviour {
 		//MONSTERS
 		//99 Lenny
 
-		int setting = idA;
+		int portrait = idA;
 		// The merchant has no portrait of its own. Lenny speaks about him, so Lenny's portrait
 		// index 8 is loaded for it.
 		if (idA == 16) {
-			setting = 8;
+			portrait = 8;
 		}
 
 		// The material path is built from the portrait index. A speaker id with no matching
 		// resource makes the as-cast yield null for the material.
-		talkingPortrait.GetComponent<Renderer> ().material = Resources.Load ("mat/por/portrait" + setting) as Material;
+		talkingPortrait.GetComponent<Renderer> ().material = Resources.Load ("mat/por/portrait" + portrait) as Material;
 		// The cur values are stored before any branch runs, because the branches then change curC
 		// and sometimes curB. The caller reads them back to make the next call.
 		curA = idA;
@@ -254,10 +254,10 @@ public partial class GameScript : MonoBehaviour {
 				}else if(idB==6){
 					// The quest takes the whole stack of item 45, not just one. EmptyItem replaces
 					// the slot, however many the player held.
-					int a=ItemExistsSlot(45);
-					if(a!=-1){
-						inventory[a]=EmptyItem();
-						RefreshSlot(a);
+					int slot=ItemExistsSlot(45);
+					if(slot!=-1){
+						inventory[slot]=EmptyItem();
+						RefreshSlot(slot);
 						allegianceQuest=7;
 						LevelUpAllegiance();
 						if(idC==0){
@@ -277,21 +277,21 @@ public partial class GameScript : MonoBehaviour {
 						StartCoroutine(ExitTalking ());
 					}
 				}else if(idB==7){
-					int a=ItemExistsSlot(1);
-					int b=ItemExistsSlot(2);
-					int c=ItemExistsSlot(5);
+					int planetStoneSlot=ItemExistsSlot(1);
+					int orichalcumSlot=ItemExistsSlot(2);
+					int flamethystSlot=ItemExistsSlot(5);
 					// All three stacks must reach their amounts before anything is taken, so the
 					// deduction never stops partway through. For example, 120 Planet Stones, 50
 					// Oricalcum and 19 Flamethysts fails the check and takes nothing.
-					if(a!=-1 && b!=-1 && c!=-1 && inventory[a].q>=100 && inventory[b].q>=50 && inventory[c].q>=20){
+					if(planetStoneSlot!=-1 && orichalcumSlot!=-1 && flamethystSlot!=-1 && inventory[planetStoneSlot].q>=100 && inventory[orichalcumSlot].q>=50 && inventory[flamethystSlot].q>=20){
 						// The stacks are lowered rather than emptied. A stack that drops to 0
 						// keeps its slot with q 0.
-						inventory[a].q-=100;
-						RefreshSlot(a);
-						inventory[b].q-=50;
-						RefreshSlot(b);
-						inventory[c].q-=20;
-						RefreshSlot(c);
+						inventory[planetStoneSlot].q-=100;
+						RefreshSlot(planetStoneSlot);
+						inventory[orichalcumSlot].q-=50;
+						RefreshSlot(orichalcumSlot);
+						inventory[flamethystSlot].q-=20;
+						RefreshSlot(flamethystSlot);
 						allegianceQuest=8;
 						LevelUpAllegiance();
 						if(idC==0){
@@ -484,8 +484,8 @@ public partial class GameScript : MonoBehaviour {
 					// The item init array has 11 slots: id, quantity, then the stats in the same
 					// order as the Item arrays built for Atlas's body. Here it gives 5 of item 60.
 					int[] itemInit = new int[11]{60,5, 0,0,0,0,0,0,0,0,0};
-					GameObject a = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
-					a.SendMessage ("InitL", itemInit);
+					GameObject droppedItem = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
+					droppedItem.SendMessage ("InitL", itemInit);
 					StartCoroutine(ExitTalking ());
 				}else{
 					StartCoroutine(ExitTalking ());
@@ -713,8 +713,8 @@ public partial class GameScript : MonoBehaviour {
 					}else{
 						itemInit = new int[11]{397,1, 0,GetRandomTier(),0,0,0,0,0,0,0};
 					}
-					GameObject a = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
-					a.SendMessage ("InitL", itemInit);
+					GameObject droppedItem = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
+					droppedItem.SendMessage ("InitL", itemInit);
 				}
 				StartCoroutine(ExitTalking ());
 			}
@@ -745,8 +745,8 @@ public partial class GameScript : MonoBehaviour {
 					}else{
 						itemInit = new int[11]{497,1, 0,GetRandomTier(),0,0,0,0,0,0,0};
 					}
-					GameObject a = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
-					a.SendMessage ("InitL", itemInit);
+					GameObject droppedItem = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
+					droppedItem.SendMessage ("InitL", itemInit);
 				}
 				StartCoroutine(ExitTalking ());
 			}
@@ -772,12 +772,12 @@ public partial class GameScript : MonoBehaviour {
 					if(Random.Range(0,30)<29){
 						// The common drop is one item with an id from 50 to 55.
 						int[] itemInit = new int[11]{Random.Range(50,56),1, 0,0,0,0,0,0,0,0,0};
-						GameObject a = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
-						a.SendMessage ("InitL", itemInit);
+						GameObject droppedItem = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
+						droppedItem.SendMessage ("InitL", itemInit);
 					}else{
 						int[] itemInit = new int[11]{597,1, 0,GetRandomTier(),0,0,0,0,0,0,0};
-						GameObject a = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
-						a.SendMessage ("InitL", itemInit);
+						GameObject droppedItem = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
+						droppedItem.SendMessage ("InitL", itemInit);
 					}
 				}
 				StartCoroutine(ExitTalking ());
@@ -820,28 +820,28 @@ public partial class GameScript : MonoBehaviour {
 					if(SpawnerScript.ringabolt==2){
 						SpawnerScript.ringabolt=3;
 						GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter")as AudioClip, Menuu.soundLevel/10);
-						// x runs from 0 to 29. Item 60 is 15 chances in 30, item 65 is 7, item 70
+						// roll runs from 0 to 29. Item 60 is 15 chances in 30, item 65 is 7, item 70
 						// is 7, and item 346 is 1.
-						int x = Random.Range(0,30);
-						int z;
-						if(x<15){
-							z=60;
-						}else if(x<22){
-							z=65;
-						}else if(x<29){
-							z=70;
+						int roll = Random.Range(0,30);
+						int itemId;
+						if(roll<15){
+							itemId=60;
+						}else if(roll<22){
+							itemId=65;
+						}else if(roll<29){
+							itemId=70;
 						}else{
-							z=346;
+							itemId=346;
 						}
 						int q = 3;
 						// Any id above 300 is treated as a single item, so 346 drops alone while
 						// the others drop 3 at a time.
-						if(z>300){
+						if(itemId>300){
 							q=1;
 						}
-						int[] itemInit = new int[11]{z,q, 0,GetRandomTier(),0,0,0,0,0,0,0};
-						GameObject a = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
-						a.SendMessage ("InitL", itemInit);
+						int[] itemInit = new int[11]{itemId,q, 0,GetRandomTier(),0,0,0,0,0,0,0};
+						GameObject droppedItem = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
+						droppedItem.SendMessage ("InitL", itemInit);
 					}
 					StartCoroutine(ExitTalking ());
 				}
@@ -894,27 +894,27 @@ public partial class GameScript : MonoBehaviour {
 					if(SpawnerScript.winston==2){
 						SpawnerScript.winston=3;
 						GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter")as AudioClip, Menuu.soundLevel/10);
-						int x = Random.Range(0,30);
-						int z;
+						int roll = Random.Range(0,30);
+						int itemId;
 						// The rare results take two rolls. The first roll is 1 in 30 to go rare.
 						// The second is 9 in 10 for item 832 and 1 in 10 for item 732, so 732
 						// comes up 1 time in 300.
-						if(x<29){
-							z=57;
+						if(roll<29){
+							itemId=57;
 						}else if(Random.Range(0,10)<9){
-							z=832;
+							itemId=832;
 						}else{
-							z=732;
+							itemId=732;
 						}
 						// The common drop gives 500 of item 57. Both rare ids are above 300, so
 						// they drop as 1.
 						int q = 500;
-						if(z>300){
+						if(itemId>300){
 							q=1;
 						}
-						int[] itemInit = new int[11]{z,q, 0,GetRandomTier(),0,0,0,0,0,0,0};
-						GameObject a = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
-						a.SendMessage ("InitL", itemInit);
+						int[] itemInit = new int[11]{itemId,q, 0,GetRandomTier(),0,0,0,0,0,0,0};
+						GameObject droppedItem = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
+						droppedItem.SendMessage ("InitL", itemInit);
 					}
 					StartCoroutine(ExitTalking ());
 				}
@@ -957,24 +957,24 @@ public partial class GameScript : MonoBehaviour {
 					if(SpawnerScript.seizer==2){
 						SpawnerScript.seizer=3;
 						GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter")as AudioClip, Menuu.soundLevel/10);
-						int x = Random.Range(0,30);
-						int z;
-						if(x<29){
-							z=50;
+						int roll = Random.Range(0,30);
+						int itemId;
+						if(roll<29){
+							itemId=50;
 						}else if(Random.Range(0,10)<9){
-							z=831;
+							itemId=831;
 						}else{
-							z=731;
+							itemId=731;
 						}
 						// Seizer's common drop is 5 of item 50. The rare ones are 831 (9 in 10)
 						// and 731, each a single item.
 						int q = 5;
-						if(z>300){
+						if(itemId>300){
 							q=1;
 						}
-						int[] itemInit = new int[11]{z,q, 0,GetRandomTier(),0,0,0,0,0,0,0};
-						GameObject a = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
-						a.SendMessage ("InitL", itemInit);
+						int[] itemInit = new int[11]{itemId,q, 0,GetRandomTier(),0,0,0,0,0,0,0};
+						GameObject droppedItem = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
+						droppedItem.SendMessage ("InitL", itemInit);
 					}
 					StartCoroutine(ExitTalking ());
 				}
@@ -998,24 +998,24 @@ public partial class GameScript : MonoBehaviour {
 				if(SpawnerScript.bolgon==2){
 					SpawnerScript.bolgon=3;
 					GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter")as AudioClip, Menuu.soundLevel/10);
-					int x = Random.Range(0,30);
-					int z;
-					if(x<29){
-						z=52;
+					int roll = Random.Range(0,30);
+					int itemId;
+					if(roll<29){
+						itemId=52;
 					}else if(Random.Range(0,10)<9){
-						z=830;
+						itemId=830;
 					}else{
-						z=730;
+						itemId=730;
 					}
 					// Bolgon's common drop is 1000 of item 52. The rare ones are 830 and 730, each
 					// a single item.
 					int q = 1000;
-					if(z>300){
+					if(itemId>300){
 						q=1;
 					}
-					int[] itemInit = new int[11]{z,q, 0,GetRandomTier(),0,0,0,0,0,0,0};
-					GameObject a = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
-					a.SendMessage ("InitL", itemInit);
+					int[] itemInit = new int[11]{itemId,q, 0,GetRandomTier(),0,0,0,0,0,0,0};
+					GameObject droppedItem = (GameObject) Instantiate(Resources.Load("i3"), new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity);
+					droppedItem.SendMessage ("InitL", itemInit);
 				}
 				StartCoroutine(ExitTalking ());
 			}
@@ -1049,7 +1049,7 @@ public partial class GameScript : MonoBehaviour {
 				// This is a fixed reward of item 496 at tier 3, with no aspects. No stage or flag
 				// guards it, so every talk that reaches this step drops another one.
 				Item newItem = new Item (496,1,99999999, 3, 0, new int[3], new int[3]);
-				int[] itemList1 = new int[11]{newItem.id,newItem.q,newItem.exp,newItem.tier,newItem.corrupted,
+				int[] itemStats = new int[11]{newItem.id,newItem.q,newItem.exp,newItem.tier,newItem.corrupted,
 					newItem.aspect[0],newItem.aspect[1],newItem.aspect[2],newItem.aspectLvl[0],newItem.aspectLvl[1],newItem.aspectLvl[2]};
 				// The host spawns the networked item itself and buffers Init, so players who join
 				// later see it too. A client instead asks the server through the SpawnItem RPC.
@@ -1057,9 +1057,9 @@ public partial class GameScript : MonoBehaviour {
 					GameObject droppedItem = (GameObject) Network.Instantiate (Resources.Load ("i"),
 					                                                           MenuScript.player.transform.position,
 					                                                           Quaternion.identity, 0);
-					droppedItem.GetComponent<NetworkView>().RPC("Init",RPCMode.AllBuffered, itemList1);
+					droppedItem.GetComponent<NetworkView>().RPC("Init",RPCMode.AllBuffered, itemStats);
 				}else{
-					GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, itemList1, MenuScript.player.transform.position);
+					GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, itemStats, MenuScript.player.transform.position);
 				}
 				StartCoroutine(ExitTalking ());
 			}
@@ -1084,10 +1084,10 @@ public partial class GameScript : MonoBehaviour {
 				}else if(idB==2){
 					// Stage 2 takes 10 Orichalcum (item 2) from a single stack. Amounts spread
 					// over several slots are not added together.
-					int a=ItemExistsSlot(2);
-					if(idC==0 && a!=-1 && inventory[a].q>=10){
-						inventory[a].q-=10;
-						RefreshSlot(a);
+					int slot=ItemExistsSlot(2);
+					if(idC==0 && slot!=-1 && inventory[slot].q>=10){
+						inventory[slot].q-=10;
+						RefreshSlot(slot);
 						allegianceQuest=3;
 						LevelUpAllegiance();
 						if(idC==0){
@@ -1141,10 +1141,10 @@ public partial class GameScript : MonoBehaviour {
 				}else if(idB==7){
 					// The stolen document (item 42) is dropped from Ringabolt's body. Here it is
 					// lowered by one, not cleared from the slot.
-					int a=ItemExistsSlot(42);
-					if(idC==0 && a!=-1 && inventory[a].q>=1){
-						inventory[a].q--;
-						RefreshSlot(a);
+					int slot=ItemExistsSlot(42);
+					if(idC==0 && slot!=-1 && inventory[slot].q>=1){
+						inventory[slot].q--;
+						RefreshSlot(slot);
 						allegianceQuest=8;
 						LevelUpAllegiance();
 						if(idC==0){
@@ -1277,8 +1277,8 @@ public partial class GameScript : MonoBehaviour {
 				}else if(idB==4){
 					// Effie waits until the third line to take the treaty. If the player leaves
 					// after the first two lines, they keep the item and the stage.
-					int a=ItemExistsSlot(43);
-					if(a!=-1 && inventory[a].q>=1){
+					int slot=ItemExistsSlot(43);
+					if(slot!=-1 && inventory[slot].q>=1){
 						if(idC==0){
 							menuTalking.SendMessage("Set","This treaty... This will change everything! This\nis the last piece of the puzzle that will convince\nStarlight to stay within the Federation.");
 							curC++;
@@ -1286,8 +1286,8 @@ public partial class GameScript : MonoBehaviour {
 							menuTalking.SendMessage("Set","What!? Someone hired SPACE PIRATES to steal and guard\nthis treaty!? ");
 							curC++;
 						}else if(idC==2){
-							inventory[a].q-=1;
-							RefreshSlot(a);
+							inventory[slot].q-=1;
+							RefreshSlot(slot);
 							allegianceQuest=5;
 							LevelUpAllegiance();
 							menuTalking.SendMessage("Set","I'm asking you, PLEASE don't trust Roland. His\nrebellion has only caused a divide within Starlight. His\nmotives may not be what you think they are!");
@@ -1416,15 +1416,15 @@ public partial class GameScript : MonoBehaviour {
 				}else{
 					GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter")as AudioClip, Menuu.soundLevel/10);
 					Item newItem = new Item (42,1,99999999, GetRandomTier(), 0, new int[3], new int[3]);
-					int[] itemList1 = new int[11]{newItem.id,newItem.q,newItem.exp,newItem.tier,newItem.corrupted,
+					int[] itemStats = new int[11]{newItem.id,newItem.q,newItem.exp,newItem.tier,newItem.corrupted,
 						newItem.aspect[0],newItem.aspect[1],newItem.aspect[2],newItem.aspectLvl[0],newItem.aspectLvl[1],newItem.aspectLvl[2]};
 					if(Network.isServer){
 						GameObject droppedItem = (GameObject) Network.Instantiate (Resources.Load ("i"),
 						                                                           MenuScript.player.transform.position,
 						                                                           Quaternion.identity, 0);
-						droppedItem.GetComponent<NetworkView>().RPC("Init",RPCMode.AllBuffered, itemList1);
+						droppedItem.GetComponent<NetworkView>().RPC("Init",RPCMode.AllBuffered, itemStats);
 					}else{
-						GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, itemList1, MenuScript.player.transform.position);
+						GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, itemStats, MenuScript.player.transform.position);
 					}
 					StartCoroutine(ExitTalking ());
 				}
@@ -1463,10 +1463,10 @@ public partial class GameScript : MonoBehaviour {
 					}
 				}else if(idB==3){
 					// Stage 3 takes 100 Ashen Dust (item 53) from a single stack.
-					int a=ItemExistsSlot(53);
-					if(idC==0 && a!=-1 && inventory[a].q>=100){
-						inventory[a].q-=100;
-						RefreshSlot(a);
+					int slot=ItemExistsSlot(53);
+					if(idC==0 && slot!=-1 && inventory[slot].q>=100){
+						inventory[slot].q-=100;
+						RefreshSlot(slot);
 						allegianceQuest=4;
 						LevelUpAllegiance();
 						if(idC==0){
@@ -1656,12 +1656,12 @@ public partial class GameScript : MonoBehaviour {
 						}
 					}
 				}else if(idB==2){
-					int a=ItemExistsSlot(22);
-					if(a!=-1 && inventory[a].q>=50){
+					int slot=ItemExistsSlot(22);
+					if(slot!=-1 && inventory[slot].q>=50){
 						// All the Monster Claws (item 22) are taken, not just 50, because the slot
 						// is emptied.
-						inventory[a]=EmptyItem();
-						RefreshSlot(a);
+						inventory[slot]=EmptyItem();
+						RefreshSlot(slot);
 						if(idC==0){
 							menuTalking.SendMessage("Set","Took you long enough.");
 							curC++;
