@@ -50,7 +50,6 @@ public partial class GameScript : MonoBehaviour {
 		int targetSlot = a [0];
 		int exp = a [1];
 
-		int counter;
 		// a[0] is an offset into the gear slots starting at 36, so an offset of 4 hits slot 40.
 		targetSlot+=36;//get the actual inventory slot by adding our slot target number to the start of our gear slots
 		int lvl = GetItemLevel(inventory[targetSlot].exp); //get current item level
@@ -72,12 +71,12 @@ public partial class GameScript : MonoBehaviour {
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"),Menuu.soundLevel/10f);
 				//don't wait till its 90 or whatever, so the players know they are doing good and are not wasting their time
 				int[] bonusX = GetGearBaseStats (inventory[targetSlot].id);
-				for(counter = 0; counter < 6; counter++){
-					if (bonusX [counter] > 0){
+				for(int i = 0; i < 6; i++){
+					if (bonusX [i] > 0){
 							// Each level gained adds that item's base stat once per level, so a
 							// two-level jump doubles the bonus. Only the first six base stats
 							// count, and zero or negative ones are skipped.
-							GEARSTAT [counter] += dif * bonusX [counter];
+							GEARSTAT [i] += dif * bonusX [i];
 					}
 				}
 			}
@@ -92,9 +91,9 @@ public partial class GameScript : MonoBehaviour {
 			// The second ring levels up without a sound.
 			if(dif2 > 0){
 				int[] bonusX = GetGearBaseStats (inventory[targetSlot+1].id);
-				for(counter = 0; counter < 6; counter++){
-					if (bonusX [counter] > 0){
-						GEARSTAT [counter] += dif2 * bonusX [counter];
+				for(int i = 0; i < 6; i++){
+					if (bonusX [i] > 0){
+						GEARSTAT [i] += dif2 * bonusX [i];
 					}
 				}
 			}
@@ -112,9 +111,9 @@ public partial class GameScript : MonoBehaviour {
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"),Menuu.soundLevel/10f);
 				//don't wait till its 90 or whatever, so the players know they are doing good and are not wasting their time
 				int[] bonusX = GetGearBaseStats (inventory[42].id);
-				for(counter = 0; counter < 6; counter++){
-					if (bonusX [counter] > 0){
-						GEARSTAT [counter] += dif * bonusX [counter];
+				for(int i = 0; i < 6; i++){
+					if (bonusX [i] > 0){
+						GEARSTAT [i] += dif * bonusX [i];
 					}
 				}
 			}
@@ -130,9 +129,9 @@ public partial class GameScript : MonoBehaviour {
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"),Menuu.soundLevel/10f);
 				//don't wait till its 90 or whatever, so the players know they are doing good and are not wasting their time
 				int[] bonusX = GetGearBaseStats (inventory[43].id);
-				for(counter = 0; counter < 6; counter++){
-					if (bonusX [counter] > 0){
-						GEARSTAT [counter] += dif * bonusX [counter];
+				for(int i = 0; i < 6; i++){
+					if (bonusX [i] > 0){
+						GEARSTAT [i] += dif * bonusX [i];
 					}
 				}
 			}
@@ -148,9 +147,9 @@ public partial class GameScript : MonoBehaviour {
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"),Menuu.soundLevel/10f);
 				//don't wait till its 90 or whatever, so the players know they are doing good and are not wasting their time
 				int[] bonusX = GetGearBaseStats (inventory[44].id);
-				for(counter = 0; counter < 6; counter++){
-					if (bonusX [counter] > 0){
-						GEARSTAT [counter] += dif * bonusX [counter];
+				for(int i = 0; i < 6; i++){
+					if (bonusX [i] > 0){
+						GEARSTAT [i] += dif * bonusX [i];
 					}
 				}
 			}
@@ -221,8 +220,7 @@ public partial class GameScript : MonoBehaviour {
 		fill = remainder / gLvl * 1.75f;
 	}
    
-    float[] foo = new float[] { curLvl, fill};
-    return foo;
+    return new float[] { curLvl, fill};
   	}
 
 
