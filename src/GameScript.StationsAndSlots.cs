@@ -67,8 +67,8 @@ StartCoroutine(ExitCombatMode());}
         inventoryMain.SetActive(true);  inventoryOpen=true;
     }
     void RefreshGatherStorage()
-    {int i;
-        for (i = 0; i < 9; i++)
+    {
+        for (int i = 0; i < 9; i++)
         {
             gatherStorageIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + gatherStorage[i].id);
             AnimIcon ani = (AnimIcon)gatherStorageIconBack[i].GetComponent("AnimIcon");
@@ -649,16 +649,15 @@ StartCoroutine(ExitCombatMode());}
     public IEnumerator AddItemGather(int id)
     {
         Item item = new Item(id, 1, 0, 0, 0, new int[3], new int[3]);
-        int j = 0;
         bool stacked = false;bool placed = false;
         if (id < 300 || id>=2000)
         {
-            for (j = 0; j < 9; j++)
+            for (int i = 0; i < 9; i++)
             {
-                if (gatherStorage[j].id == id && gatherStorage[j].q < 9999)
+                if (gatherStorage[i].id == id && gatherStorage[i].q < 9999)
                 {
-                    gatherStorage[j].q += 1;
-                    if (menuGather.activeSelf){RefreshSlotGather(j);}
+                    gatherStorage[i].q += 1;
+                    if (menuGather.activeSelf){RefreshSlotGather(i);}
                     placed = true;
                     stacked = true;
                     break;
@@ -667,12 +666,12 @@ StartCoroutine(ExitCombatMode());}
         }
         if (!stacked)
         {
-            for (j = 0; j < 9; j++)
+            for (int i = 0; i < 9; i++)
             {
-                if (gatherStorage[j].id == 0)
+                if (gatherStorage[i].id == 0)
                 {
-                    gatherStorage[j] = item;
-                    if (menuGather.activeSelf){RefreshSlotGather(j);}
+                    gatherStorage[i] = item;
+                    if (menuGather.activeSelf){RefreshSlotGather(i);}
                     placed = true;
                     break;
                 }
@@ -689,9 +688,8 @@ StartCoroutine(ExitCombatMode());}
     /// </summary>
     public void AddChip(PackageChip p)
     {
-        int i;
         bool added=false;
-        for (i = 0; i < 38; i++)
+        for (int i = 0; i < 38; i++)
         {
             if(combatChips[i] == 0)
             {
@@ -723,9 +721,8 @@ StartCoroutine(ExitCombatMode());}
     /// </summary>
     public void AddChip2(PackageChip p)
     {
-        int i;
         bool added=false;
-        for (i = 0; i < 38; i++)
+        for (int i = 0; i < 38; i++)
         {
             if(combatChips[i] == 0)
             {
@@ -755,7 +752,7 @@ StartCoroutine(ExitCombatMode());}
     /// </summary>
     public IEnumerator AddItem(Package package)
     {
-        int i = 0; bool stacked = false; bool placed = false; bool local = package.localItem;
+        bool stacked = false; bool placed = false; bool local = package.localItem;
         // A quantity of 0 is counted as one item.
         if (package.item.q == 0) { package.item.q = 1; }
         
@@ -763,7 +760,7 @@ StartCoroutine(ExitCombatMode());}
         // their own empty slot.
         if (package.item.id < 300 || package.item.id >= 2000)
         {
-            for (i = 0; i < 36; i++)
+            for (int i = 0; i < 36; i++)
             {
                 if (inventory[i].id == package.item.id && inventory[i].q < 9999)
                 {
@@ -792,7 +789,7 @@ StartCoroutine(ExitCombatMode());}
         if (package.item.id >= 1000 && package.item.id < 2000) { firstSlot = 6; }
         if (!stacked)
         {
-            for (i = firstSlot; i < 36; i++)
+            for (int i = firstSlot; i < 36; i++)
             {
                 if (inventory[i].id == 0)
                 {
