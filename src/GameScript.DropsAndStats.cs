@@ -18,9 +18,9 @@ public partial class GameScript : MonoBehaviour {
   	}
 
   	private int[] DroppedItemStats(int id){
-    	Item temp = new Item (id, 1, 0, 0, 0, new int[3], new int[3]);
+    	Item item = new Item (id, 1, 0, 0, 0, new int[3], new int[3]);
     	// The order of these 11 values must match what the Init receiver reads.
-    	return new int[11] { temp.id, temp.q, temp.exp, temp.tier, temp.corrupted, temp.aspect[0], temp.aspect[1], temp.aspect[2], temp.aspectLvl[0], temp.aspectLvl[1], temp.aspectLvl[2] };
+    	return new int[11] { item.id, item.q, item.exp, item.tier, item.corrupted, item.aspect[0], item.aspect[1], item.aspect[2], item.aspectLvl[0], item.aspectLvl[1], item.aspectLvl[2] };
   	}
 
   	[RPC]
@@ -50,7 +50,6 @@ public partial class GameScript : MonoBehaviour {
 		int targetSlot = a [0];
 		int exp = a [1];
 
-		int counter;
 		// a[0] is an offset into the gear slots starting at 36, so an offset of 4 hits slot 40.
 		targetSlot+=36;//get the actual inventory slot by adding our slot target number to the start of our gear slots
 		int lvl = GetItemLevel(inventory[targetSlot].exp); //get current item level
@@ -72,12 +71,12 @@ public partial class GameScript : MonoBehaviour {
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"),Menuu.soundLevel/10f);
 				//don't wait till its 90 or whatever, so the players know they are doing good and are not wasting their time
 				int[] bonusX = GetGearBaseStats (inventory[targetSlot].id);
-				for(counter = 0; counter < 6; counter++){
-					if (bonusX [counter] > 0){
+				for(int i = 0; i < 6; i++){
+					if (bonusX [i] > 0){
 							// Each level gained adds that item's base stat once per level, so a
 							// two-level jump doubles the bonus. Only the first six base stats
 							// count, and zero or negative ones are skipped.
-							GEARSTAT [counter] += dif * bonusX [counter];
+							GEARSTAT [i] += dif * bonusX [i];
 					}
 				}
 			}
@@ -92,9 +91,9 @@ public partial class GameScript : MonoBehaviour {
 			// The second ring levels up without a sound.
 			if(dif2 > 0){
 				int[] bonusX = GetGearBaseStats (inventory[targetSlot+1].id);
-				for(counter = 0; counter < 6; counter++){
-					if (bonusX [counter] > 0){
-						GEARSTAT [counter] += dif2 * bonusX [counter];
+				for(int i = 0; i < 6; i++){
+					if (bonusX [i] > 0){
+						GEARSTAT [i] += dif2 * bonusX [i];
 					}
 				}
 			}
@@ -112,9 +111,9 @@ public partial class GameScript : MonoBehaviour {
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"),Menuu.soundLevel/10f);
 				//don't wait till its 90 or whatever, so the players know they are doing good and are not wasting their time
 				int[] bonusX = GetGearBaseStats (inventory[42].id);
-				for(counter = 0; counter < 6; counter++){
-					if (bonusX [counter] > 0){
-						GEARSTAT [counter] += dif * bonusX [counter];
+				for(int i = 0; i < 6; i++){
+					if (bonusX [i] > 0){
+						GEARSTAT [i] += dif * bonusX [i];
 					}
 				}
 			}
@@ -130,9 +129,9 @@ public partial class GameScript : MonoBehaviour {
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"),Menuu.soundLevel/10f);
 				//don't wait till its 90 or whatever, so the players know they are doing good and are not wasting their time
 				int[] bonusX = GetGearBaseStats (inventory[43].id);
-				for(counter = 0; counter < 6; counter++){
-					if (bonusX [counter] > 0){
-						GEARSTAT [counter] += dif * bonusX [counter];
+				for(int i = 0; i < 6; i++){
+					if (bonusX [i] > 0){
+						GEARSTAT [i] += dif * bonusX [i];
 					}
 				}
 			}
@@ -148,9 +147,9 @@ public partial class GameScript : MonoBehaviour {
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"),Menuu.soundLevel/10f);
 				//don't wait till its 90 or whatever, so the players know they are doing good and are not wasting their time
 				int[] bonusX = GetGearBaseStats (inventory[44].id);
-				for(counter = 0; counter < 6; counter++){
-					if (bonusX [counter] > 0){
-						GEARSTAT [counter] += dif * bonusX [counter];
+				for(int i = 0; i < 6; i++){
+					if (bonusX [i] > 0){
+						GEARSTAT [i] += dif * bonusX [i];
 					}
 				}
 			}
@@ -199,7 +198,7 @@ public partial class GameScript : MonoBehaviour {
     	float remainder = exp;
     	int cnt = 0;
     	float pastG = 0f;
-    	float goo;
+    	float fill;
     	while(remainder > gLvl){
 		pastG = gLvl;
       	remainder -=gLvl;
@@ -214,15 +213,14 @@ public partial class GameScript : MonoBehaviour {
 	}
 	// At the cap the bar always shows full.
 	if (curLvl ==10) {
-		goo = 1.75f;
+		fill = 1.75f;
 	} else {
 		// For example, 200 exp leaves 100 toward a requirement of 275 at level 2, so fill is
 		// 100/275*1.75, about 0.64.
-		goo = remainder / gLvl * 1.75f;
+		fill = remainder / gLvl * 1.75f;
 	}
    
-    float[] foo = new float[] { curLvl, goo};
-    return foo;
+    return new float[] { curLvl, fill};
   	}
 
 
