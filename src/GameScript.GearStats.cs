@@ -378,25 +378,25 @@ public partial class GameScript : MonoBehaviour {
 	/// string.IsNullOrEmpty or a Length of 0. Names may contain a space, as "Bounty Hunter" does.
 	/// </summary>
 	private string GetClassName(int classId) {
-		string m = string.Empty;
+		string name = string.Empty;
 		switch (classId) {
-		case 0: m = "Enforcer"; break;
-		case 1: m = "Gunner"; break;
-		case 2: m = "Machinist"; break;
-		case 3: m = "Darkmage"; break;
-		case 4: m = "Aethermage"; break;
-		case 5: m = "Blademaster"; break;
-		case 6: m = "Dragoon"; break;
-		case 7: m = "Spellblade"; break;
-		case 8: m = "Aetherknight"; break;
-		case 9: m = "Bounty Hunter"; break;
-		case 10: m = "Gunmage"; break;
-		case 11: m = "Commander"; break;
-		case 12: m = "Datamancer"; break;
-		case 13: m = "Alchemist"; break;
-		case 14: m = "Arcanist"; break;
+		case 0: name = "Enforcer"; break;
+		case 1: name = "Gunner"; break;
+		case 2: name = "Machinist"; break;
+		case 3: name = "Darkmage"; break;
+		case 4: name = "Aethermage"; break;
+		case 5: name = "Blademaster"; break;
+		case 6: name = "Dragoon"; break;
+		case 7: name = "Spellblade"; break;
+		case 8: name = "Aetherknight"; break;
+		case 9: name = "Bounty Hunter"; break;
+		case 10: name = "Gunmage"; break;
+		case 11: name = "Commander"; break;
+		case 12: name = "Datamancer"; break;
+		case 13: name = "Alchemist"; break;
+		case 14: name = "Arcanist"; break;
 		}
-		return m;
+		return name;
 	}
 
 	/// <summary>
