@@ -9,11 +9,11 @@ public partial class GameScript : MonoBehaviour
     /// </summary>
     string GetItemDesc(int id)
     {
-        string thing;
+        string desc;
         switch (id)
         {
             case 0:
-                thing = "";
+                desc = "";
                 break;
             // Ids 1 to 40 are tiered loot in four blocks of ten: ore, plant, monster part and bug.
             // Within a block, the position sets the tier.
@@ -31,7 +31,7 @@ public partial class GameScript : MonoBehaviour
                 // before the modulo and adding it back after keeps the last id of a block at tier
                 // 10 instead of 0. For example, id 7 gives 6 % 10 + 1 = 7 and id 10 gives 9 % 10 +
                 // 1 = 10.
-                thing = "LOOT - ORE\nTIER: " + ((id - 1) % 10 + 1);
+                desc = "LOOT - ORE\nTIER: " + ((id - 1) % 10 + 1);
                 break;
             case 11:
             case 12:
@@ -45,7 +45,7 @@ public partial class GameScript : MonoBehaviour
             case 20:
                 // This is the same formula, so the block does not affect the tier: id 11 gives
                 // tier 1 and id 20 gives tier 10.
-                thing = "LOOT - PLANT\nTIER: " + ((id - 1) % 10 + 1);
+                desc = "LOOT - PLANT\nTIER: " + ((id - 1) % 10 + 1);
                 break;
             case 21:
             case 22:
@@ -58,7 +58,7 @@ public partial class GameScript : MonoBehaviour
             case 29:
             case 30:
                 // Id 23 gives 22 % 10 + 1 = 3.
-                thing = "LOOT - MONSTER PART\nTIER: " + ((id - 1) % 10 + 1);
+                desc = "LOOT - MONSTER PART\nTIER: " + ((id - 1) % 10 + 1);
                 break;
             case 31:
             case 32:
@@ -73,125 +73,125 @@ public partial class GameScript : MonoBehaviour
                 // The loot blocks must stay exactly ten wide and end at 40. The formula assumes
                 // every block starts at a multiple of ten plus one, and a fifth block from 41
                 // would collide with the single items that follow.
-                thing = "LOOT - BUG\nTIER: " + ((id - 1) % 10 + 1);
+                desc = "LOOT - BUG\nTIER: " + ((id - 1) % 10 + 1);
                 break;
             // From 41 upward each id is a distinct item with fixed text, and no tier is computed.
             case 41:
-                thing = "Use this to acquire\nthe Darkfire Combat\nChip.";
+                desc = "Use this to acquire\nthe Darkfire Combat\nChip.";
                 break;
             case 42:
-                thing = "QUEST ITEM\nReturn this document\nto Roland.";
+                desc = "QUEST ITEM\nReturn this document\nto Roland.";
                 break;
             case 43:
-                thing = "QUEST ITEM\nReturn this document\nto Effie.";
+                desc = "QUEST ITEM\nReturn this document\nto Effie.";
                 break;
             case 44:
-                thing = "Grants 3 portal uses\nto Forbidden Arena.";
+                desc = "Grants 3 portal uses\nto Forbidden Arena.";
                 break;
             case 45:
-                thing = "QUEST ITEM\nGive to Captain Atlas.";
+                desc = "QUEST ITEM\nGive to Captain Atlas.";
                 break;
             case 46:
-                thing = "QUEST ITEM\nActivate near Captain\nAtlas.";
+                desc = "QUEST ITEM\nActivate near Captain\nAtlas.";
                 break;
             case 47:
-                thing = "Use for a random\nmessage and animation.";
+                desc = "Use for a random\nmessage and animation.";
                 break;
             case 48:
-                thing = "Grants 3 portal uses\nto Old Earth.";
+                desc = "Grants 3 portal uses\nto Old Earth.";
                 break;
             case 49:
-                thing = "Symbol of experience.\nUsed for purchasing\nspecial items.";
+                desc = "Symbol of experience.\nUsed for purchasing\nspecial items.";
                 break;
             case 50:
-                thing = "Consume to gain a\nrandom amount of\nEXP.";
+                desc = "Consume to gain a\nrandom amount of\nEXP.";
                 break;
             case 51:
-                thing = "A unique form of\ncurrency.";
+                desc = "A unique form of\ncurrency.";
                 break;
             case 52:
-                thing = "The Galaxy's primary\nform of currency.";
+                desc = "The Galaxy's primary\nform of currency.";
                 break;
             case 53:
-                thing = "Alchemy gone wrong.";
+                desc = "Alchemy gone wrong.";
                 break;
             case 54:
-                thing = "Open to get a random\ngift!";
+                desc = "Open to get a random\ngift!";
                 break;
             case 55:
-                thing = "Grants 3 portal uses\nto Mech City.";
+                desc = "Grants 3 portal uses\nto Mech City.";
                 break;
             case 56:
-                thing = "Use to sacrifice\nyourself & unlock a\npowerful being.";
+                desc = "Use to sacrifice\nyourself & unlock a\npowerful being.";
                 break;
             case 57:
-                thing = "Pieces of scrap.\nUsed to build things.";
+                desc = "Pieces of scrap.\nUsed to build things.";
                 break;
             case 58:
-                thing = "Open to get a random\nepic gift!";
+                desc = "Open to get a random\nepic gift!";
                 break;
             case 59:
-                thing = "Symbol of vast wealth.\nUsed for purchasing\nspecial items.";
+                desc = "Symbol of vast wealth.\nUsed for purchasing\nspecial items.";
                 break;
             // Ids 60 to 73 are restoratives. Ids 65 to 67 and 70 to 72 are stronger versions of
             // the health, mana and stamina items at 60 to 62.
             case 60:
-                thing = "Restores 2 HP.";
+                desc = "Restores 2 HP.";
                 break;
             case 61:
-                thing = "Restores 5 Mana.";
+                desc = "Restores 5 Mana.";
                 break;
             case 62:
-                thing = "Restores 10 Stamina.";
+                desc = "Restores 10 Stamina.";
                 break;
             case 63:
-                thing = "Restores Droid Fuel.";
+                desc = "Restores Droid Fuel.";
                 break;
             case 64:
-                thing = "Reduce Poison by\n50%.";
+                desc = "Reduce Poison by\n50%.";
                 break;
             case 65:
-                thing = "Restores 5 HP.";
+                desc = "Restores 5 HP.";
                 break;
             case 66:
-                thing = "Restores 15 Mana.";
+                desc = "Restores 15 Mana.";
                 break;
             case 67:
-                thing = "Restores 30 Stamina.";
+                desc = "Restores 30 Stamina.";
                 break;
             case 68:
-                thing = "Reduces Frost.";
+                desc = "Reduces Frost.";
                 break;
             case 69:
-                thing = "Reduces Heat.";
+                desc = "Reduces Heat.";
                 break;
             case 70:
-                thing = "Restores 12 Health.";
+                desc = "Restores 12 Health.";
                 break;
             case 71:
-                thing = "Restores 30 Mana.";
+                desc = "Restores 30 Mana.";
                 break;
             case 72:
-                thing = "Restores 100 Stamina.";
+                desc = "Restores 100 Stamina.";
                 break;
             // This text repeats the amounts from ids 70, 71 and 72, so keep it in step when any of
             // those change.
             case 73:
-                thing = "Restores 12 Health,\n30 Mana, and 100\nStamina.";
+                desc = "Restores 12 Health,\n30 Mana, and 100\nStamina.";
                 break;
             case 74:
-                thing = "Grants 3 portal uses to\nThe Cathedral.";
+                desc = "Grants 3 portal uses to\nThe Cathedral.";
                 break;
             // Ids 75 to 85 and 92 to 100 have no case and fall to the empty default.
             case 86:
             case 87:
             case 88:
-                thing = "Used to forge\nPrisms at Mech city.";
+                desc = "Used to forge\nPrisms at Mech city.";
                 break;
             case 89:
             case 90:
             case 91:
-                thing = "Used to forge Ultimate\nGear at Mech City.";
+                desc = "Used to forge Ultimate\nGear at Mech City.";
                 break;
             // Tokens come in three runs of ten (101 to 110, 111 to 120 and 121 to 130) that share
             // one text per tier. The last digit gives the tier, with 0 meaning tier 10, so 113 and
@@ -200,178 +200,178 @@ public partial class GameScript : MonoBehaviour
             case 111:
             case 121:
 
-                thing = "Tier 1.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 1.\nA shiny Token. Used\nto forge items.";
                 break;
             case 102:
             case 112:
             case 122:
-                thing = "Tier 2.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 2.\nA shiny Token. Used\nto forge items.";
                 break;
             case 103:
             case 113:
             case 123:
-                thing = "Tier 3.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 3.\nA shiny Token. Used\nto forge items.";
                 break;
             case 104:
             case 114:
             case 124:
-                thing = "Tier 4.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 4.\nA shiny Token. Used\nto forge items.";
                 break;
             case 105:
             case 115:
             case 125:
-                thing = "Tier 5.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 5.\nA shiny Token. Used\nto forge items.";
                 break;
             case 106:
             case 116:
             case 126:
-                thing = "Tier 6.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 6.\nA shiny Token. Used\nto forge items.";
                 break;
             case 107:
             case 117:
             case 127:
-                thing = "Tier 7.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 7.\nA shiny Token. Used\nto forge items.";
                 break;
             case 108:
             case 118:
             case 128:
-                thing = "Tier 8.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 8.\nA shiny Token. Used\nto forge items.";
                 break;
             case 109:
             case 119:
             case 129:
-                thing = "Tier 9.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 9.\nA shiny Token. Used\nto forge items.";
                 break;
             case 110:
             case 120:
             case 130:
-                thing = "Tier 10.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 10.\nA shiny Token. Used\nto forge items.";
                 break;
             // A fourth token run, 131 to 140, has one id per case but the same texts. Its tier is
             // id - 130, so 137 is tier 7, and changing a tier text means editing it in both
             // places.
             case 131:
-                thing = "Tier 1.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 1.\nA shiny Token. Used\nto forge items.";
                 break;
             case 132:
-                thing = "Tier 2.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 2.\nA shiny Token. Used\nto forge items.";
                 break;
             case 133:
-                thing = "Tier 3.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 3.\nA shiny Token. Used\nto forge items.";
                 break;
             case 134:
-                thing = "Tier 4.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 4.\nA shiny Token. Used\nto forge items.";
                 break;
             case 135:
-                thing = "Tier 5.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 5.\nA shiny Token. Used\nto forge items.";
                 break;
             case 136:
-                thing = "Tier 6.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 6.\nA shiny Token. Used\nto forge items.";
                 break;
             case 137:
-                thing = "Tier 7.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 7.\nA shiny Token. Used\nto forge items.";
                 break;
             case 138:
-                thing = "Tier 8.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 8.\nA shiny Token. Used\nto forge items.";
                 break;
             case 139:
-                thing = "Tier 9.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 9.\nA shiny Token. Used\nto forge items.";
                 break;
             case 140:
-                thing = "Tier 10.\nA shiny Token. Used\nto forge items.";
+                desc = "Tier 10.\nA shiny Token. Used\nto forge items.";
                 break;
             // Gear mods 201 to 224 all share one text, and 141 to 200 have no case and return
             // empty.
             case 201:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 202:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 203:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 204:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 205:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 206:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 207:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 208:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 209:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 210:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 211:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 212:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 213:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 214:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 215:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 216:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 217:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 218:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 219:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 220:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 221:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 222:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 223:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             case 224:
-                thing = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
+                desc = "GEAR MOD\nAttach to weapons\nand armor in Mech City.";
                 break;
             // Droids 1000 to 1005 share one text, and 225 to 999 return empty.
             case 1000:
-                thing = "Whoa a Droid!\n So cool.";
+                desc = "Whoa a Droid!\n So cool.";
                 break;
             case 1001:
-                thing = "Whoa a Droid!\n So cool.";
+                desc = "Whoa a Droid!\n So cool.";
                 break;
             case 1002:
-                thing = "Whoa a Droid!\n So cool.";
+                desc = "Whoa a Droid!\n So cool.";
                 break;
             case 1003:
-                thing = "Whoa a Droid!\n So cool.";
+                desc = "Whoa a Droid!\n So cool.";
                 break;
             case 1004:
-                thing = "Whoa a Droid!\n So cool.";
+                desc = "Whoa a Droid!\n So cool.";
                 break;
             case 1005:
-                thing = "Whoa a Droid!\n So cool.";
+                desc = "Whoa a Droid!\n So cool.";
                 break;
             // Cards span 2501 to 2545, and 1006 to 2500 return empty.
             case 2501:
@@ -419,7 +419,7 @@ public partial class GameScript : MonoBehaviour
             case 2543:
             case 2544:
             case 2545:
-                thing = "A rare card.\nCan be placed\nin your ship.";
+                desc = "A rare card.\nCan be placed\nin your ship.";
                 break;
             // Badges span 2600 to 2611, and 2546 to 2599 return empty.
             case 2600:
@@ -434,14 +434,14 @@ public partial class GameScript : MonoBehaviour
             case 2609:
             case 2610:
             case 2611:
-                thing = "A prestigious badge.\nCan be placed in your\nship for decoration.";
+                desc = "A prestigious badge.\nCan be placed in your\nship for decoration.";
                 break;
             // Negative ids and anything above 2611 also end here.
             default:
-                thing = "";
+                desc = "";
                 break;
         }
-        return thing;
+        return desc;
     }
 
     /// <summary>
@@ -452,121 +452,121 @@ public partial class GameScript : MonoBehaviour
     {
         // Starting empty means a case that assigns nothing still returns an empty string rather
         // than null.
-        string cat = "";
+        string name = "";
         switch(a)
         {
             case 0:
-                cat = "Wanderer";
+                name = "Wanderer";
                 break;
             case 1:
-                cat = "Royalite";
+                name = "Royalite";
                 break;
             case 2:
-                cat = "Centurion";
+                name = "Centurion";
                 break;
             case 3:
-                cat = "Illuminate";
+                name = "Illuminate";
                 break;
             case 4:
-                cat = "Shlaami";
+                name = "Shlaami";
                 break;
             case 5:
-                cat = "Fishfolk";
+                name = "Fishfolk";
                 break;
             case 6:
-                cat = "Gekko";
+                name = "Gekko";
                 break;
             case 7:
-                cat = "Nomad";
+                name = "Nomad";
                 break;
 
             case 8:
-                cat = "Deathrazor";
+                name = "Deathrazor";
                 break;
             case 9:
-                cat = "Hiveling";
+                name = "Hiveling";
                 break;
             case 10:
-                cat = "Ancient";
+                name = "Ancient";
                 break;
             case 11:
-                cat = "Lightsworn";
+                name = "Lightsworn";
                 break;
             case 12:
-                cat = "Drifter";
+                name = "Drifter";
                 break;
             case 13:
-                cat = "Goblin";
+                name = "Goblin";
                 break;
             case 14:
-                cat = "Swampfolk";
+                name = "Swampfolk";
                 break;
             case 15:
-                cat = "Tiki";
+                name = "Tiki";
                 break;
 
             case 16:
-                cat = "Titan";
+                name = "Titan";
                 break;
             case 17:
-                cat = "Trogon";
+                name = "Trogon";
                 break;
             case 18:
-                cat = "Scaled";
+                name = "Scaled";
                 break;
             case 19:
-                cat = "Florbgon";
+                name = "Florbgon";
                 break;
             case 20:
-                cat = "Oompa";
+                name = "Oompa";
                 break;
             case 21:
-                cat = "Wizened";
+                name = "Wizened";
                 break;
             case 22:
-                cat = "Necro";
+                name = "Necro";
                 break;
             case 23:
-                cat = "Golem";
+                name = "Golem";
                 break;
 
             case 24:
-                cat = "Avalancher";
+                name = "Avalancher";
                 break;
             case 25:
-                cat = "Boogoo";
+                name = "Boogoo";
                 break;
             case 26:
-                cat = "Afflicted";
+                name = "Afflicted";
                 break;
             case 27:
-                cat = "Runefolk";
+                name = "Runefolk";
                 break;
             case 28:
-                cat = "Overseer";
+                name = "Overseer";
                 break;
             case 29:
-                cat = "Bunyip";
+                name = "Bunyip";
                 break;
             case 30:
-                cat = "Infernal";
+                name = "Infernal";
                 break;
             case 31:
-                cat = "Worg";
+                name = "Worg";
 
 
 			    break;
 			case 32:
-	            cat = "Broccolite";
+	            name = "Broccolite";
 	            break;
 			case 33:
-	            cat = "Ironclad";
+	            name = "Ironclad";
 	            break;
 			case 34:
-	            cat = "Savior";
+	            name = "Savior";
 	            break;
 			case 35:
-				cat = "Phantom";
+				name = "Phantom";
     			break;
             case 36:
 
@@ -608,10 +608,10 @@ public partial class GameScript : MonoBehaviour
 
                 break;
             default:
-                cat = "???";
+                name = "???";
                 break;
         }
-        return cat;
+        return name;
     }
 
     /// <summary>
@@ -621,82 +621,82 @@ public partial class GameScript : MonoBehaviour
     /// </summary>
     string GetAugmentName(int a)
     {
-        string cat = "";
+        string name = "";
         switch (a)
         {
             case 0:
-                cat = "Nothing";
+                name = "Nothing";
                 break;
             case 1:
-                cat = "Crusader Hat";
+                name = "Crusader Hat";
                 break;
             case 2:
-                cat = "Rogue Bandana";
+                name = "Rogue Bandana";
                 break;
             case 3:
-                cat = "Berserker Scarf";
+                name = "Berserker Scarf";
                 break;
             case 4:
-                cat = "Mage Hat";
+                name = "Mage Hat";
                 break;
             case 5:
-                cat = "Crown";
+                name = "Crown";
                 break;
             case 6:
-                cat = "Shmoo Hat";
+                name = "Shmoo Hat";
                 break;
             case 7:
-                cat = "Glibglob Hat";
+                name = "Glibglob Hat";
                 break;
 
             case 8:
-                cat = "Beats by Boizu";
+                name = "Beats by Boizu";
                 break;
             case 9:
-                cat = "Eyepod Hat";
+                name = "Eyepod Hat";
                 break;
             case 10:
-                cat = "Slime Hat";
+                name = "Slime Hat";
                 break;
             case 11:
-                cat = "Mech City Beanie";
+                name = "Mech City Beanie";
                 break;
             case 12:
-                cat = "Lucky Pumpkin";
+                name = "Lucky Pumpkin";
                 break;
             case 13:
-                cat = "Eye Gadget";
+                name = "Eye Gadget";
                 break;
             case 14:
-                cat = "Baby Sliver";
+                name = "Baby Sliver";
                 break;
             case 15:
-                cat = "Oculus Goggles";
+                name = "Oculus Goggles";
 
                 break;
             case 16:
-                cat = "Chamcham Hat";
+                name = "Chamcham Hat";
                 break;
             case 17:
-                cat = "Demon Horns";
+                name = "Demon Horns";
                 break;
             case 18:
-                cat = "Forsaker Mask";
+                name = "Forsaker Mask";
                 break;
             case 19:
-                cat = "Shroom Hat";
+                name = "Shroom Hat";
                 break;
             case 20:
-                cat = "Halo";
+                name = "Halo";
                 break;
             case 21:
-                cat = "Creator Mask";
+                name = "Creator Mask";
                 break;
             case 22:
-                cat = "Rebellion Headpiece";
+                name = "Rebellion Headpiece";
                 break;
             case 23:
-                cat = "Gas Mask";
+                name = "Gas Mask";
 
                 break;
 
@@ -779,7 +779,7 @@ public partial class GameScript : MonoBehaviour
 
         }
 
-        return cat;
+        return name;
     }
 
     /// <summary>
@@ -789,83 +789,83 @@ public partial class GameScript : MonoBehaviour
     /// </summary>
     string GetUniformName(int a)
     {
-        string cat = "";
+        string name = "";
         switch (a)
         {
             case 0:
-                cat = "Fleet Cadet";
+                name = "Fleet Cadet";
                 break;
             case 1:
-                cat = "Hero";
+                name = "Hero";
                 break;
             case 2:
-                cat = "Scholar";
+                name = "Scholar";
                 break;
             case 3:
-                cat = "Explorer";
+                name = "Explorer";
                 break;
             case 4:
-                cat = "Pyromancer";
+                name = "Pyromancer";
                 break;
             case 5:
-                cat = "Fairy";
+                name = "Fairy";
                 break;
             case 6:
-                cat = "Seer";
+                name = "Seer";
                 break;
             case 7:
-                cat = "Soldier";
+                name = "Soldier";
                 break;
 
             case 8:
-                cat = "Blacksmith";
+                name = "Blacksmith";
                 break;
             case 9:
-                cat = "President";
+                name = "President";
                 break;
             case 10:
-                cat = "Gadget Worker";
+                name = "Gadget Worker";
                 break;
             case 11:
-                cat = "Minister";
+                name = "Minister";
                 break;
             case 12:
-                cat = "Antihero";
+                name = "Antihero";
                 break;
             case 13:
-                cat = "Dirtmage";
+                name = "Dirtmage";
                 break;
             case 14:
-                cat = "Beehive";
+                name = "Beehive";
                 break;
             case 15:
-                cat = "Monster Trainer";
+                name = "Monster Trainer";
                 break;
 
             case 16:
-                cat = "Scientist";
+                name = "Scientist";
                 break;
             case 17:
-                cat = "Crusader";
+                name = "Crusader";
                 break;
             case 18:
-                cat = "Echo";
+                name = "Echo";
                 break;
             case 19:
-                cat = "Metalgear";
+                name = "Metalgear";
                 break;
 
             case 20:
-                cat = "Pheonix";
+                name = "Pheonix";
                 break;
             case 21:
-                cat = "Cobalt Mage";
+                name = "Cobalt Mage";
                 break;
             case 22:
-                cat = "Peasant";
+                name = "Peasant";
                 break;
             case 23:
-                cat = "Overworld";
+                name = "Overworld";
 
                 break;
 
@@ -946,7 +946,7 @@ public partial class GameScript : MonoBehaviour
                 break;
         }
 
-        return cat;
+        return name;
     }
 
 }
