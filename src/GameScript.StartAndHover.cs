@@ -600,10 +600,8 @@ public partial class GameScript : MonoBehaviour
 		} else {
 			Menuu.musicLevel = 0;
 		}
-		int music = (int)Menuu.musicLevel;
-		int sound = (int)Menuu.soundLevel;
-		PreviewLabs.PlayerPrefs.SetInt ("musicLevel", music);
-		PreviewLabs.PlayerPrefs.SetInt ("soundLevel", sound);
+		PreviewLabs.PlayerPrefs.SetInt ("musicLevel", (int)Menuu.musicLevel);
+		PreviewLabs.PlayerPrefs.SetInt ("soundLevel", (int)Menuu.soundLevel);
 		musicbox.SendMessage ("UpdateVolume");
 		RefreshAudio ();
 	}
