@@ -204,7 +204,7 @@ public class Projectile : MonoBehaviour
 	/// the shot can move.
 	/// </summary>
 	void Set(Package2 d){
-		damage = (int)d.damage;
+		damage = d.damage;
 		dir = new Vector3(d.dir.x,d.dir.y,0);
 		if (onlyHorizontal){
 			dir = new Vector3(dir.x,0,0);
@@ -221,7 +221,7 @@ public class Projectile : MonoBehaviour
 		init = true;
 	}
 	void Set5(Package5 d){
-		damage = (int)d.damage;
+		damage = d.damage;
 		dir = d.dir;
 		init = true;
 	}
@@ -263,7 +263,7 @@ public class Projectile : MonoBehaviour
 		dir22 = MenuScript.player.transform.position -t.position;
 	}
 	void Set2(Package3 d){
-		damage = (int)d.damage;
+		damage = d.damage;
 		burstDir = d.burst;
 		projRange = d.projRange;
 		StartCoroutine(Die());
