@@ -237,8 +237,8 @@ public class DroidScript : MonoBehaviour
 	void OnTriggerEnter(Collider c)
 	{	
 		if(c.gameObject.layer==10 && activated && GetComponent<NetworkView>().isMine){
-			string tag=c.gameObject.name;
-			if(miningLevel>0 && tag=="ore"){
+			string objName=c.gameObject.name;
+			if(miningLevel>0 && objName=="ore"){
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/ore"),Menuu.soundLevel/10.0f);
 				idleCounter=0;
 				// The host applies the hit directly; clients route it to the server, which owns
@@ -249,7 +249,7 @@ public class DroidScript : MonoBehaviour
 					c.gameObject.GetComponent<NetworkView>().RPC("HitOre",RPCMode.Server);
 				GetComponent<NetworkView>().RPC("Anim",RPCMode.All);
 			}
-			if(gatheringLevel>0 && tag=="plant"){
+			if(gatheringLevel>0 && objName=="plant"){
 				idleCounter=0;
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/plant"),Menuu.soundLevel/10.0f);
 				if(Network.isServer)
@@ -258,7 +258,7 @@ public class DroidScript : MonoBehaviour
 					c.gameObject.GetComponent<NetworkView>().RPC("HitPlant",RPCMode.Server);
 				GetComponent<NetworkView>().RPC("Anim",RPCMode.All);
 			}
-			if(woodcuttingLevel>0 && tag=="tree"){
+			if(woodcuttingLevel>0 && objName=="tree"){
 				idleCounter=0;
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/tree"),Menuu.soundLevel/10.0f);
 				if(Network.isServer)
@@ -267,7 +267,7 @@ public class DroidScript : MonoBehaviour
 					c.gameObject.GetComponent<NetworkView>().RPC("HitPlant",RPCMode.Server);
 				GetComponent<NetworkView>().RPC("Anim",RPCMode.All);
 			}
-			if(tag=="bugspot"){
+			if(objName=="bugspot"){
 				idleCounter=0;
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/netSwing"),Menuu.soundLevel/10.0f);
 				if(Network.isServer)
