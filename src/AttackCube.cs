@@ -50,14 +50,14 @@ public class AttackCube : MonoBehaviour
 		}
 	}
 	void SendDamage(Collider c){
-		int shit = 0;
+		int berserkBonus = 0;
 		// While berserk, stat 1 counts twice in the base damage.
 		if(PlayerScript.berserkBool){
-			shit = gameScript.GetFinalStat(1);
+			berserkBonus = gameScript.GetFinalStat(1);
 		}
 		// The payload is damage followed by the attacker's x position. TD on the receiver expects
 		// this two-float order.
-		float[] finalstuff = new float[]{gameScript.GetFinalStat(1) + shit, MenuScript.player.transform.position.x};
+		float[] finalstuff = new float[]{gameScript.GetFinalStat(1) + berserkBonus, MenuScript.player.transform.position.x};
 
 		// Only the first matching weapon id adds a bonus. Ids 370 and 376 add nothing when their
 		// condition fails.
