@@ -123,9 +123,9 @@ public partial class PlayerScript : MonoBehaviour
 	void Interact () {
 		interacting = true;
 		if (curInteractObj.name == "portal") {
-			int a = GameScript.inInstance ? 99 : gameScript.nextBiome;
-			SpawnerScript.curBiome = a;
-			gameScript.TeleportPlayer(a);
+			int biome = GameScript.inInstance ? 99 : gameScript.nextBiome;
+			SpawnerScript.curBiome = biome;
+			gameScript.TeleportPlayer(biome);
 		}
 		else
 			gameScript.SendMessage(curInteractObj.name);
