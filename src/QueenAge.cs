@@ -183,28 +183,28 @@ public class QueenAge : EnemyScript
 		base.GetComponent<AudioSource>().PlayOneShot(this.demonswordd, Menuu.soundLevel / 10f);
 		// Each sword spawns 15 units above the boss, at the moment it spawns, not where it
 		// started; six are thrown 0.5 seconds apart.
-		GameObject g3 = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
-		g3.SendMessage("Sett", f);
+		GameObject firstSword = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
+		firstSword.SendMessage("Sett", f);
 		yield return new WaitForSeconds(0.5f);
 		base.GetComponent<AudioSource>().PlayOneShot(this.demonswordd, Menuu.soundLevel / 10f);
-		GameObject g2 = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
-		g2.SendMessage("Sett", f);
+		GameObject sword = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
+		sword.SendMessage("Sett", f);
 		yield return new WaitForSeconds(0.5f);
 		base.GetComponent<AudioSource>().PlayOneShot(this.demonswordd, Menuu.soundLevel / 10f);
-		g2 = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
-		g2.SendMessage("Sett", f);
+		sword = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
+		sword.SendMessage("Sett", f);
 		yield return new WaitForSeconds(0.5f);
 		base.GetComponent<AudioSource>().PlayOneShot(this.demonswordd, Menuu.soundLevel / 10f);
-		g2 = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
-		g2.SendMessage("Sett", f);
+		sword = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
+		sword.SendMessage("Sett", f);
 		yield return new WaitForSeconds(0.5f);
 		base.GetComponent<AudioSource>().PlayOneShot(this.demonswordd, Menuu.soundLevel / 10f);
-		g2 = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
-		g2.SendMessage("Sett", f);
+		sword = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
+		sword.SendMessage("Sett", f);
 		yield return new WaitForSeconds(0.5f);
 		base.GetComponent<AudioSource>().PlayOneShot(this.demonswordd, Menuu.soundLevel / 10f);
-		g2 = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
-		g2.SendMessage("Sett", f);
+		sword = (GameObject)Instantiate(Resources.Load("haz/queenSword"), new Vector3(this.t.position.x, this.t.position.y + 15f, 0f), Quaternion.identity);
+		sword.SendMessage("Sett", f);
 		yield return new WaitForSeconds(2f);
 		yield break;
 	}
@@ -223,22 +223,22 @@ public class QueenAge : EnemyScript
 		this.b.GetComponent<Animation>().Play("a1");
 		yield return new WaitForSeconds(0.6f);
 		base.GetComponent<AudioSource>().PlayOneShot(this.demonprojj, Menuu.soundLevel / 10f);
-		GameObject g3 = (GameObject)Instantiate(Resources.Load("proj/queenProj"), new Vector3(this.t.position.x, this.t.position.y, 0f), Quaternion.identity);
+		GameObject firstBolt = (GameObject)Instantiate(Resources.Load("proj/queenProj"), new Vector3(this.t.position.x, this.t.position.y, 0f), Quaternion.identity);
 		// Each bolt aims 5 units left or right of the boss, so it flies sideways in the facing the
 		// server picked.
-		g3.SendMessage("SetDemon", new Vector3(this.t.position.x + (float)f * 5f, this.t.position.y, 0f));
+		firstBolt.SendMessage("SetDemon", new Vector3(this.t.position.x + f * 5f, this.t.position.y, 0f));
 		yield return new WaitForSeconds(0.5f);
 		base.GetComponent<AudioSource>().PlayOneShot(this.demonprojj, Menuu.soundLevel / 10f);
-		GameObject g2 = (GameObject)Instantiate(Resources.Load("proj/queenProj"), new Vector3(this.t.position.x, this.t.position.y, 0f), Quaternion.identity);
-		g2.SendMessage("SetDemon", new Vector3(this.t.position.x + (float)f * 5f, this.t.position.y, 0f));
+		GameObject bolt = (GameObject)Instantiate(Resources.Load("proj/queenProj"), new Vector3(this.t.position.x, this.t.position.y, 0f), Quaternion.identity);
+		bolt.SendMessage("SetDemon", new Vector3(this.t.position.x + f * 5f, this.t.position.y, 0f));
 		yield return new WaitForSeconds(0.5f);
 		base.GetComponent<AudioSource>().PlayOneShot(this.demonprojj, Menuu.soundLevel / 10f);
-		g2 = (GameObject)Instantiate(Resources.Load("proj/queenProj"), new Vector3(this.t.position.x, this.t.position.y, 0f), Quaternion.identity);
-		g2.SendMessage("SetDemon", new Vector3(this.t.position.x + (float)f * 5f, this.t.position.y, 0f));
+		bolt = (GameObject)Instantiate(Resources.Load("proj/queenProj"), new Vector3(this.t.position.x, this.t.position.y, 0f), Quaternion.identity);
+		bolt.SendMessage("SetDemon", new Vector3(this.t.position.x + f * 5f, this.t.position.y, 0f));
 		yield return new WaitForSeconds(0.5f);
 		base.GetComponent<AudioSource>().PlayOneShot(this.demonprojj, Menuu.soundLevel / 10f);
-		g2 = (GameObject)Instantiate(Resources.Load("proj/queenProj"), new Vector3(this.t.position.x, this.t.position.y, 0f), Quaternion.identity);
-		g2.SendMessage("SetDemon", new Vector3(this.t.position.x + (float)f * 5f, this.t.position.y, 0f));
+		bolt = (GameObject)Instantiate(Resources.Load("proj/queenProj"), new Vector3(this.t.position.x, this.t.position.y, 0f), Quaternion.identity);
+		bolt.SendMessage("SetDemon", new Vector3(this.t.position.x + f * 5f, this.t.position.y, 0f));
 		yield return new WaitForSeconds(2f);
 		yield break;
 	}
