@@ -168,8 +168,7 @@ b.GetComponent<Animation>().Play("a2");
                 GameObject p = (GameObject)Network.Instantiate((GameObject)Resources.Load("haz/meteorA"),new Vector3(t.position.x,t.position.y,0) , Quaternion.identity,0);
                 // Each of the 3 meteors, spaced 0.5 s apart, aims at the target's position at the
                 // moment it spawns.
-                Vector3 targetPos = target.transform.position;
-                p.SendMessage("EnemySet",targetPos,SendMessageOptions.DontRequireReceiver);
+                p.SendMessage("EnemySet",target.transform.position,SendMessageOptions.DontRequireReceiver);
                 yield return new WaitForSeconds(.5f);
                 i++;
             }

@@ -186,8 +186,7 @@ public class EffieBoss : EnemyScript
 			// shot exists once for all.
 			if(Network.isServer && target){
 				GameObject p=(GameObject)Network.Instantiate(rolandShot,t.position,Quaternion.identity,0);
-				Vector3 targetPos=target.transform.position;
-				p.SendMessage("EnemySet",targetPos,SendMessageOptions.DontRequireReceiver);
+				p.SendMessage("EnemySet",target.transform.position,SendMessageOptions.DontRequireReceiver);
 			}
 			
 			yield return new WaitForSeconds(0.2f);

@@ -147,51 +147,43 @@ public class mfaust : EnemyScript {
 			// 1, 0.5, 1). Each spawns 60 units above the boss and is aimed at the target's
 			// position at that moment.
 			GameObject d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF1"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            Vector3 targetPos = target.transform.position;
             // DontRequireReceiver stops a prefab without EnemySet from raising an error.
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(1f);
 			
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF2"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(.5f);
 
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF1"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(1f);
 			
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF2"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(.5f);
 
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF1"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(1f);
 			
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF2"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(.5f);
 
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF1"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(1f);
 			
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF2"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 		}
 		yield return new WaitForSeconds(2f);
 	}
