@@ -76,8 +76,8 @@ public class RolandBoss : EnemyScript
 
                 // Range(0, 12) gives 0 to 11: values 0 to 2 (3 in 12) are a charge, 3 to 6 (4 in
                 // 12) swords, 7 to 9 (3 in 12) a bolt, and 10 to 11 (2 in 12) a summon.
-                int i = Random.Range(0, 12);
-                if (i < 3)
+                int roll = Random.Range(0, 12);
+                if (roll < 3)
                 {
                     yield return new WaitForSeconds(0.5f);
                     if (Random.Range(0, 4) == 0)
@@ -95,7 +95,7 @@ public class RolandBoss : EnemyScript
                     dir.Normalize();
                     moving = true;
                 }
-                else if (i < 7)
+                else if (roll < 7)
                 {
                     if (Random.Range(0, 2) == 0)
                     {
@@ -129,7 +129,7 @@ public class RolandBoss : EnemyScript
                     moving = true;
                     yield return new WaitForSeconds(3);
                 }
-                else if (i < 10)
+                else if (roll < 10)
                 {
 
                     int dood = 0;

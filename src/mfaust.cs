@@ -61,8 +61,8 @@ public class mfaust : EnemyScript {
 				}
 				// Range(0,12) gives 0 to 11: 0-2 dash only (3 in 12), 3-6 and 7-9 dash plus volley
 				// (7 in 12), 10-11 stand still and volley (2 in 12).
-				int i = Random.Range(0,12);
-				if (i < 3) {
+				int roll = Random.Range(0,12);
+				if (roll < 3) {
 					yield return new WaitForSeconds(.5f);
 					spd = 20;
 					// The heading is sampled once, so the dash runs in a straight line and does
@@ -70,7 +70,7 @@ public class mfaust : EnemyScript {
 					dir = target.transform.position - t.position;
 					dir.Normalize();
 					moving = true;	
-				} else if (i < 7) {
+				} else if (roll < 7) {
 					yield return new WaitForSeconds(.5f);
 					spd = 20;
 					dir = target.transform.position - t.position;
@@ -90,7 +90,7 @@ public class mfaust : EnemyScript {
 					dir.Normalize();
 					moving = true;	
 					yield return new WaitForSeconds(2f);
-				} else if (i < 10) {
+				} else if (roll < 10) {
 					yield return new WaitForSeconds(.5f);
 					spd = 20;
 					dir = target.transform.position - t.position;
