@@ -80,8 +80,7 @@ public class AncientBuilding: MonoBehaviour
 	/// </summary>
 	[RPC]void SpawnW()
 	{if(!spawning){spawning = true;
-		int a = UnityEngine.Random.Range(0, 3);
-		if(a == 0){
+		if(UnityEngine.Random.Range(0, 3) == 0){
 		StartCoroutine(F());}
 		else{StartCoroutine(M());}
 		spawned = true;

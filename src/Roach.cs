@@ -38,8 +38,7 @@ public class Roach : EnemyScript
         while (true)
         {
             yield return new WaitForSeconds(0.5f);
-            int n = Random.Range(0, 5);
-            if (n == 0)
+            if (Random.Range(0, 5) == 0)
             {
                 GetComponent<NetworkView>().RPC("aud1", RPCMode.All);
                 yawning = true;
@@ -57,8 +56,7 @@ public class Roach : EnemyScript
             {
                 e.transform.rotation = Quaternion.Euler(0, 180, 0);
             }
-            int a = Random.Range(0, 2);
-            if (a == 0)
+            if (Random.Range(0, 2) == 0)
             {
                 // Mode is set here as well as in Update so the walk state is sent without waiting
                 // for the next frame.
