@@ -74,8 +74,8 @@ public class Creator : EnemyScript
 									// A roll of 0 to 11 picks the attack: 0-2 charge (25%), 3-6
 									// sword rain (about 33%), 7-9 bolt (25%), 10-11 summon (about
 									// 17%).
-									int r2 = UnityEngine.Random.Range(0, 12);
-									if(r2 < 3)
+									int roll = UnityEngine.Random.Range(0, 12);
+									if(roll < 3)
 									{
 
 										yield return new WaitForSeconds(0.5f);
@@ -96,7 +96,7 @@ public class Creator : EnemyScript
 										dir.Normalize();
 										moving = true;
 									}
-									else if(r2 < 7)
+									else if(roll < 7)
 									{
 										yield return new WaitForSeconds(0.5f);
 										if(UnityEngine.Random.Range(0, 5) == 0)
@@ -134,7 +134,7 @@ public class Creator : EnemyScript
 										moving = true;
 										yield return new WaitForSeconds(2.0f);
 									}
-									else if(r2 < 10)
+									else if(roll < 10)
 									{
 
 										yield return new WaitForSeconds(0.5f);

@@ -67,8 +67,8 @@ public class DemonScript : EnemyScript
 										GetComponent<NetworkView>().RPC("aud", RPCMode.All);
 										e.transform.localRotation  = Quaternion.Euler(0, 0, 0);
 							}
-									int r2 = UnityEngine.Random.Range(0, 12);
-									if(r2 < 3)
+									int roll = UnityEngine.Random.Range(0, 12);
+									if(roll < 3)
 									{
 
 										yield return new WaitForSeconds(0.5f);
@@ -87,7 +87,7 @@ public class DemonScript : EnemyScript
 										dir.Normalize();
 										moving = true;
 									}
-									else if(r2 < 7)
+									else if(roll < 7)
 									{
 										int dood = 0;
 										if(target.transform.position.x > t.position.x)
@@ -107,7 +107,7 @@ public class DemonScript : EnemyScript
 										moving = true;
 										yield return new WaitForSeconds(2.0f);
 									}
-									else if(r2 < 10)
+									else if(roll < 10)
 									{
 
 										int dood = 0;

@@ -65,8 +65,8 @@ public class EffieBoss : EnemyScript
 				}
 				// Out of 12 weights: 0-2 charge (25%), 3-6 sword volley (33%), 7-9 bolt (25%),
 				// 10-11 summon (17%).
-				int r2=Random.Range(0,12);
-				if(r2<3){
+				int roll=Random.Range(0,12);
+				if(roll<3){
 					//sword
 					yield return new WaitForSeconds(0.5f);
 					if(Random.Range(0,4)==0){
@@ -82,7 +82,7 @@ public class EffieBoss : EnemyScript
 					
 					moving=true;
 				}
-				else if(r2<7){
+				else if(roll<7){
 					//roland
 					if(Random.Range(0,2)==0){
 						dir=t.position-target.transform.position;
@@ -111,7 +111,7 @@ public class EffieBoss : EnemyScript
 					moving=true;
 					yield return new WaitForSeconds(3);
 				}
-				else if(r2<10){
+				else if(roll<10){
 					int dood=0;
 					if(target.transform.position.x>t.position.x){
 						dood=1;
