@@ -61,8 +61,8 @@ public class mfaust : EnemyScript {
 				}
 				// Range(0,12) gives 0 to 11: 0-2 dash only (3 in 12), 3-6 and 7-9 dash plus volley
 				// (7 in 12), 10-11 stand still and volley (2 in 12).
-				int i = Random.Range(0,12);
-				if (i < 3) {
+				int roll = Random.Range(0,12);
+				if (roll < 3) {
 					yield return new WaitForSeconds(.5f);
 					spd = 20;
 					// The heading is sampled once, so the dash runs in a straight line and does
@@ -70,7 +70,7 @@ public class mfaust : EnemyScript {
 					dir = target.transform.position - t.position;
 					dir.Normalize();
 					moving = true;	
-				} else if (i < 7) {
+				} else if (roll < 7) {
 					yield return new WaitForSeconds(.5f);
 					spd = 20;
 					dir = target.transform.position - t.position;
@@ -90,7 +90,7 @@ public class mfaust : EnemyScript {
 					dir.Normalize();
 					moving = true;	
 					yield return new WaitForSeconds(2f);
-				} else if (i < 10) {
+				} else if (roll < 10) {
 					yield return new WaitForSeconds(.5f);
 					spd = 20;
 					dir = target.transform.position - t.position;
@@ -147,51 +147,43 @@ public class mfaust : EnemyScript {
 			// 1, 0.5, 1). Each spawns 60 units above the boss and is aimed at the target's
 			// position at that moment.
 			GameObject d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF1"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            Vector3 targetPos = target.transform.position;
             // DontRequireReceiver stops a prefab without EnemySet from raising an error.
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(1f);
 			
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF2"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(.5f);
 
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF1"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(1f);
 			
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF2"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(.5f);
 
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF1"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(1f);
 			
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF2"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(.5f);
 
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF1"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(1f);
 			
 			GetComponent<AudioSource>().PlayOneShot(demonswordd, Menuu.soundLevel / 10.0f);
 			d = (GameObject) Network.Instantiate (Resources.Load("proj/meteorF2"),new Vector3(t.position.x,t.position.y + 60,0), Quaternion.identity,0);
-            targetPos = target.transform.position;
-            d.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+            d.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 		}
 		yield return new WaitForSeconds(2f);
 	}
