@@ -14,22 +14,22 @@ public class ChunkWorld : MonoBehaviour {
 	void Start()
 	{
 		for (int i = 0; i < 64; i ++) {
-			for (int i2 = 0; i2 < 64; i2 ++) {
-				grid[i,i2] = PreviewLabs.PlayerPrefs.GetInt(name + i + "_" + i2);
-				gridSpecial[i,i2] = PreviewLabs.PlayerPrefs.GetInt(name + "sp" + i + "_" + i2);
-				if (grid[i,i2] != 0)
-					tiles[i,i2] = MakeTile(i*4 - 60, i2*4 - 60, grid[i,i2]);
-				if (gridSpecial[i,i2] != 0)
-					tilesSpecial[i,i2] = MakeTile(i*4 - 60, i2*4 - 60, gridSpecial[i,i2]);
+			for (int j = 0; j < 64; j ++) {
+				grid[i,j] = PreviewLabs.PlayerPrefs.GetInt(name + i + "_" + j);
+				gridSpecial[i,j] = PreviewLabs.PlayerPrefs.GetInt(name + "sp" + i + "_" + j);
+				if (grid[i,j] != 0)
+					tiles[i,j] = MakeTile(i*4 - 60, j*4 - 60, grid[i,j]);
+				if (gridSpecial[i,j] != 0)
+					tilesSpecial[i,j] = MakeTile(i*4 - 60, j*4 - 60, gridSpecial[i,j]);
 			}
 		}
 	}
 	public void SaveShip()
 	{
 		for (int i = 0; i < 64; i ++) {
-			for (int i2 = 0; i2 < 64; i2 ++) {
-				PreviewLabs.PlayerPrefs.SetInt(name + i + "_" + i2, grid[i,i2]);
-				PreviewLabs.PlayerPrefs.SetInt(name + "sp" + i + "_" + i2, gridSpecial[i,i2]);
+			for (int j = 0; j < 64; j ++) {
+				PreviewLabs.PlayerPrefs.SetInt(name + i + "_" + j, grid[i,j]);
+				PreviewLabs.PlayerPrefs.SetInt(name + "sp" + i + "_" + j, gridSpecial[i,j]);
 			}
 		}
 	}
