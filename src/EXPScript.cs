@@ -37,10 +37,10 @@ public class EXPScript : MonoBehaviour
 			t.Translate(vdir*Time.deltaTime);
 		}
 		else if(canPickUp && target!=null){
-			Vector3 dif2=target.transform.position-t.position;
-			dif2=new Vector3(dif2.x,dif2.y,0);
-			dif2.Normalize();
-			t.Translate(dif2*20f*Time.deltaTime);
+			Vector3 dif=target.transform.position-t.position;
+			dif=new Vector3(dif.x,dif.y,0);
+			dif.Normalize();
+			t.Translate(dif*20f*Time.deltaTime);
 		}
 	}
 	
