@@ -65,8 +65,8 @@ public class TreatyScript : MonoBehaviour
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), Menuu.soundLevel/10f);
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shatter"), Menuu.soundLevel / 10f);
         // Each client runs this, so every client spawns its own loot copy.
-        int[] cu = { 43, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
-        GameObject bu = (GameObject)Instantiate(Resources.Load("i3"), transform.position, Quaternion.identity);
-        bu.SendMessage("InitL", cu);
+        int[] st = { 43, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+        GameObject it = (GameObject)Instantiate(Resources.Load("i3"), transform.position, Quaternion.identity);
+        it.SendMessage("InitL", st);
     }
 }
