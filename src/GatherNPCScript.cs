@@ -35,8 +35,7 @@ public class GatherNPCScript : MonoBehaviour
 			GatherLoot();
 			// Random.Range(-3, 4) on ints yields -3 to 3, giving up to 1.5 s of jitter, so level 1
 			// waits 10.5 to 13.5 s.
-			float waitTime = 0.5f * Random.Range(-3, 4) + GetWait(GameScript.shipDroid[i]);
-			yield return new WaitForSeconds(waitTime);
+			yield return new WaitForSeconds(0.5f * Random.Range(-3, 4) + GetWait(GameScript.shipDroid[i]));
 		}
 		else
 			yield return new WaitForSeconds(10f);
