@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 13 jobs 5-9: crafting, converters, gear mods, item use, combat mode.</summary>
+/// <summary>Crafting, converters, gear mods, item use, combat mode.</summary>
 public class CraftingTests : TestBase
 {
 	Item[] inv => Field<Item[]>(game, "inventory");

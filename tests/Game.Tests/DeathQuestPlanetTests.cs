@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 14 jobs 1-3: the death screen and its chests, quests, planets.</summary>
+/// <summary>The death screen and its chests, quests, planets.</summary>
 public class DeathQuestPlanetTests : TestBase
 {
 	Item Held => Field<Item>(game, "holdingItem");

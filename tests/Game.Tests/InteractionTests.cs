@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 11: the player walks to an NPC, station or portal (layer 13, named after its entry point) and clicks it.</summary>
+/// <summary>The player walks to an NPC, station or portal (layer 13, named after its entry point) and clicks it.</summary>
 public class InteractionTests : TestBase
 {
 	string Panel => game.menuTalking.GetComponent<MenuTalking>().txtTalking.text;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The slips of issue 12, each through the job that shows it.</summary>
+/// <summary>Slips in the game, each through the play that shows it.</summary>
 public class SlipTests : TestBase
 {
 	Item[] inventory => Field<Item[]>(game, "inventory");
