@@ -527,10 +527,8 @@ public partial class GameScript : MonoBehaviour
 			Menuu.soundLevel = 0;
 		}
 		// Both levels are saved, though only sound changed here.
-		int music = (int)Menuu.musicLevel;
-		int sound = (int)Menuu.soundLevel;
-		PreviewLabs.PlayerPrefs.SetInt ("musicLevel", music);
-		PreviewLabs.PlayerPrefs.SetInt ("soundLevel", sound);
+		PreviewLabs.PlayerPrefs.SetInt ("musicLevel", (int)Menuu.musicLevel);
+		PreviewLabs.PlayerPrefs.SetInt ("soundLevel", (int)Menuu.soundLevel);
 		loopBox.SendMessage ("UpdateVolume");
 		RefreshAudio ();
 	}
