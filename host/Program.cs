@@ -13,7 +13,7 @@ public static class Host
 	/// <summary>The scene's NPCs, stations and portals that `place NAME` put, by name: the scene holds one of each.</summary>
 	static readonly Dictionary<string, GameObject> things = new Dictionary<string, GameObject>();
 
-	/// <summary>Builds scene n's root objects, as the scene file would.</summary>
+	/// <summary>Builds the root objects of scene `level`, as the scene file would.</summary>
 	public static void BuildScene(int level)
 	{
 		if (level != GameLevel) {
@@ -94,7 +94,7 @@ public static class Host
 		return go;
 	}
 
-	/// <summary>Clicks the object of that name with mouse button b (0 left, 1 right), as Point finds or places it.</summary>
+	/// <summary>Clicks the object of that name with mouse button `button` (0 left, 1 right), as Point finds or places it.</summary>
 	public static void Click(string name, string tag = null, int layer = -1, int button = 0)
 	{
 		Point(name, tag, layer);

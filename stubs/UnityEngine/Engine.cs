@@ -50,7 +50,7 @@ namespace UnityEngine
 			Random.Seed(0);
 		}
 
-		/// <summary>Host side: opens scene n as the first scene (no OnLevelWasLoaded).</summary>
+		/// <summary>Host side: opens scene `level` as the first scene (no OnLevelWasLoaded).</summary>
 		public static void BuildScene(int level)
 		{
 			Application.loadedLevel = level;

@@ -31,7 +31,7 @@ namespace UnityEngine
 		public static void Press(string name) => queued.Add(Key(name));
 		/// <summary>Host side: keep a key or button held (true) until released (false).</summary>
 		public static void Hold(string name, bool on) { if (on) { if (!held.Contains(Key(name))) queued.Add(Key(name)); hold.Add(Key(name)); } else hold.Remove(Key(name)); }
-		/// <summary>Host side: mouse button b clicks in the next frame.</summary>
+		/// <summary>Host side: mouse button `button` clicks in the next frame.</summary>
 		public static void Click(int button) => queued.Add(Mouse(button));
 		public static void SetMouse(Vector3 position) => mousePosition = position;
 
