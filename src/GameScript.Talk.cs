@@ -380,8 +380,6 @@ public partial class GameScript : MonoBehaviour {
 								PreviewLabs.PlayerPrefs.SetInt("arena0",1);
 								arenaUnlocked[0]=1;
 								// soundLevel is divided by 10 to scale it into the volume range.
-								// If soundLevel is an int this is integer division, so levels
-								// below 10 play silently.
 								GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter")as AudioClip, Menuu.soundLevel/10);
 							}
 
